@@ -1,0 +1,25 @@
+namespace Std;
+
+/// <summary>
+/// Sequential layout of 40 bytes mirrors the native string object, and only the first word is
+/// declared in managed code.
+/// </summary>
+[System.Runtime.CompilerServices.NativeCppClass]
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 40)]
+[System.Runtime.CompilerServices.UnsafeValueType]
+public struct NativeString
+{
+	private long m_firstWord;
+
+	[System.Runtime.CompilerServices.SpecialName]
+	public static unsafe void Assign(NativeString* A_0, NativeString* A_1)
+	{
+		Module1.nv(A_0, A_1);
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	public static unsafe void Release(NativeString* A_0)
+	{
+		Module1.nu(A_0);
+	}
+}

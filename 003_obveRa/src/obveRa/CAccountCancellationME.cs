@@ -1,0 +1,69 @@
+namespace obveRa
+{
+	using System.Runtime.CompilerServices;
+	using System.Runtime.ExceptionServices;
+	using System.Security.Permissions;
+	using Microsoft.VisualC;
+
+	public partial class CAccountCancellationME : CObservableME
+	{
+		private bool m_bOwnerShipTransferred;
+
+		/// <summary>
+		/// Raw native pointer; its lifetime ends through native_clean_up from either dispose path.
+		/// </summary>
+		private unsafe amcnt.CAccountCancellation* m_pCAccountCancellation;
+
+		[SpecialName]
+		private CAccountCancellationME op_Assign(CAccountCancellationME A_0)
+		{
+			CAccountCancellationME cAccountCancellationME = this;
+			return cAccountCancellationME;
+		}
+
+		private unsafe CAccountCancellationME(CAccountCancellationME A_0) : base(0L)
+		{
+		}
+
+		private void CleanUpOnDispose()
+		{
+			native_clean_up();
+		}
+
+		private void CleanUpOnFinalize()
+		{
+			native_clean_up();
+		}
+
+		/// <summary>
+		/// The finally blocks guarantee base.Dispose runs with the same flag even when
+		/// native_clean_up throws.
+		/// </summary>
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose(bool A_0)
+		{
+			if (A_0)
+			{
+				try
+				{
+					CleanUpOnDispose();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+					CleanUpOnFinalize();
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Runtime.ExceptionServices;
+using HeadLineNative;
+
+namespace obveRa
+{
+    public unsafe partial class CBaseWireInfoListME : IDisposable 
+    {
+        //Constructors and Destructor
+        private CBaseWireInfoListME() {}
+
+        //*****************************************
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                native_clean_up();
+            }
+            else
+            {
+                native_clean_up();
+            }
+        }
+        //*****************************************
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+        //*****************************************
+        ~CBaseWireInfoListME()
+        {
+            Dispose(false);
+        }
+        //*****************************************
+        public CBaseWireInfoListME  op_Assign(CBaseWireInfoListME r)
+        {
+            // Self-assignment skips the native copy. r must not be null.
+            if (r != this)
+                INativeMethods.assign_CBaseWireInfoList( m_pCBaseWireInfoList,r.m_pCBaseWireInfoList);	
+            return this;
+        }
+        //*****************************************
+        public int GetBaseWireInfoCount()
+        {
+            return (INativeMethods.GetBaseWireInfoCount(m_pCBaseWireInfoList));	
+        }
+        //*****************************************
+        public CBaseWireInfoME GetBaseWireInfoByIndex(int nIndex)
+        {
+            // nIndex is passed on with no bounds check against GetBaseWireInfoCount. Each call
+            // returns a new wrapper.
+            return new CBaseWireInfoME(INativeMethods.GetBaseWireInfoByIndex(
+                m_pCBaseWireInfoList,
+                nIndex
+                ));	
+        }
+
+        //*****************************************
+        public void SetAllWires(bool bInclusive)
+        {
+            // bInclusive is passed unchanged to the native list.
+            INativeMethods.SetAllWires(m_pCBaseWireInfoList , bInclusive);	
+        }
+        //*****************************************
+        public bool IsAllWiresIncluded()
+        {
+            return (INativeMethods.IsAllWiresIncluded(m_pCBaseWireInfoList));
+        }
+        public void ToggleInclude(CWireInfoME WireInfo)
+        {
+            // Passes WireInfo's native pointer, so WireInfo must not be null.
+            INativeMethods.ToggleInclude(m_pCBaseWireInfoList,WireInfo.NativeCWireInfo());	
+        }
+
+        //Data
+        //*********** members: ***********
+        private  CBaseWireInfoList* m_pCBaseWireInfoList;// CBaseWireInfoList*
+    }
+}

@@ -1,0 +1,69 @@
+namespace obveRa
+{
+	using System.Runtime.CompilerServices;
+	using System.Runtime.ExceptionServices;
+	using System.Security.Permissions;
+	using Microsoft.VisualC;
+
+	public partial class CNLogWriterME : CObservableME
+	{
+		private bool m_bOwnerShipTransferred;
+
+		/// <summary>
+		/// Native writer pointer owned through the cleanup paths below.
+		/// </summary>
+		private unsafe amcnt.CNLogWriter* m_pCNLogWriter;
+
+		[SpecialName]
+		private CNLogWriterME op_Assign(CNLogWriterME A_0)
+		{
+			CNLogWriterME cNLogWriterME = this;
+			return cNLogWriterME;
+		}
+
+		private unsafe CNLogWriterME(CNLogWriterME A_0) : base(0L)
+		{
+		}
+
+		private void CleanUpOnDispose()
+		{
+			native_clean_up();
+		}
+
+		private void CleanUpOnFinalize()
+		{
+			native_clean_up();
+		}
+
+		/// <summary>
+		/// A_0 is true for explicit Dispose and false for finalization; each path calls its own
+		/// cleanup, then base.Dispose in finally.
+		/// </summary>
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose(bool A_0)
+		{
+			if (A_0)
+			{
+				try
+				{
+					CleanUpOnDispose();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+					CleanUpOnFinalize();
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,70 @@
+namespace obveRa
+{
+	using System.Runtime.CompilerServices;
+	using System.Runtime.ExceptionServices;
+	using System.Security.Permissions;
+	using Microsoft.VisualC;
+
+	public partial class CPrivateResourceME : CObservableME
+	{
+		/// <summary>
+		/// Flag kept beside the native pointer, apparently recording whether the native object's
+		/// ownership has passed elsewhere.
+		/// </summary>
+		private bool m_bOwnerShipTransferred;
+
+		private unsafe amcnt.CPrivateResource* m_pCPrivateResource;
+
+		[SpecialName]
+		private CPrivateResourceME op_Assign(CPrivateResourceME A_0)
+		{
+			CPrivateResourceME cPrivateResourceME = this;
+			return cPrivateResourceME;
+		}
+
+		private unsafe CPrivateResourceME(CPrivateResourceME A_0) : base(0L)
+		{
+		}
+
+		private void CleanUpOnDispose()
+		{
+			native_clean_up();
+		}
+
+		private void CleanUpOnFinalize()
+		{
+			native_clean_up();
+		}
+
+		/// <summary>
+		/// Cleanup runs in try so the base class Dispose always runs, on both the dispose and
+		/// finalize paths, even if the native cleanup throws.
+		/// </summary>
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose(bool A_0)
+		{
+			if (A_0)
+			{
+				try
+				{
+					CleanUpOnDispose();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+					CleanUpOnFinalize();
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,82 @@
+namespace obveRa
+{
+	using System.Collections.Generic;
+	using System.Runtime.CompilerServices;
+	using System.Runtime.ExceptionServices;
+	using System.Security.Permissions;
+	using Microsoft.VisualC;
+
+	public partial class CTopStoriesME : CObservableME
+	{
+		private bool m_bOwnerShipTransferred;
+
+		/// <summary>
+		/// Native pointer released by native_clean_up on dispose or finalize.
+		/// </summary>
+		private unsafe amcnt.CTopStories* m_pCTopStories;
+
+		[SpecialName]
+		private CTopStoriesME op_Assign(CTopStoriesME A_0)
+		{
+			CTopStoriesME cTopStoriesME = this;
+			return cTopStoriesME;
+		}
+
+		private unsafe CTopStoriesME(CTopStoriesME A_0) : base(0L)
+		{
+		}
+
+		private void CleanUpOnDispose()
+		{
+			native_clean_up();
+		}
+
+		private void CleanUpOnFinalize()
+		{
+			native_clean_up();
+		}
+
+		/// <summary>
+		/// Base Dispose is called in finally on both paths, so a throwing native_clean_up cannot
+		/// skip base cleanup.
+		/// </summary>
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose(bool A_0)
+		{
+			if (A_0)
+			{
+				try
+				{
+					CleanUpOnDispose();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+					CleanUpOnFinalize();
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Convenience overload: fills a fresh list through the list-taking GetHeadLines and
+		/// returns it, so callers never share a list.
+		/// </summary>
+		public List<CHeadLineME> GetHeadLines()
+		{
+			List<CHeadLineME> list;
+			list = new List<CHeadLineME>();
+			GetHeadLines(list);
+			return list;
+		}
+	}
+}

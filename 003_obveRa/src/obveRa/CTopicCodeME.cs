@@ -1,0 +1,52 @@
+using System;
+using System.Runtime.ExceptionServices;
+using HeadLineNative;
+
+namespace obveRa
+{
+    public unsafe partial class CTopicCodeME : ICloneable, IDisposable 
+    {
+        //Constructors and Destructor
+        private CTopicCodeME() {}
+        //*****************************************
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                native_clean_up();
+            }
+            else
+            {
+                native_clean_up();
+            }
+        }
+
+        //*****************************************
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        //*****************************************
+        ~CTopicCodeME()
+        {
+            Dispose(false);
+        }
+
+        //*****************************************
+        public virtual object Clone()
+        {
+            // Each clone is a separate IDisposable that the caller owns and must dispose. Callers
+            // receive object and have to cast it.
+            return new CTopicCodeME(this);	
+        }
+
+        /// <summary>
+        /// Released through native_clean_up on Dispose or finalization.
+        /// </summary>
+        private CTopicCode* m_pCTopicCode;
+
+    }
+}

@@ -1,0 +1,271 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+
+
+
+namespace obveRa
+{
+	public partial class CInetAddrME : System.IDisposable
+	{
+		private unsafe HeadLineNative.CInetAddr* m_pCInetAddr;
+		[SpecialName] //operator is reserved
+		public unsafe CInetAddrME op_Assign(CInetAddrME r)
+		{
+			// Skips copying an instance onto itself. r must not be null, because its native
+			// pointer is read. Returns this so assignments can be chained.
+			if (ReferenceEquals(r, this) == false)
+			{
+				HeadLineNative.CInetAddr_op_Assign(this.m_pCInetAddr, r.m_pCInetAddr);
+			}
+			return this;
+		}
+
+		/// <summary>
+		/// The private constructor leaves the native pointer unset, so instances are created only
+		/// within this class.
+		/// </summary>
+		private CInetAddrME()
+		{ }
+
+		/// Clean up managed code data.
+		private void Dispose_Managed()
+		{
+			native_clean_up();
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool operator == (CInetAddrME a, CInetAddrME b)
+		{
+			bool r;
+			if (ReferenceEquals(a, null) && ReferenceEquals(b, null))
+			{
+				r = true;
+			}
+			else if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
+			{
+				r = false;
+			}
+			else
+			{
+				// Two distinct wrappers are equal when GetHostName_PortString gives the same text.
+				// Two nulls are equal; null and non-null are not.
+				r = a.GetHostName_PortString() == b.GetHostName_PortString();
+			}
+
+			return r;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool operator != (CInetAddrME a, CInetAddrME b)
+		{
+			bool r = !(a == b);
+
+			return r;
+		}
+
+		/// Clean up unmanaged code data.
+		private void Dispose_Unmanaged()
+		{
+			native_clean_up();
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool AcquireIP()
+		{
+			bool r = HeadLineNative.CInetAddr_AcquireIP(this.m_pCInetAddr);
+
+			return r;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool IsValidIP()
+		{
+			bool r = HeadLineNative.CInetAddr_IsValidIP(this.m_pCInetAddr);
+
+			return r;
+		}
+
+		public unsafe System.UInt32 GetIP_LocalEndian()
+		{
+			System.UInt32 r = HeadLineNative.CInetAddr_GetIP_LocalEndian(this.m_pCInetAddr);
+
+			return r;
+		}
+
+		public unsafe System.UInt32 GetIP_NetworkEndian()
+		{
+			System.UInt32 r = HeadLineNative.CInetAddr_GetIP_NetworkEndian(this.m_pCInetAddr);
+
+			return r;
+		}
+
+		public unsafe System.UInt16 GetPort_LocalEndian()
+		{
+			System.UInt16 r = HeadLineNative.CInetAddr_GetPort_LocalEndian(this.m_pCInetAddr);
+
+			return r;
+		}
+
+		public unsafe System.UInt16 GetPort_NetworkEndian()
+		{
+			// On a little-endian host, port 80 is 0x0050 in local order but reads as 0x5000
+			// (20480) in network order.
+			System.UInt16 r = HeadLineNative.CInetAddr_GetPort_NetworkEndian(this.m_pCInetAddr);
+
+			return r;
+		}
+
+		public unsafe string GetHostNameString()
+		{
+			string r = CEncodingHelper.UTF8ToString(HeadLineNative.CInetAddr_GetHostNameString(this.m_pCInetAddr));
+
+			return r;
+		}
+
+		public unsafe string GetPortString()
+		{
+			string r = CEncodingHelper.UTF8ToString(HeadLineNative.CInetAddr_GetPortString(this.m_pCInetAddr));
+
+			return r;
+		}
+
+		/// <summary>
+		/// The wrapper still owns this pointer, and it must not be used after Dispose.
+		/// </summary>
+		public unsafe HeadLineNative.CInetAddr* NativeCInetAddr()
+		{
+			HeadLineNative.CInetAddr* r = this.m_pCInetAddr;
+
+			return r;
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0)
+		{
+			// Both branches end in native_clean_up, so the native data is released the same way
+			// whether called from Dispose or not.
+			if (A_0)
+			{
+				Dispose_Managed();
+			}
+			else
+			{
+				Dispose_Unmanaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			// Dispose(true) has already released the native data, so finalization must not run the
+			// cleanup again.
+			System.GC.SuppressFinalize(this);
+		} //Dispose
+	}//class CInetAddrME
+
+
+
+	public partial class CAuthenticationInfoME : System.IDisposable
+	{
+		private unsafe HeadLineNative.CAuthenticationInfo* m_pCAuthenticationInfo;
+
+		private CAuthenticationInfoME()
+		{ }
+
+		/// Clean up managed code data.
+		private void Dispose_Managed()
+		{
+			native_clean_up();
+		}
+
+		[System.Runtime.CompilerServices.SpecialName]
+		public unsafe CAuthenticationInfoME op_Assign(CAuthenticationInfoME r)
+		{
+			// r != this uses the overloaded operator, so the native copy is skipped whenever both
+			// already match by user name and password, not only for the same instance. r must not
+			// be null.
+			if (r != this)
+			{
+				HeadLineNative.CAuthenticationInfo_op_Assign(this.m_pCAuthenticationInfo, r.m_pCAuthenticationInfo);
+			}
+
+			return this;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool operator == (CAuthenticationInfoME a, CAuthenticationInfoME b)
+		{
+			bool r;
+			if (ReferenceEquals(a, null) && ReferenceEquals(b, null))
+			{
+				r = true;
+			}
+			else if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
+			{
+				r = false;
+			}
+			else
+			{
+				r = a.UserName() == b.UserName() && a.Password() == b.Password();
+			}
+
+			return r;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool operator != (CAuthenticationInfoME a, CAuthenticationInfoME b)
+		{
+			bool r = !(a == b);
+
+			return r;
+		}
+
+		/// Clean up unmanaged code data.
+		private void Dispose_Unmanaged()
+		{
+			native_clean_up();
+		}
+
+		public unsafe string UserName()
+		{
+			string r = CEncodingHelper.UTF8ToString(HeadLineNative.CAuthenticationInfo_UserName(this.m_pCAuthenticationInfo));
+
+			return r;
+		}
+
+		public unsafe string Password()
+		{
+			string r = CEncodingHelper.UTF8ToString(HeadLineNative.CAuthenticationInfo_Password(this.m_pCAuthenticationInfo));
+
+			return r;
+		}
+
+		public unsafe HeadLineNative.CAuthenticationInfo* NativeCAuthenticationInfo()
+		{
+			HeadLineNative.CAuthenticationInfo* r = this.m_pCAuthenticationInfo;
+
+			return r;
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0)
+		{
+			if (A_0)
+			{
+				Dispose_Managed();
+			}
+			else
+			{
+				Dispose_Unmanaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			System.GC.SuppressFinalize(this);
+		} //Dispose
+	}//class CAuthenticationInfoME
+}

@@ -1,0 +1,125 @@
+using daldatra;
+
+namespace obveRa;
+
+/// <summary>
+/// Wraps one native wire entry and never owns it, so the native object must outlive this wrapper.
+/// </summary>
+public class CWireInfoME
+{
+    private unsafe CWireInfo* m_pCWireInfo;
+
+    private CWireInfoME()
+    {
+    }
+
+    /// <summary>
+    /// The pointer is stored as given and never checked, so every accessor calls native code with
+    /// it.
+    /// </summary>
+    public unsafe CWireInfoME(CWireInfo* pCWireInfo)
+    {
+        m_pCWireInfo = pCWireInfo;
+    }
+
+    public unsafe bool IsSubWire()
+    {
+        bool retBoo = (Module1.ajn(m_pCWireInfo));
+        return retBoo;
+    }
+
+    public unsafe string BaseWireID()
+    {
+        Std.NativeString* pNogcString = Module1.ajo(m_pCWireInfo);
+        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
+        return retStr;
+    }
+
+    public unsafe string SubWireID()
+    {
+        Std.NativeString* pNogcString = Module1.ajp(m_pCWireInfo);
+        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
+        return retStr;
+    }
+
+    public unsafe string DisplayWireID()
+    {
+        Std.NativeString* pNogcString = Module1.ajq(m_pCWireInfo);
+        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
+        return retStr;
+    }
+
+    public unsafe string WireDescription()
+    {
+        Std.NativeString* pNogcString = Module1.ajr(m_pCWireInfo);
+        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
+        return retStr;
+    }
+
+    public unsafe string ProviderSvc()
+    {
+        Std.NativeString* pNogcString = Module1.ajs(m_pCWireInfo);
+        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
+        return retStr;
+    }
+
+    public unsafe bool Entitled()
+    {
+        bool retBoo = Module1.ajv(m_pCWireInfo);
+        return retBoo;
+    }
+
+    public unsafe string ExtDisplayWireID()
+    {
+        Std.NativeString* pNogcString = Module1.ajw(m_pCWireInfo);
+        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
+        return retStr;
+    }
+
+    public unsafe bool GetInclude()
+    {
+        bool retBoo = Module1.ajx(m_pCWireInfo);
+        return retBoo;
+    }
+
+    /// <summary>
+    /// Returns the wrapped pointer unchanged, letting callers hand the entry back to native code.
+    /// </summary>
+    public unsafe CWireInfo* NativeCWireInfo()
+    {
+        CWireInfo* retCWireInfo = m_pCWireInfo;
+        return retCWireInfo;
+    }
+}
+
+public class CBaseWireInfoME : CWireInfoME
+{
+    /// <summary>
+    /// Kept separate from the base pointer and read by the sub-wire accessors.
+    /// </summary>
+    private unsafe CBaseWireInfo* m_pCBaseWireInfo;
+
+    /// <summary>
+    /// The only constructor is private and passes null to the base, so wire accessors inherited
+    /// from CWireInfoME get no entry to work on.
+    /// </summary>
+    private unsafe CBaseWireInfoME() :
+        base(null)
+    {
+    }
+
+    public unsafe int GetSubWireCount()
+    {
+        int retCount = Module1.amo(m_pCBaseWireInfo);
+        return retCount;
+    }
+
+    /// <summary>
+    /// nIndex is passed through unchecked, so it should lie between 0 and GetSubWireCount() - 1.
+    /// </summary>
+    public unsafe CWireInfoME GetSubWireByIndex(int nIndex)
+    {
+        CWireInfoME retCWireInfoME = new CWireInfoME(Module1.amp(m_pCBaseWireInfo, nIndex));
+        return retCWireInfoME;
+    }
+}
