@@ -32,6 +32,11 @@ internal class CEncodingHelper {
         return strRetVal;
     }
 
+    public static unsafe string UTF8ToString( System.IntPtr rValue )
+    {
+        return UTF8ToString( (Std.NativeString*)rValue );
+    }
+
     public static unsafe byte[] UTF8ToByteArray( Std.NativeString* rValue )
     {
         byte[] rgbyString          = null;

@@ -51,40 +51,6 @@ internal partial class Module1
 		return (obveRa.NativeCxnStatusEventDelegate)gCHandle.Target;
 	}
 
-	[SecuritySafeCritical, DebuggerStepThrough]
-	internal unsafe static NativeCxnBridgeHandle* CreateCxnBridgeHandle(NativeCxnBridgeHandle* _this)
-	{
-		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(long*)_this = (long)intPtr.ToPointer();
-		return _this;
-	}
-
-	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static void FreeCxnBridgeHandle(NativeCxnBridgeHandle* _this)
-	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Free();
-		*(long*)_this = 0L;
-	}
-
-	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static NativeCxnBridgeHandle* SetCxnBridgeHandleTarget(NativeCxnBridgeHandle* _this, obveRa.CCxnStatusCrossDomainBridge _0)
-	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = _0;
-		return _this;
-	}
-
-	[SecuritySafeCritical]
-	internal unsafe static obveRa.CCxnStatusCrossDomainBridge GetCxnBridgeHandleTarget(NativeCxnBridgeHandle* _this)
-	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		return (obveRa.CCxnStatusCrossDomainBridge)gCHandle.Target;
-	}
-
 	internal unsafe static void ReleaseStreamAHandle(std.NativeStreamA* p)
 	{
 		DestroyStreamA(p);
@@ -136,48 +102,6 @@ internal partial class Module1
 		IntPtr intPtr = new IntPtr(*(long*)_this);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		return (obveRa.NativeUpdateEventDelegate)gCHandle.Target;
-	}
-
-	[SecuritySafeCritical, DebuggerStepThrough]
-	internal unsafe static NativeBridgeHandle* CreateBridgeHandle(NativeBridgeHandle* _this)
-	{
-		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(long*)_this = (long)intPtr.ToPointer();
-		return _this;
-	}
-
-	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static void FreeBridgeHandle(NativeBridgeHandle* _this)
-	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Free();
-		*(long*)_this = 0L;
-	}
-
-	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static NativeBridgeHandle* SetBridgeHandleTarget(NativeBridgeHandle* _this, obveRa.CCrossDomainBridge _0)
-	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = _0;
-		return _this;
-	}
-
-	[SecuritySafeCritical]
-	internal unsafe static obveRa.CCrossDomainBridge GetBridgeHandleTarget(NativeBridgeHandle* _this)
-	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		return (obveRa.CCrossDomainBridge)gCHandle.Target;
-	}
-
-	[SecuritySafeCritical]
-	internal unsafe static obveRa.CCrossDomainBridge GetBridgeHandleTargetChecked(NativeBridgeHandle* _this)
-	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		return (obveRa.CCrossDomainBridge)gCHandle.Target;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

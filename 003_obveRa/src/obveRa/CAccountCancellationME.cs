@@ -12,7 +12,7 @@ namespace obveRa
 		/// <summary>
 		/// Raw native pointer; its lifetime ends through native_clean_up from either dispose path.
 		/// </summary>
-		private unsafe amcnt.CAccountCancellation* m_pCAccountCancellation;
+		private unsafe HeadLineNative.CAccountCancellation* m_pCAccountCancellation;
 
 		[SpecialName]
 		private CAccountCancellationME op_Assign(CAccountCancellationME A_0)
@@ -66,4 +66,27 @@ namespace obveRa
 			}
 		}
 	}
+}
+
+namespace obveRa
+{
+    public unsafe partial class CAccountCancellationME
+    {
+        public CAccountCancellationME(HeadLineNative.CAccountCancellation* pCAccountCancellation, bool bOwnerShipTransferred)
+            : base((HeadLineNative.CObservable*)pCAccountCancellation)
+        {
+            m_pCAccountCancellation = pCAccountCancellation;
+            m_bOwnerShipTransferred = bOwnerShipTransferred;
+        }
+
+        private void native_clean_up()
+        {
+            native_release(m_bOwnerShipTransferred);
+            m_pCAccountCancellation = null;
+        }
+
+        public override bool IsError() { return native_IsError(); }
+
+        public override string ErrorMessage() { return native_ErrorMessage(); }
+    }
 }

@@ -9,6 +9,17 @@ namespace obveRa
         //Constructors and Destructor
         private CBaseWireInfoListME() {}
 
+        public CBaseWireInfoListME(CBaseWireInfoList* pCBaseWireInfoList)
+        {
+            m_pCBaseWireInfoList = pCBaseWireInfoList;
+        }
+
+        private void native_clean_up()
+        {
+            INativeMethods.delete(m_pCBaseWireInfoList, 0);
+            m_pCBaseWireInfoList = null;
+        }
+
         //*****************************************
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(bool disposing)

@@ -9,6 +9,20 @@ namespace obveRa
     {
         private CConnectionStatusInfoME() {}
 
+        /// <summary>
+        /// Copies the native status, so the wrapper stays valid after the callback returns.
+        /// </summary>
+        public CConnectionStatusInfoME(CConnectionStatusInfo* rInfo)
+        {
+            m_pCConnectionStatusInfo = INativeMethods.new_CConnectionStatusInfo(rInfo);
+        }
+
+        private void native_clean_up()
+        {
+            INativeMethods.delete(m_pCConnectionStatusInfo, 0);
+            m_pCConnectionStatusInfo = null;
+        }
+
         public CConnectionStatusInfoME  op_Assign(CConnectionStatusInfoME r)
         {
             if (r != this)

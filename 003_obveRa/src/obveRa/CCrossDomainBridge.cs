@@ -19,6 +19,18 @@ namespace obveRa
             m_rSyncLock = rSyncLock;
         }
         //*****************************************
+        /// <summary>
+        /// Called from the native side with an update for the observable this bridge belongs to.
+        /// </summary>
+        public void Handle()
+        {
+            Handle(m_CObservableME);
+        }
+        public void Handle(CObservableME observable)
+        {
+            m_UpdateHandlers(observable);
+        }
+        //*****************************************
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(bool disposing)
         {

@@ -4,6 +4,8 @@ using HeadLineNative;
 
 namespace obveRa
 {
+    public delegate void ConnectionStatusEventHandler(CConnectionStatusInfoME e);
+
     /// <summary>
     /// Hands a native connection status callback to a managed delegate and returns the value the
     /// handlers set in ReturnValue.

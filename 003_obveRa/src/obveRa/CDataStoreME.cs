@@ -2,7 +2,7 @@
 
 namespace obveRa
 {
-using daldatra;
+using HeadLineNative;
 using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
@@ -171,3 +171,26 @@ public unsafe partial class CDataStoreME : CObservableME
 }
 }
 #pragma warning restore 1591
+
+namespace obveRa
+{
+    public unsafe partial class CDataStoreME
+    {
+        public CDataStoreME(HeadLineNative.CDataStore* pCDataStore, bool bOwnerShipTransferred)
+            : base((HeadLineNative.CObservable*)pCDataStore)
+        {
+            m_pCDataStore = pCDataStore;
+            m_bOwnerShipTransferred = bOwnerShipTransferred;
+        }
+
+        private void native_clean_up()
+        {
+            native_release(m_bOwnerShipTransferred);
+            m_pCDataStore = null;
+        }
+
+        public override bool IsError() { return native_IsError(); }
+
+        public override string ErrorMessage() { return native_ErrorMessage(); }
+    }
+}

@@ -50,6 +50,17 @@ namespace obveRa
             return (INativeMethods.not_equal(lhs.m_pCDateTime,rhs.m_pCDateTime));
         }
         //*****************************************
+        public CDateTimeME(bool bBeginningOfTheDay)
+        {
+            m_pCDateTime = INativeMethods.new_CDateTime(bBeginningOfTheDay);
+        }
+        //*****************************************
+        public CDateTimeME op_Assign(CDateTime* r)
+        {
+            INativeMethods.assign_CDateTime(m_pCDateTime, r);
+            return this;
+        }
+        //*****************************************
         private void native_clean_up()
         {
             // Always called with the current pointer, whether or not an earlier cleanup has

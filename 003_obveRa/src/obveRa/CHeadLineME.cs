@@ -3,6 +3,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using HeadLineNative;
+using static HeadLineNative.CHeadLine;
 
 namespace obveRa
 {
@@ -370,5 +371,33 @@ namespace obveRa
 	    }
 	    #endregion
 
+    }
+}
+
+namespace obveRa
+{
+    public partial class CHeadLineME
+    {
+        public unsafe CHeadLineME(CHeadLine* pCHeadLine)
+        {
+            m_pCHeadLine = pCHeadLine;
+        }
+
+        /// <summary>Gives the exchange and the name of the primary ticker symbol.</summary>
+        public unsafe void PrimaryTickerSymbol(ref string exchange, ref string name)
+        {
+            CHeadLine_PrimaryTickerSymbol(m_pCHeadLine, ref exchange, ref name);
+        }
+
+        public unsafe void ValuedPrimaryTickerSymbol(ref string exchange, ref string name)
+        {
+            CHeadLine_ValuedPrimaryTickerSymbol(m_pCHeadLine, ref exchange, ref name);
+        }
+
+        unsafe void native_clean_up()
+        {
+            INativeMethods.delete(m_pCHeadLine, 0);
+            m_pCHeadLine = null;
+        }
     }
 }

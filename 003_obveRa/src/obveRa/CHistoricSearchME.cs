@@ -2,7 +2,7 @@
 
 namespace obveRa
 {
-using daldatra;
+using HeadLineNative;
 using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
@@ -82,3 +82,26 @@ public unsafe partial class CHistoricSearchME : CObservableME
 }
 }
 #pragma warning restore 1591
+
+namespace obveRa
+{
+    public unsafe partial class CHistoricSearchME
+    {
+        public CHistoricSearchME(HeadLineNative.CHistoricSearch* pCHistoricSearch, bool bOwnerShipTransferred)
+            : base((HeadLineNative.CObservable*)pCHistoricSearch)
+        {
+            m_pCHistoricSearch = pCHistoricSearch;
+            m_bOwnerShipTransferred = bOwnerShipTransferred;
+        }
+
+        private void native_clean_up()
+        {
+            native_release(m_bOwnerShipTransferred);
+            m_pCHistoricSearch = null;
+        }
+
+        public override bool IsError() { return native_IsError(); }
+
+        public override string ErrorMessage() { return native_ErrorMessage(); }
+    }
+}

@@ -12,7 +12,7 @@ namespace obveRa
 		/// <summary>
 		/// Native writer pointer owned through the cleanup paths below.
 		/// </summary>
-		private unsafe amcnt.CNLogWriter* m_pCNLogWriter;
+		private unsafe HeadLineNative.CNLogWriter* m_pCNLogWriter;
 
 		[SpecialName]
 		private CNLogWriterME op_Assign(CNLogWriterME A_0)
@@ -66,4 +66,27 @@ namespace obveRa
 			}
 		}
 	}
+}
+
+namespace obveRa
+{
+    public unsafe partial class CNLogWriterME
+    {
+        public CNLogWriterME(HeadLineNative.CNLogWriter* pCNLogWriter, bool bOwnerShipTransferred)
+            : base((HeadLineNative.CObservable*)pCNLogWriter)
+        {
+            m_pCNLogWriter = pCNLogWriter;
+            m_bOwnerShipTransferred = bOwnerShipTransferred;
+        }
+
+        private void native_clean_up()
+        {
+            native_release(m_bOwnerShipTransferred);
+            m_pCNLogWriter = null;
+        }
+
+        public override bool IsError() { return native_IsError(); }
+
+        public override string ErrorMessage() { return native_ErrorMessage(); }
+    }
 }

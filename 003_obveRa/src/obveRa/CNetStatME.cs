@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 
 namespace obveRa {
-using daldatra;
+using HeadLineNative;
 //--------------------
 using System.Runtime.ConstrainedExecution;
 //--------------------

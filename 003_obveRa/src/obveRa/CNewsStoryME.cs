@@ -2,7 +2,7 @@
 
 namespace obveRa
 {
-using daldatra;
+using HeadLineNative;
 using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
@@ -138,3 +138,26 @@ public unsafe partial class CNewsStoryME : CObservableME
 }
 }
 #pragma warning restore 1591
+
+namespace obveRa
+{
+    public unsafe partial class CNewsStoryME
+    {
+        public CNewsStoryME(HeadLineNative.CNewsStory* pCNewsStory, bool bOwnerShipTransferred)
+            : base((HeadLineNative.CObservable*)pCNewsStory)
+        {
+            m_pCNewsStory = pCNewsStory;
+            m_bOwnerShipTransferred = bOwnerShipTransferred;
+        }
+
+        private void native_clean_up()
+        {
+            native_release(m_bOwnerShipTransferred);
+            m_pCNewsStory = null;
+        }
+
+        public override bool IsError() { return native_IsError(); }
+
+        public override string ErrorMessage() { return native_ErrorMessage(); }
+    }
+}

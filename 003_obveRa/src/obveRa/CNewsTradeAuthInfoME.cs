@@ -12,6 +12,29 @@ namespace obveRa
         {
         }
         //*****************************************
+        public CNewsTradeAuthInfoME(CNewsTradeAuthInfo* r)
+        {
+            m_pCNewsTradeAuthInfo = INativeMethods.new_CNewsTradeAuthInfo(r);
+        }
+        //*****************************************
+        private void ConstructorInit(string UserName, string Password, string NewPassword,
+                                     string AppName, string AppVersion, string SessionData, string CompanyName)
+        {
+            m_pCNewsTradeAuthInfo = INativeMethods.new_CNewsTradeAuthInfo(UserName, Password, NewPassword, AppName, AppVersion, SessionData, CompanyName);
+        }
+        //*****************************************
+        private void ConstructorInit(string UserName, string Password, string NewPassword,
+                                     string AppName, string AppVersion, string SessionData)
+        {
+            ConstructorInit(UserName, Password, NewPassword, AppName, AppVersion, SessionData, "");
+        }
+        //*****************************************
+        private void native_clean_up()
+        {
+            INativeMethods.delete(m_pCNewsTradeAuthInfo, 0);
+            m_pCNewsTradeAuthInfo = null;
+        }
+        //*****************************************
         public CNewsTradeAuthInfoME(string UserName, string  Password, string NewPassword, 
                                     string AppName, string AppVersion, string SessionData, string CompanyName)
         {

@@ -10,6 +10,27 @@ namespace obveRa
         private CNewsTradeConnectionInfoME()
         {
         }
+        public CNewsTradeConnectionInfoME(CNewsTradeConnectionInfo* rCNewsTradeConnectionInfo)
+        {
+            // Copies the caller's native object, so this wrapper never shares or frees the
+            // caller's memory.
+            m_pCNewsTradeConnectionInfo = INativeMethods.new_CNewsTradeConnectionInfo(rCNewsTradeConnectionInfo);
+        }
+        public CNewsTradeConnectionInfoME(CNewsTradeConnectionInfoME r)
+        {
+            m_pCNewsTradeConnectionInfo = INativeMethods.new_CNewsTradeConnectionInfo(r.m_pCNewsTradeConnectionInfo);
+        }
+        public CNewsTradeConnectionInfoME(
+               CNewsTradeAuthInfoME             NewsTradeAuthInfo,
+               CNewsTradeNetworkSettingInfoME   NetworkSettingInfo
+            )
+        {
+            // Builds the native object from the native views of the two wrappers passed in.
+            m_pCNewsTradeConnectionInfo = INativeMethods.new_CNewsTradeConnectionInfo(
+                    NewsTradeAuthInfo.NativeCNewsTradeAuthInfo(),
+                    NetworkSettingInfo.NativeCNewsTradeNetworkSettingInfo()
+                );
+        }
         //*****************************************
         public CNewsTradeAuthInfoME NewsTradeAuthInfo
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using HeadLineNative;
 using System.Runtime.ExceptionServices;
 
 
@@ -54,6 +55,54 @@ namespace obveRa
         public CNewsTradeME(CNewsTradeConnectionInfoME NewsTradeConnectionInfo, ConnectionStatusEventHandler ConnectionStatusUpdateHandler, ObserverUpdateEventHandler DefaultObserverUpdateHanlder)
         {
             init(NewsTradeConnectionInfo, ConnectionStatusUpdateHandler, DefaultObserverUpdateHanlder, "");
+        }
+
+        /// <summary>
+        /// Builds the native session with the bridges that carry its connection status and, to
+        /// observables nobody observes, its updates back to the given handlers.
+        /// </summary>
+        void init(CNewsTradeConnectionInfoME NewsTradeConnectionInfo, ConnectionStatusEventHandler ConnectionStatusUpdateHandler, ObserverUpdateEventHandler DefaultObserverUpdateHanlder, string logPath)
+        {
+            unsafe
+            {
+                m_pSyncLock = INativeMethods.new_CLock();
+                m_pCxnStatusNative2ManagedEventBridge = Module1.new_CCxnStatusNative2ManagedEventBridge(new CCxnStatusCrossDomainBridge(ConnectionStatusUpdateHandler));
+                if (DefaultObserverUpdateHanlder != null)
+                    m_pNative2ManagedEventBridge = INativeMethods.attach(null, new CCrossDomainBridge(null, DefaultObserverUpdateHanlder, m_pSyncLock));
+                m_pCNewsTrade = Module1.new_CNewsTrade(NewsTradeConnectionInfo.NativeCNewsTradeConnectionInfo(),
+                    m_pCxnStatusNative2ManagedEventBridge, m_pNative2ManagedEventBridge, logPath);
+            }
+        }
+
+        void native_clean_up()
+        {
+            unsafe
+            {
+                if (m_pCNewsTrade == null) return;
+                if (null != (object)m_ProfileMgr) m_ProfileMgr.Dispose();
+                m_ProfileMgr = null;
+                INativeMethods.delete(m_pCNewsTrade, 0);
+                m_pCNewsTrade = null;
+                if (m_pNative2ManagedEventBridge != null) INativeMethods.detach(null, m_pNative2ManagedEventBridge);
+                m_pNative2ManagedEventBridge = null;
+                Module1.delete_CCxnStatusNative2ManagedEventBridge(m_pCxnStatusNative2ManagedEventBridge);
+                m_pCxnStatusNative2ManagedEventBridge = null;
+                INativeMethods.delete(m_pSyncLock, 0);
+                m_pSyncLock = null;
+            }
+        }
+
+        /// <summary>
+        /// A story object for ResourceID; with chunking on, the text comes in chunks of
+        /// nChunkSize kilobytes.
+        /// </summary>
+        public CNewsStoryME MakeNewsStoryObject(string ResourceID, [MarshalAs(UnmanagedType.U1)] bool bEnableChunking, uint nChunkSize)
+        {
+            unsafe
+            {
+                HeadLineNative.CNewsStory* pNewsStory = Module1.MakeNewsStoryObject(m_pCNewsTrade, ResourceID, bEnableChunking, nChunkSize);
+                return pNewsStory != null ? new CNewsStoryME(pNewsStory, true) : null;
+            }
         }
 
         /// <summary>

@@ -12,6 +12,31 @@ namespace obveRa
         {
         }
         //*****************************************
+        /// <summary>
+        /// The server to connect to and, when proxyType is not empty, the proxy to go through.
+        /// </summary>
+        public CNewsTradeNetworkSettingInfoME(CInetAddrME serverAddr, CInetAddrME proxyAddr, CAuthenticationInfoME proxyAuthInfo, string proxyType)
+        {
+            m_pCNewsTradeNetworkSettingInfo = INativeMethods.new_CNewsTradeNetworkSettingInfo(serverAddr.NativeCInetAddr(),
+                proxyAddr.NativeCInetAddr(), proxyAuthInfo.NativeCAuthenticationInfo(), proxyType);
+        }
+        //*****************************************
+        public CNewsTradeNetworkSettingInfoME(CNewsTradeNetworkSettingInfo* r)
+        {
+            m_pCNewsTradeNetworkSettingInfo = INativeMethods.new_CNewsTradeNetworkSettingInfo(r);
+        }
+        //*****************************************
+        public CInetAddrME ServerInetAddr()
+        {
+            return new CInetAddrME(INativeMethods.getServerInetAddr(m_pCNewsTradeNetworkSettingInfo));
+        }
+        //*****************************************
+        private void native_clean_up()
+        {
+            INativeMethods.delete(m_pCNewsTradeNetworkSettingInfo, 0);
+            m_pCNewsTradeNetworkSettingInfo = null;
+        }
+        //*****************************************
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(bool disposing)
         {

@@ -4,9 +4,76 @@ using HeadLineNative;
 
 namespace obveRa
 {
+    public delegate void ObserverUpdateEventHandler(CObservableME Observable);
+
     public abstract unsafe partial class CObservableME : IDisposable 
     {
         //Constructors and Destructor	
+        /// <summary>
+        /// Wraps a native observable; its updates reach this wrapper through a bridge on the SDK's
+        /// thread. A null pointer gives a wrapper with nothing to observe.
+        /// </summary>
+        protected CObservableME(CObservable* pCObservable)
+        {
+            m_pCObservable = pCObservable;
+            m_pSyncLock = INativeMethods.new_CLock();
+            if (pCObservable != null)
+                m_pNative2ManagedEventBridge = INativeMethods.attach(pCObservable,
+                    new CCrossDomainBridge(this, new ObserverUpdateEventHandler(FireObservers), m_pSyncLock));
+        }
+        protected CObservableME(long pCObservable) : this((CObservable*)pCObservable)
+        {
+        }
+        //*****************************************
+        public void AddObserver(ObserverUpdateEventHandler handler)
+        {
+            lock (INativeMethods.SyncRoot(m_pSyncLock)) m_Observers += handler;
+        }
+        //*****************************************
+        public void RemoveObserver(ObserverUpdateEventHandler handler)
+        {
+            lock (INativeMethods.SyncRoot(m_pSyncLock)) m_Observers -= handler;
+        }
+        //*****************************************
+        /// <summary>
+        /// Detaches this wrapper from the native observable, and deletes that when the wrapper
+        /// owns it. Derived classes call it before their own pointer is dropped.
+        /// </summary>
+        protected void native_release(bool bDelete)
+        {
+            if (m_pNative2ManagedEventBridge != null) INativeMethods.detach(m_pCObservable, m_pNative2ManagedEventBridge);
+            m_pNative2ManagedEventBridge = null;
+            if (bDelete) INativeMethods.delete(m_pCObservable, 0);
+            m_pCObservable = null;
+        }
+        //*****************************************
+        protected bool native_IsError()
+        {
+            return INativeMethods.IsError(m_pCObservable);
+        }
+        protected string native_ErrorMessage()
+        {
+            return CEncodingHelper.UTF8ToString(INativeMethods.ErrorMessage(m_pCObservable));
+        }
+        //*****************************************
+        /// <summary>
+        /// Runs the observers; with none added, the session's default handler gets the update.
+        /// </summary>
+        private void FireObservers(CObservableME observable)
+        {
+            ObserverUpdateEventHandler observers;
+            lock (INativeMethods.SyncRoot(m_pSyncLock)) observers = m_Observers;
+            if (observers != null) observers(observable);
+            else INativeMethods.notifyDefault(m_pCObservable, observable);
+        }
+        //*****************************************
+        private void native_base_clean_up()
+        {
+            native_release(false);
+            INativeMethods.delete(m_pSyncLock, 0);
+            m_pSyncLock = null;
+            m_Observers = null;
+        }
         private CObservableME(CObservableME other)
         {
         }	

@@ -13,7 +13,7 @@ namespace obveRa
 		/// </summary>
 		private bool m_bOwnerShipTransferred;
 
-		private unsafe amcnt.CPrivateResource* m_pCPrivateResource;
+		private unsafe HeadLineNative.CPrivateResource* m_pCPrivateResource;
 
 		[SpecialName]
 		private CPrivateResourceME op_Assign(CPrivateResourceME A_0)
@@ -67,4 +67,27 @@ namespace obveRa
 			}
 		}
 	}
+}
+
+namespace obveRa
+{
+    public unsafe partial class CPrivateResourceME
+    {
+        public CPrivateResourceME(HeadLineNative.CPrivateResource* pCPrivateResource, bool bOwnerShipTransferred)
+            : base((HeadLineNative.CObservable*)pCPrivateResource)
+        {
+            m_pCPrivateResource = pCPrivateResource;
+            m_bOwnerShipTransferred = bOwnerShipTransferred;
+        }
+
+        private void native_clean_up()
+        {
+            native_release(m_bOwnerShipTransferred);
+            m_pCPrivateResource = null;
+        }
+
+        public override bool IsError() { return native_IsError(); }
+
+        public override string ErrorMessage() { return native_ErrorMessage(); }
+    }
 }

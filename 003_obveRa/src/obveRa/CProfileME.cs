@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 
 namespace obveRa {
-using daldatra;
+using HeadLineNative;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -331,6 +331,14 @@ public unsafe partial class CProfileME : CObservableME
 
 
 
+        /// <summary>
+        /// Moves the headlines the profile has received since the last call into vHeadLines.
+        /// </summary>
+        public void GetHeadLines(List<CHeadLineME> vHeadLines)
+        {
+                CProfile.native_GetHeadLines(m_pCProfile, vHeadLines);
+        }
+
         public void ArchiveHeadLinesThreshold(uint nThreshold)
         {
                 CProfile.native_ArchiveHeadLinesThreshold(m_pCProfile, nThreshold);
@@ -421,3 +429,17 @@ public unsafe class CProfileInfoME
 }
 }
 #pragma warning restore 1591
+namespace obveRa
+{
+    public enum METADATA_TYPE_ME { METADATA_TYPE_NONE, METADATA_TYPE_TICKERS, METADATA_TYPE_CODES, METADATA_TYPE_BOTH }
+}
+
+namespace obveRa
+{
+    public unsafe partial class CProfileME
+    {
+        public override bool IsError() { return native_IsError(); }
+
+        public override string ErrorMessage() { return native_ErrorMessage(); }
+    }
+}

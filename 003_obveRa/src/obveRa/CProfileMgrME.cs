@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 
 namespace obveRa {
-using daldatra;
+using HeadLineNative;
 using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
@@ -132,3 +132,19 @@ public unsafe partial class CProfileMgrME : CObservableME
 }
 }
 #pragma warning restore 1591
+
+namespace obveRa
+{
+    public unsafe partial class CProfileMgrME
+    {
+        public CProfileMgrME(HeadLineNative.CProfileMgr* pCProfileMgr)
+            : base((HeadLineNative.CObservable*)pCProfileMgr)
+        {
+            m_pCProfileMgr = pCProfileMgr;
+        }
+
+        public override bool IsError() { return native_IsError(); }
+
+        public override string ErrorMessage() { return native_ErrorMessage(); }
+    }
+}

@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 
 namespace obveRa {
-using daldatra;
+using HeadLineNative;
 using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
@@ -71,3 +71,26 @@ public unsafe partial class CResourceRetrievalME : CObservableME
 }
 }
 #pragma warning restore 1591
+
+namespace obveRa
+{
+    public unsafe partial class CResourceRetrievalME
+    {
+        public CResourceRetrievalME(HeadLineNative.CResourceRetrieval* pCResourceRetrieval, bool bOwnerShipTransferred)
+            : base((HeadLineNative.CObservable*)pCResourceRetrieval)
+        {
+            m_pCResourceRetrieval = pCResourceRetrieval;
+            m_bOwnerShipTransferred = bOwnerShipTransferred;
+        }
+
+        private void native_clean_up()
+        {
+            native_release(m_bOwnerShipTransferred);
+            m_pCResourceRetrieval = null;
+        }
+
+        public override bool IsError() { return native_IsError(); }
+
+        public override string ErrorMessage() { return native_ErrorMessage(); }
+    }
+}

@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 
 namespace obveRa {
-using daldatra;
+using HeadLineNative;
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
@@ -74,6 +74,12 @@ public unsafe partial class CTickerSymbolLookupME : CObservableME
         public unsafe partial class CCompanyRecordME : IDisposable
         {
                 private CTickerSymbolLookup.ICompanyRecord* m_pCompanyRecord;
+
+                private void native_clean_up()
+                {
+                        INativeMethods.delete(m_pCompanyRecord, 0);
+                        m_pCompanyRecord = null;
+                }
                 //--------------------
                 private void clean_up()
                 {
@@ -115,3 +121,26 @@ public unsafe partial class CTickerSymbolLookupME : CObservableME
 }
 }
 #pragma warning restore 1591
+
+namespace obveRa
+{
+    public unsafe partial class CTickerSymbolLookupME
+    {
+        public CTickerSymbolLookupME(HeadLineNative.CTickerSymbolLookup* pCTickerSymbolLookup, bool bOwnerShipTransferred)
+            : base((HeadLineNative.CObservable*)pCTickerSymbolLookup)
+        {
+            m_pCTickerSymbolLookup = pCTickerSymbolLookup;
+            m_bOwnerShipTransferred = bOwnerShipTransferred;
+        }
+
+        private void native_clean_up()
+        {
+            native_release(m_bOwnerShipTransferred);
+            m_pCTickerSymbolLookup = null;
+        }
+
+        public override bool IsError() { return native_IsError(); }
+
+        public override string ErrorMessage() { return native_ErrorMessage(); }
+    }
+}

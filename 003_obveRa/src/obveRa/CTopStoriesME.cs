@@ -13,7 +13,7 @@ namespace obveRa
 		/// <summary>
 		/// Native pointer released by native_clean_up on dispose or finalize.
 		/// </summary>
-		private unsafe amcnt.CTopStories* m_pCTopStories;
+		private unsafe HeadLineNative.CTopStories* m_pCTopStories;
 
 		[SpecialName]
 		private CTopStoriesME op_Assign(CTopStoriesME A_0)
@@ -79,4 +79,38 @@ namespace obveRa
 			return list;
 		}
 	}
+}
+
+namespace obveRa
+{
+    public unsafe partial class CTopStoriesME
+    {
+        public CTopStoriesME(HeadLineNative.CTopStories* pCTopStories, bool bOwnerShipTransferred)
+            : base((HeadLineNative.CObservable*)pCTopStories)
+        {
+            m_pCTopStories = pCTopStories;
+            m_bOwnerShipTransferred = bOwnerShipTransferred;
+        }
+
+        private void native_clean_up()
+        {
+            native_release(m_bOwnerShipTransferred);
+            m_pCTopStories = null;
+        }
+
+        public override bool IsError() { return native_IsError(); }
+
+        public override string ErrorMessage() { return native_ErrorMessage(); }
+    }
+}
+
+namespace obveRa
+{
+    public unsafe partial class CTopStoriesME
+    {
+        public void GetHeadLines(System.Collections.Generic.List<CHeadLineME> vHeadLines)
+        {
+            HeadLineNative.CTopStories.native_GetHeadLines(m_pCTopStories, vHeadLines);
+        }
+    }
 }

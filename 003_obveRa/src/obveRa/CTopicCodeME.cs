@@ -8,6 +8,17 @@ namespace obveRa
     {
         //Constructors and Destructor
         private CTopicCodeME() {}
+
+        public CTopicCodeME(CTopicCodeME r)
+        {
+            m_pCTopicCode = INativeMethods.new_CTopicCode(r.m_pCTopicCode);
+        }
+
+        private void native_clean_up()
+        {
+            INativeMethods.delete(m_pCTopicCode, 0);
+            m_pCTopicCode = null;
+        }
         //*****************************************
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(bool disposing)

@@ -17,7 +17,7 @@ namespace obveRa
 			// pointer is read. Returns this so assignments can be chained.
 			if (ReferenceEquals(r, this) == false)
 			{
-				HeadLineNative.CInetAddr_op_Assign(this.m_pCInetAddr, r.m_pCInetAddr);
+				Module1.CInetAddr_op_Assign(this.m_pCInetAddr, r.m_pCInetAddr);
 			}
 			return this;
 		}
@@ -28,6 +28,30 @@ namespace obveRa
 		/// </summary>
 		private CInetAddrME()
 		{ }
+
+		public unsafe CInetAddrME(string hostName, string port)
+		{
+			m_pCInetAddr = HeadLineNative.INativeMethods.new_CInetAddr(hostName, port);
+		}
+
+		/// <summary>
+		/// Copies the native address, so the wrapper owns what it releases.
+		/// </summary>
+		public unsafe CInetAddrME(HeadLineNative.CInetAddr* r)
+		{
+			m_pCInetAddr = HeadLineNative.INativeMethods.new_CInetAddr(r);
+		}
+
+		public unsafe string GetHostName_PortString()
+		{
+			return CEncodingHelper.UTF8ToString(Module1.CInetAddr_GetHostName_PortString(this.m_pCInetAddr));
+		}
+
+		private unsafe void native_clean_up()
+		{
+			HeadLineNative.INativeMethods.delete(m_pCInetAddr, 0);
+			m_pCInetAddr = null;
+		}
 
 		/// Clean up managed code data.
 		private void Dispose_Managed()
@@ -74,7 +98,7 @@ namespace obveRa
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool AcquireIP()
 		{
-			bool r = HeadLineNative.CInetAddr_AcquireIP(this.m_pCInetAddr);
+			bool r = Module1.CInetAddr_AcquireIP(this.m_pCInetAddr);
 
 			return r;
 		}
@@ -82,28 +106,28 @@ namespace obveRa
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsValidIP()
 		{
-			bool r = HeadLineNative.CInetAddr_IsValidIP(this.m_pCInetAddr);
+			bool r = Module1.CInetAddr_IsValidIP(this.m_pCInetAddr);
 
 			return r;
 		}
 
 		public unsafe System.UInt32 GetIP_LocalEndian()
 		{
-			System.UInt32 r = HeadLineNative.CInetAddr_GetIP_LocalEndian(this.m_pCInetAddr);
+			System.UInt32 r = Module1.CInetAddr_GetIP_LocalEndian(this.m_pCInetAddr);
 
 			return r;
 		}
 
 		public unsafe System.UInt32 GetIP_NetworkEndian()
 		{
-			System.UInt32 r = HeadLineNative.CInetAddr_GetIP_NetworkEndian(this.m_pCInetAddr);
+			System.UInt32 r = Module1.CInetAddr_GetIP_NetworkEndian(this.m_pCInetAddr);
 
 			return r;
 		}
 
 		public unsafe System.UInt16 GetPort_LocalEndian()
 		{
-			System.UInt16 r = HeadLineNative.CInetAddr_GetPort_LocalEndian(this.m_pCInetAddr);
+			System.UInt16 r = Module1.CInetAddr_GetPort_LocalEndian(this.m_pCInetAddr);
 
 			return r;
 		}
@@ -112,21 +136,21 @@ namespace obveRa
 		{
 			// On a little-endian host, port 80 is 0x0050 in local order but reads as 0x5000
 			// (20480) in network order.
-			System.UInt16 r = HeadLineNative.CInetAddr_GetPort_NetworkEndian(this.m_pCInetAddr);
+			System.UInt16 r = Module1.CInetAddr_GetPort_NetworkEndian(this.m_pCInetAddr);
 
 			return r;
 		}
 
 		public unsafe string GetHostNameString()
 		{
-			string r = CEncodingHelper.UTF8ToString(HeadLineNative.CInetAddr_GetHostNameString(this.m_pCInetAddr));
+			string r = CEncodingHelper.UTF8ToString(Module1.CInetAddr_GetHostNameString(this.m_pCInetAddr));
 
 			return r;
 		}
 
 		public unsafe string GetPortString()
 		{
-			string r = CEncodingHelper.UTF8ToString(HeadLineNative.CInetAddr_GetPortString(this.m_pCInetAddr));
+			string r = CEncodingHelper.UTF8ToString(Module1.CInetAddr_GetPortString(this.m_pCInetAddr));
 
 			return r;
 		}
@@ -174,6 +198,22 @@ namespace obveRa
 		private CAuthenticationInfoME()
 		{ }
 
+		public unsafe CAuthenticationInfoME(string userName, string password)
+		{
+			m_pCAuthenticationInfo = HeadLineNative.INativeMethods.new_CAuthenticationInfo(userName, password);
+		}
+
+		public unsafe CAuthenticationInfoME(HeadLineNative.CAuthenticationInfo* r)
+		{
+			m_pCAuthenticationInfo = HeadLineNative.INativeMethods.new_CAuthenticationInfo(r);
+		}
+
+		private unsafe void native_clean_up()
+		{
+			HeadLineNative.INativeMethods.delete(m_pCAuthenticationInfo, 0);
+			m_pCAuthenticationInfo = null;
+		}
+
 		/// Clean up managed code data.
 		private void Dispose_Managed()
 		{
@@ -188,7 +228,7 @@ namespace obveRa
 			// be null.
 			if (r != this)
 			{
-				HeadLineNative.CAuthenticationInfo_op_Assign(this.m_pCAuthenticationInfo, r.m_pCAuthenticationInfo);
+				Module1.CAuthenticationInfo_op_Assign(this.m_pCAuthenticationInfo, r.m_pCAuthenticationInfo);
 			}
 
 			return this;
@@ -230,14 +270,14 @@ namespace obveRa
 
 		public unsafe string UserName()
 		{
-			string r = CEncodingHelper.UTF8ToString(HeadLineNative.CAuthenticationInfo_UserName(this.m_pCAuthenticationInfo));
+			string r = CEncodingHelper.UTF8ToString(Module1.CAuthenticationInfo_UserName(this.m_pCAuthenticationInfo));
 
 			return r;
 		}
 
 		public unsafe string Password()
 		{
-			string r = CEncodingHelper.UTF8ToString(HeadLineNative.CAuthenticationInfo_Password(this.m_pCAuthenticationInfo));
+			string r = CEncodingHelper.UTF8ToString(Module1.CAuthenticationInfo_Password(this.m_pCAuthenticationInfo));
 
 			return r;
 		}

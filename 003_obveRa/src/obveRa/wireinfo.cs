@@ -1,4 +1,4 @@
-using daldatra;
+using HeadLineNative;
 
 namespace obveRa;
 
@@ -99,13 +99,19 @@ public class CBaseWireInfoME : CWireInfoME
     /// </summary>
     private unsafe CBaseWireInfo* m_pCBaseWireInfo;
 
-    /// <summary>
-    /// The only constructor is private and passes null to the base, so wire accessors inherited
-    /// from CWireInfoME get no entry to work on.
-    /// </summary>
     private unsafe CBaseWireInfoME() :
         base(null)
     {
+    }
+
+    /// <summary>
+    /// The base wire is also its own wire entry, so the accessors inherited from CWireInfoME work
+    /// on it.
+    /// </summary>
+    public unsafe CBaseWireInfoME(CBaseWireInfo* pCBaseWireInfo) :
+        base((CWireInfo*)pCBaseWireInfo)
+    {
+        m_pCBaseWireInfo = pCBaseWireInfo;
     }
 
     public unsafe int GetSubWireCount()

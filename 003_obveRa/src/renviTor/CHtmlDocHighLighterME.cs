@@ -220,3 +220,15 @@ namespace renviTor
     }
 
 }
+
+namespace renviTor
+{
+    public partial class CHtmlDocHighLighterME
+    {
+        unsafe void native_cleanup()
+        {
+            Module1.delete(m_pCHtmlDocHighLighter);
+            m_pCHtmlDocHighLighter = null;
+        }
+    }
+}

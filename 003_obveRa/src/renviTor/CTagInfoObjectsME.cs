@@ -76,3 +76,15 @@ namespace renviTor
     }
 
 }
+
+namespace renviTor
+{
+    public partial class CTagInfoObjectsME
+    {
+        unsafe void native_clean_up()
+        {
+            Module1.delete(m_pTagInfoObjectsImp);
+            m_pTagInfoObjectsImp = null;
+        }
+    }
+}

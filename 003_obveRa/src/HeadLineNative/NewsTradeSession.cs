@@ -1,0 +1,408 @@
+// The news session behind CNewsTrade: the SDK's connection to the news server.
+//
+// Protocol (the project's own, served by stubs/NewsServer): plain UTF-8 lines over TCP ending
+// in "\n", fields separated by TAB; inside a field "\\", "\t" and "\n" escape a backslash, a TAB
+// and a newline. A request is "<id> TAB <VERB> [TAB arg]..."; the server answers with zero or
+// more "<id> TAB ROW TAB field..." lines and one final "<id> TAB OK [TAB field]..." or
+// "<id> TAB ERR TAB reason". Lines it pushes unasked carry the id 0.
+// The session starts with "LOGIN user password newPassword appName appVersion company", whose
+// OK carries daysToExpire, accessLevel, historicalDepth, v8derMode, filterLengthLimit and
+// profileSlots; "ERRLOG text" uploads one of the session's errors.
+//
+// Start connects (through the HTTP proxy with CONNECT when the settings name one) and logs in on
+// a background thread. A refused login ends the session with a Final status; a failed or lost
+// connection is reported as not connected and retried until Stop, which ends with a Final status.
+// Status callbacks and observer updates are delivered in order on the session's event thread.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using NativeBridgeHandle = HeadLineNative.CNative2ManagedEventBridge;
+using NativeCxnBridgeHandle = HeadLineNative.CCxnStatusNative2ManagedEventBridge;
+
+namespace HeadLineNative
+{
+    internal unsafe class NewsTradeSession : NativeObj
+    {
+        internal static int RetryDelayMs = 1000;
+
+        private readonly ConnectionInfoObj m_Info = new ConnectionInfoObj();
+        private NetSettingObj m_NextNet;
+        private readonly CCxnStatusNative2ManagedEventBridge* m_CxnBridge;
+        internal readonly CNative2ManagedEventBridge* DefaultBridge;
+        private readonly string m_LogPath;
+        private StreamWriter m_Log;
+        internal bool ErrorAutoUpload;
+        private readonly List<string> m_PendingErrors = new List<string>();
+
+        internal int DaysToExpire, AccessLevel;
+        internal uint HistoricalDepth, FilterLengthLimit, ProfileSlots;
+        internal bool V8derMode;
+        internal readonly CNetStat* NetStat = Native.New<CNetStat>(new NetStatObj());
+        internal readonly CProfileMgr* ProfileMgr;
+        private NetStatObj Stat { get { return Native.Of<NetStatObj>(NetStat); } }
+
+        private readonly object m_Sync = new object();
+        private Thread m_Thread;
+        private volatile bool m_Stopping;
+        private readonly ManualResetEvent m_Wake = new ManualResetEvent(false);
+        private TcpClient m_Client;
+        private Stream m_Stream, m_In;
+        private bool m_LoggedIn;
+        private int m_NextId;
+        private readonly Dictionary<int, Action<List<string[]>, string[]>> m_Pending = new Dictionary<int, Action<List<string[]>, string[]>>();
+        private readonly Dictionary<int, List<string[]>> m_Rows = new Dictionary<int, List<string[]>>();
+        internal event Action<string[]> Pushed;
+
+        private readonly BlockingCollection<Action> m_Events = new BlockingCollection<Action>();
+
+        internal NewsTradeSession(ConnectionInfoObj info, CCxnStatusNative2ManagedEventBridge* cxnBridge, CNative2ManagedEventBridge* defaultBridge, string logPath)
+        {
+            m_Info.CopyFrom(info);
+            m_CxnBridge = cxnBridge;
+            DefaultBridge = defaultBridge;
+            m_LogPath = logPath ?? "";
+            ProfileMgr = Native.New<CProfileMgr>(new ObservableObj(this));
+            Thread events = new Thread(() => { foreach (Action a in m_Events.GetConsumingEnumerable()) Deliver(a); });
+            events.IsBackground = true;
+            events.Name = "NewsTrade events";
+            events.Start();
+        }
+
+        /// <summary>Queues work for the session's event thread.</summary>
+        internal void Post(Action a)
+        {
+            try { m_Events.Add(a); } catch (InvalidOperationException) { }
+        }
+
+        private void Deliver(Action a)
+        {
+            try { a(); }
+            catch (Exception e) { RecordError("Callback failed: " + e.Message); }
+        }
+
+        internal bool Start()
+        {
+            lock (m_Sync)
+            {
+                if (m_Thread != null) return false;
+                m_Stopping = false;
+                m_Wake.Reset();
+                m_Thread = new Thread(Run);
+                m_Thread.IsBackground = true;
+                m_Thread.Name = "NewsTrade connection";
+                m_Thread.Start();
+                return true;
+            }
+        }
+
+        internal void Stop()
+        {
+            Thread t;
+            lock (m_Sync)
+            {
+                t = m_Thread;
+                if (t == null) return;
+                m_Stopping = true;
+                m_Wake.Set();
+                CloseConnection();
+            }
+            if (t != Thread.CurrentThread) t.Join(10000);
+            lock (m_Sync) m_Thread = null;
+            Log("Session stopped");
+            Status(false, true, "Session stopped");
+        }
+
+        internal bool Resume()
+        {
+            lock (m_Sync) if (m_Thread != null) return true;
+            return Start();
+        }
+
+        internal void SetNextNetworkSettings(NetSettingObj net)
+        {
+            lock (m_Sync)
+            {
+                m_NextNet = new NetSettingObj();
+                m_NextNet.CopyFrom(net);
+            }
+        }
+
+        private void Run()
+        {
+            while (!m_Stopping)
+            {
+                lock (m_Sync)
+                {
+                    if (m_NextNet != null)
+                    {
+                        m_Info.NetInfo.CopyFrom(m_NextNet);
+                        m_NextNet.Release();
+                        m_NextNet = null;
+                    }
+                }
+                InetAddrObj server = m_Info.NetInfo.ServerAddr;
+                string where = server.Host + ":" + server.Port;
+                try
+                {
+                    Connect();
+                    string[] reply = Login();
+                    if (reply[1] != "OK")
+                    {
+                        string reason = reply.Length > 2 ? reply[2] : "Login refused";
+                        Log("Login refused: " + reason);
+                        CloseConnection();
+                        lock (m_Sync) { if (m_Stopping) return; m_Thread = null; }
+                        Status(false, true, reason);
+                        return;
+                    }
+                    DaysToExpire = int.Parse(reply[2]);
+                    AccessLevel = int.Parse(reply[3]);
+                    HistoricalDepth = uint.Parse(reply[4]);
+                    V8derMode = reply[5] == "1";
+                    FilterLengthLimit = uint.Parse(reply[6]);
+                    ProfileSlots = uint.Parse(reply[7]);
+                    Log("Connected to " + where);
+                    Status(true, false, "Connected to " + where);
+                    lock (m_Sync) m_LoggedIn = true;
+                    UploadPendingErrors();
+                    ReadReplies();
+                    if (m_Stopping) return;
+                    RecordError("Connection to " + where + " lost");
+                    Status(false, false, "Connection to " + where + " lost");
+                }
+                catch (Exception e)
+                {
+                    if (m_Stopping) return;
+                    RecordError("Cannot connect to " + where + ": " + e.GetBaseException().Message);
+                    Status(false, false, "Cannot connect to " + where + ": " + e.GetBaseException().Message);
+                }
+                CloseConnection();
+                m_Wake.WaitOne(RetryDelayMs);
+            }
+        }
+
+        private void Connect()
+        {
+            NetSettingObj net = m_Info.NetInfo;
+            InetAddrObj target = net.IsProxy ? net.ProxyAddr : net.ServerAddr;
+            TcpClient client = new TcpClient();
+            lock (m_Sync)
+            {
+                if (m_Stopping) throw new IOException("Session stopped");
+                m_Client = client;
+            }
+            Stat.Connects++;
+            if (!client.ConnectAsync(target.Host, target.PortLocal()).Wait(10000))
+                throw new IOException("Connection timed out");
+            Stream stream = client.GetStream();
+            if (net.IsProxy) ProxyConnect(stream, net);
+            lock (m_Sync) { m_Stream = stream; m_In = new BufferedStream(stream); }
+        }
+
+        /// <summary>Opens a tunnel through an HTTP proxy with CONNECT, with Basic credentials when given.</summary>
+        private static void ProxyConnect(Stream stream, NetSettingObj net)
+        {
+            string target = net.ServerAddr.Host + ":" + net.ServerAddr.Port;
+            StringBuilder req = new StringBuilder("CONNECT " + target + " HTTP/1.1\r\nHost: " + target + "\r\n");
+            AuthObj auth = net.ProxyAuthInfo;
+            if (auth.User != "")
+                req.Append("Proxy-Authorization: Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(auth.User + ":" + auth.Password)) + "\r\n");
+            byte[] bytes = Encoding.ASCII.GetBytes(req.Append("\r\n").ToString());
+            stream.Write(bytes, 0, bytes.Length);
+            StringBuilder head = new StringBuilder();
+            while (!head.ToString().EndsWith("\r\n\r\n"))
+            {
+                int b = stream.ReadByte();
+                if (b < 0) throw new IOException("Proxy closed the connection");
+                head.Append((char)b);
+            }
+            string status = head.ToString().Split('\r')[0];
+            string[] parts = status.Split(' ');
+            if (parts.Length < 2 || parts[1] != "200") throw new IOException("Proxy refused: " + status);
+        }
+
+        private string[] Login()
+        {
+            NewsTradeAuthObj a = m_Info.AuthInfo;
+            int id = Send("LOGIN", a.User, a.Password, a.NewPassword, a.AppName, a.AppVersion, a.Company);
+            string[] reply = ReadLine();
+            if (reply == null) throw new IOException("Server closed the connection");
+            if (reply[0] != id.ToString()) throw new IOException("Unexpected reply to LOGIN");
+            return reply;
+        }
+
+        /// <summary>Sends a request; done gets its ROW lines and its final line, on the connection thread.</summary>
+        internal int Request(Action<List<string[]>, string[]> done, string verb, params string[] args)
+        {
+            lock (m_Sync)
+            {
+                if (!m_LoggedIn) throw new InvalidOperationException("Not connected");
+                int id = Send(verb, args);
+                if (done != null) m_Pending[id] = done;
+                return id;
+            }
+        }
+
+        private int Send(string verb, params string[] args)
+        {
+            lock (m_Sync)
+            {
+                int id = ++m_NextId;
+                StringBuilder line = new StringBuilder(id.ToString()).Append('\t').Append(verb);
+                foreach (string a in args) line.Append('\t').Append(Escape(a));
+                byte[] bytes = Encoding.UTF8.GetBytes(line.Append('\n').ToString());
+                if (m_Stream == null) throw new IOException("Not connected");
+                m_Stream.Write(bytes, 0, bytes.Length);
+                Stat.LinesSent++;
+                Stat.BytesSent += bytes.Length;
+                return id;
+            }
+        }
+
+        private void ReadReplies()
+        {
+            string[] f;
+            while ((f = ReadLine()) != null)
+            {
+                int id;
+                if (f.Length < 2 || !int.TryParse(f[0], out id)) continue;
+                if (id == 0) { if (Pushed != null) Pushed(f); continue; }
+                Action<List<string[]>, string[]> done;
+                List<string[]> rows;
+                lock (m_Sync)
+                {
+                    if (!m_Rows.TryGetValue(id, out rows)) m_Rows[id] = rows = new List<string[]>();
+                    if (f[1] == "ROW") { rows.Add(f); continue; }
+                    m_Rows.Remove(id);
+                    if (!m_Pending.TryGetValue(id, out done)) continue;
+                    m_Pending.Remove(id);
+                }
+                if (f[1] == "ERR") RecordError(f.Length > 2 ? f[2] : "Request failed");
+                done(rows, f);
+            }
+        }
+
+        private string[] ReadLine()
+        {
+            Stream s;
+            lock (m_Sync) s = m_In;
+            if (s == null) return null;
+            List<byte> bytes = new List<byte>();
+            try
+            {
+                int b;
+                while ((b = s.ReadByte()) >= 0 && b != '\n') bytes.Add((byte)b);
+                if (b < 0) return null;
+            }
+            catch (Exception) { return null; }
+            Stat.LinesReceived++;
+            Stat.BytesReceived += bytes.Count + 1;
+            string line = Encoding.UTF8.GetString(bytes.ToArray()).TrimEnd('\r');
+            string[] f = line.Split('\t');
+            for (int i = 0; i < f.Length; i++) f[i] = Unescape(f[i]);
+            return f;
+        }
+
+        private void CloseConnection()
+        {
+            lock (m_Sync)
+            {
+                m_LoggedIn = false;
+                if (m_Client != null) m_Client.Close();
+                m_Client = null;
+                m_Stream = m_In = null;
+                m_Pending.Clear();
+                m_Rows.Clear();
+            }
+        }
+
+        internal static string Escape(string s)
+        {
+            return (s ?? "").Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n");
+        }
+
+        internal static string Unescape(string s)
+        {
+            StringBuilder r = new StringBuilder();
+            for (int i = 0; i < s.Length; i++)
+            {
+                if (s[i] != '\\' || i + 1 == s.Length) { r.Append(s[i]); continue; }
+                char c = s[++i];
+                r.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c);
+            }
+            return r.ToString();
+        }
+
+        /// <summary>Hands a connection status to the caller's handler on the event thread.</summary>
+        private void Status(bool connected, bool final, string description)
+        {
+            StatusObj o = new StatusObj();
+            o.Connected = connected;
+            o.Final = final;
+            o.Description = description;
+            Native.Of<NetSettingObj>(o.Net).CopyFrom(m_Info.NetInfo);
+            CConnectionStatusInfo* info = Native.New<CConnectionStatusInfo>(o);
+            Post(() =>
+            {
+                try { Module1.GetCxnBridgeHandleTarget((NativeCxnBridgeHandle*)m_CxnBridge).Handle(info); }
+                finally { Native.Delete(info); }
+            });
+        }
+
+        internal void EnableLog(bool bEnable)
+        {
+            lock (m_Sync)
+            {
+                if (m_Log != null) m_Log.Dispose();
+                m_Log = null;
+                if (!bEnable) return;
+                string path = m_LogPath == "" || Directory.Exists(m_LogPath) ? Path.Combine(m_LogPath, "NewsTrade.log") : m_LogPath;
+                m_Log = new StreamWriter(path, true);
+                m_Log.AutoFlush = true;
+            }
+            Log("Log started");
+        }
+
+        internal void Log(string text)
+        {
+            lock (m_Sync) if (m_Log != null) m_Log.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + text);
+        }
+
+        /// <summary>Logs an error and, with auto upload on, sends it to the server now or after the next login.</summary>
+        internal void RecordError(string text)
+        {
+            Log("ERROR " + text);
+            if (!ErrorAutoUpload) return;
+            lock (m_Sync) m_PendingErrors.Add(text);
+            UploadPendingErrors();
+        }
+
+        private void UploadPendingErrors()
+        {
+            lock (m_Sync)
+            {
+                if (!m_LoggedIn) return;
+                try
+                {
+                    foreach (string e in m_PendingErrors) Send("ERRLOG", e);
+                    m_PendingErrors.Clear();
+                }
+                catch (Exception) { }
+            }
+        }
+
+        internal override void Release()
+        {
+            lock (m_Sync) { m_Stopping = true; m_Wake.Set(); CloseConnection(); }
+            m_Events.CompleteAdding();
+            EnableLog(false);
+            Native.Delete(NetStat);
+            Native.Delete(ProfileMgr);
+            base.Release();
+        }
+    }
+}
