@@ -234,7 +234,12 @@ namespace HeadLineNative
             {
                 foreach (IntPtr b in bridges)
                 {
-                    obveRa.CCrossDomainBridge bridge = Module1.GetBridgeHandleTargetChecked((NativeBridgeHandle*)b);
+                    obveRa.CCrossDomainBridge bridge;
+                    lock (Bridges)
+                    {
+                        if (!Bridges.Contains(b)) continue;
+                        bridge = Module1.GetBridgeHandleTargetChecked((NativeBridgeHandle*)b);
+                    }
                     if (bridge != null) bridge.Handle();
                 }
             };

@@ -41,9 +41,9 @@ namespace HeadLineNative
         internal int DaysToExpire, AccessLevel;
         internal uint HistoricalDepth, FilterLengthLimit, ProfileSlots;
         internal bool V8derMode;
-        internal readonly CNetStat* NetStat = Native.New<CNetStat>(new NetStatObj());
+        private readonly NetStatObj m_Stat = new NetStatObj();
+        internal readonly CNetStat* NetStat;
         internal readonly CProfileMgr* ProfileMgr;
-        private NetStatObj Stat { get { return Native.Of<NetStatObj>(NetStat); } }
 
         private readonly object m_Sync = new object();
         private Thread m_Thread;
@@ -58,6 +58,8 @@ namespace HeadLineNative
         internal event Action<string[]> Pushed;
 
         private readonly BlockingCollection<Action> m_Events = new BlockingCollection<Action>();
+        private readonly Thread m_EventThread;
+        private volatile bool m_Released;
 
         internal NewsTradeSession(ConnectionInfoObj info, CCxnStatusNative2ManagedEventBridge* cxnBridge, CNative2ManagedEventBridge* defaultBridge, string logPath)
         {
@@ -66,7 +68,8 @@ namespace HeadLineNative
             DefaultBridge = defaultBridge;
             m_LogPath = logPath ?? "";
             ProfileMgr = Native.New<CProfileMgr>(new ObservableObj(this));
-            Thread events = new Thread(() => { foreach (Action a in m_Events.GetConsumingEnumerable()) Deliver(a); });
+            NetStat = Native.New<CNetStat>(m_Stat);
+            Thread events = m_EventThread = new Thread(() => { foreach (Action a in m_Events.GetConsumingEnumerable()) Deliver(a); });
             events.IsBackground = true;
             events.Name = "NewsTrade events";
             events.Start();
@@ -80,6 +83,7 @@ namespace HeadLineNative
 
         private void Deliver(Action a)
         {
+            if (m_Released) return;
             try { a(); }
             catch (Exception e) { RecordError("Callback failed: " + e.Message); }
         }
@@ -195,7 +199,7 @@ namespace HeadLineNative
                 if (m_Stopping) throw new IOException("Session stopped");
                 m_Client = client;
             }
-            Stat.Connects++;
+            m_Stat.Connects++;
             if (!client.ConnectAsync(target.Host, target.PortLocal()).Wait(10000))
                 throw new IOException("Connection timed out");
             Stream stream = client.GetStream();
@@ -257,8 +261,8 @@ namespace HeadLineNative
                 byte[] bytes = Encoding.UTF8.GetBytes(line.Append('\n').ToString());
                 if (m_Stream == null) throw new IOException("Not connected");
                 m_Stream.Write(bytes, 0, bytes.Length);
-                Stat.LinesSent++;
-                Stat.BytesSent += bytes.Length;
+                m_Stat.LinesSent++;
+                m_Stat.BytesSent += bytes.Length;
                 return id;
             }
         }
@@ -299,8 +303,8 @@ namespace HeadLineNative
                 if (b < 0) return null;
             }
             catch (Exception) { return null; }
-            Stat.LinesReceived++;
-            Stat.BytesReceived += bytes.Count + 1;
+            m_Stat.LinesReceived++;
+            m_Stat.BytesReceived += bytes.Count + 1;
             string line = Encoding.UTF8.GetString(bytes.ToArray()).TrimEnd('\r');
             string[] f = line.Split('\t');
             for (int i = 0; i < f.Length; i++) f[i] = Unescape(f[i]);
@@ -395,10 +399,18 @@ namespace HeadLineNative
             }
         }
 
+        /// <summary>
+        /// Ends the connection and the event thread without further callbacks: the caller frees
+        /// the bridges next.
+        /// </summary>
         internal override void Release()
         {
-            lock (m_Sync) { m_Stopping = true; m_Wake.Set(); CloseConnection(); }
+            Thread t;
+            lock (m_Sync) { t = m_Thread; m_Stopping = true; m_Wake.Set(); CloseConnection(); }
+            if (t != null && t != Thread.CurrentThread) t.Join(10000);
+            m_Released = true;
             m_Events.CompleteAdding();
+            if (m_EventThread != Thread.CurrentThread) m_EventThread.Join(10000);
             EnableLog(false);
             Native.Delete(NetStat);
             Native.Delete(ProfileMgr);
