@@ -29,7 +29,8 @@ namespace obveRa.Tests
                 search.Tag = "search";
                 Assert.False(search.IsError());
                 Assert.Equal("", search.ErrorMessage());
-                Assert.True(search == search);
+                CObservableME same = search;
+                Assert.True(search == same);
                 Assert.False(search == t.Session.MakeHistoricSearchObject());
 
                 search.AddObserver(new ObserverUpdateEventHandler(First));

@@ -23,8 +23,8 @@ namespace obveRa
 		}
 
 		/// <summary>
-		/// The private constructor leaves the native pointer unset, so instances are created only
-		/// within this class.
+		/// The private constructor leaves the native pointer unset; the public ones create the
+		/// native address.
 		/// </summary>
 		private CInetAddrME()
 		{ }
