@@ -4,7 +4,7 @@
 // in "\n", fields separated by TAB; inside a field "\\", "\t" and "\n" escape a backslash, a TAB
 // and a newline. A request is "<id> TAB <VERB> [TAB arg]..."; the server answers with zero or
 // more "<id> TAB ROW TAB field..." lines and one final "<id> TAB OK [TAB field]..." or
-// "<id> TAB ERR TAB reason". Lines it pushes unasked carry the id 0.
+// "<id> TAB ERR TAB reason".
 // The session starts with "LOGIN user password newPassword appName appVersion company", whose
 // OK carries daysToExpire, accessLevel, historicalDepth, v8derMode, filterLengthLimit and
 // profileSlots; "ERRLOG text" uploads one of the session's errors.
@@ -53,9 +53,6 @@ namespace HeadLineNative
         private Stream m_Stream, m_In;
         private bool m_LoggedIn;
         private int m_NextId;
-        private readonly Dictionary<int, Action<List<string[]>, string[]>> m_Pending = new Dictionary<int, Action<List<string[]>, string[]>>();
-        private readonly Dictionary<int, List<string[]>> m_Rows = new Dictionary<int, List<string[]>>();
-        internal event Action<string[]> Pushed;
 
         private readonly BlockingCollection<Action> m_Events = new BlockingCollection<Action>();
         private readonly Thread m_EventThread;
@@ -239,18 +236,6 @@ namespace HeadLineNative
             return reply;
         }
 
-        /// <summary>Sends a request; done gets its ROW lines and its final line, on the connection thread.</summary>
-        internal int Request(Action<List<string[]>, string[]> done, string verb, params string[] args)
-        {
-            lock (m_Sync)
-            {
-                if (!m_LoggedIn) throw new InvalidOperationException("Not connected");
-                int id = Send(verb, args);
-                if (done != null) m_Pending[id] = done;
-                return id;
-            }
-        }
-
         private int Send(string verb, params string[] args)
         {
             lock (m_Sync)
@@ -267,27 +252,12 @@ namespace HeadLineNative
             }
         }
 
+        /// <summary>Reads the server's lines until the connection ends; an ERR reply is an error of the session.</summary>
         private void ReadReplies()
         {
             string[] f;
             while ((f = ReadLine()) != null)
-            {
-                int id;
-                if (f.Length < 2 || !int.TryParse(f[0], out id)) continue;
-                if (id == 0) { if (Pushed != null) Pushed(f); continue; }
-                Action<List<string[]>, string[]> done;
-                List<string[]> rows;
-                lock (m_Sync)
-                {
-                    if (!m_Rows.TryGetValue(id, out rows)) m_Rows[id] = rows = new List<string[]>();
-                    if (f[1] == "ROW") { rows.Add(f); continue; }
-                    m_Rows.Remove(id);
-                    if (!m_Pending.TryGetValue(id, out done)) continue;
-                    m_Pending.Remove(id);
-                }
-                if (f[1] == "ERR") RecordError(f.Length > 2 ? f[2] : "Request failed");
-                done(rows, f);
-            }
+                if (f.Length > 2 && f[1] == "ERR") RecordError(f[2]);
         }
 
         private string[] ReadLine()
@@ -319,8 +289,6 @@ namespace HeadLineNative
                 if (m_Client != null) m_Client.Close();
                 m_Client = null;
                 m_Stream = m_In = null;
-                m_Pending.Clear();
-                m_Rows.Clear();
             }
         }
 
