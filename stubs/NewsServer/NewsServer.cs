@@ -21,6 +21,8 @@
 //         A non-empty newPassword replaces the account's password (in memory only).
 //   ERRLOG text  -> records "user: text", OK
 //   PING         -> OK
+//   The other verbs are described at the top of the file that serves them (Headlines.cs and the
+//   files beside it). Pushes, sent without a request, carry id 0: 0 TAB <KIND> TAB field...
 //   Any verb other than LOGIN before a successful LOGIN -> ERR Not logged in
 //   Unknown verb -> ERR Unknown request <VERB>
 
@@ -64,7 +66,7 @@ namespace NewsServer
         public string Ticker, Exchange, Name;
     }
 
-    public class Story
+    public partial class Story
     {
         public string ResourceId, WireId, Headline, Synopsis = "";
         public DateTime Time;
@@ -75,7 +77,7 @@ namespace NewsServer
         public string SubWireId => WireId.Contains("/") ? WireId.Substring(WireId.IndexOf('/') + 1) : "";
     }
 
-    public class NewsData
+    public partial class NewsData
     {
         public int V8derMode;
         public int FilterLengthLimit = 1024;
@@ -168,7 +170,7 @@ namespace NewsServer
         }
     }
 
-    public class Server
+    public partial class Server
     {
         public NewsData Data { get; }
         readonly List<string> recordedErrors = new List<string>();
@@ -289,7 +291,7 @@ namespace NewsServer
             return sb.ToString();
         }
 
-        internal class Connection
+        internal partial class Connection
         {
             readonly Server server;
             readonly TcpClient client;
@@ -370,10 +372,23 @@ namespace NewsServer
                         Ok(id);
                         break;
                     default:
-                        Err(id, "Unknown request " + verb);
+                        bool handled = false;
+                        HandleSearch(id, verb, f, ref handled);
+                        HandleProfiles(id, verb, f, ref handled);
+                        HandleStories(id, verb, f, ref handled);
+                        HandleLookups(id, verb, f, ref handled);
+                        HandleStore(id, verb, f, ref handled);
+                        if (!handled) Err(id, "Unknown request " + verb);
                         break;
                 }
             }
+
+            // Each feature's file serves its verbs: it sets handled when verb is one of its own.
+            partial void HandleSearch(string id, string verb, string[] f, ref bool handled);
+            partial void HandleProfiles(string id, string verb, string[] f, ref bool handled);
+            partial void HandleStories(string id, string verb, string[] f, ref bool handled);
+            partial void HandleLookups(string id, string verb, string[] f, ref bool handled);
+            partial void HandleStore(string id, string verb, string[] f, ref bool handled);
 
             void Login(string id, string user, string password, string newPassword)
             {

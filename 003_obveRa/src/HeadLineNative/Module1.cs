@@ -172,14 +172,4 @@ internal static unsafe partial class Module1
 	// The session's observables; each is a native object that delivers updates on the session's thread.
 	internal static T* MakeObservable<T>(CNewsTrade* p) where T : unmanaged { return Native.New<T>(new ObservableObj(Session(p))); }
 	internal static CProfileMgr* GetProfileMgrObject(CNewsTrade* p) { return Session(p).ProfileMgr; }
-	internal static CHistoricSearch* MakeHistoricSearchObject(CNewsTrade* p) { return MakeObservable<CHistoricSearch>(p); }
-	internal static CNewsStory* MakeNewsStoryObject(CNewsTrade* p, string resourceId, bool bEnableChunking, uint nChunkSize) { return MakeObservable<CNewsStory>(p); }
-	internal static CDataStore* MakeDataStoreObject(CNewsTrade* p) { return MakeObservable<CDataStore>(p); }
-	internal static CTickerSymbolLookup* MakeTickerSymbolLookupObject(CNewsTrade* p) { return MakeObservable<CTickerSymbolLookup>(p); }
-	internal static CCodeListLookup* MakeCodeListLookupObject(CNewsTrade* p) { return MakeObservable<CCodeListLookup>(p); }
-	internal static CTopStories* MakeTopStoriesObject(CNewsTrade* p) { return MakeObservable<CTopStories>(p); }
-	internal static CResourceRetrieval* MakeResourceRetrievalObject(CNewsTrade* p) { return MakeObservable<CResourceRetrieval>(p); }
-	internal static CPrivateResource* MakePrivateResourceObject(CNewsTrade* p) { return MakeObservable<CPrivateResource>(p); }
-	internal static CAccountCancellation* MakeAccountCancelObject(CNewsTrade* p) { return MakeObservable<CAccountCancellation>(p); }
-	internal static CNLogWriter* MakeNLogWriterObject(CNewsTrade* p) { return MakeObservable<CNLogWriter>(p); }
 }

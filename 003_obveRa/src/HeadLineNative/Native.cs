@@ -224,6 +224,20 @@ namespace HeadLineNative
 
         internal ObservableObj(NewsTradeSession session) { Session = session; }
 
+        /// <summary>Sends a request of this object through its session (see NewsTradeSession.Request); clears the last error.</summary>
+        internal bool Request(Action<string[]> onLine, string verb, params string[] args)
+        {
+            Error = "";
+            return Session != null && Session.Request(onLine, verb, args);
+        }
+
+        /// <summary>Ends a request with its final line: an ERR sets the error; then the observers hear of it.</summary>
+        internal void Done(string[] final)
+        {
+            Error = final[1] == "ERR" ? (final.Length > 2 ? final[2] : "Request failed") : "";
+            Notify();
+        }
+
         /// <summary>Hands an update to every bridge of this object on the SDK's thread.</summary>
         internal void Notify()
         {

@@ -8,6 +8,10 @@
 // The session starts with "LOGIN user password newPassword appName appVersion company", whose
 // OK carries daysToExpire, accessLevel, historicalDepth, v8derMode, filterLengthLimit and
 // profileSlots; "ERRLOG text" uploads one of the session's errors.
+// Requests of the session's objects go out with Request: their reply lines reach the object's
+// handler on the event thread, the final OK or ERR last. Lines with id 0 are the server's pushes,
+// "0 TAB <KIND> TAB field...", handed to the handlers that asked for that kind with OnPush.
+// A headline travels as the fields HeadLineObj.Parse reads (Headline.cs).
 //
 // Start connects (through the HTTP proxy with CONNECT when the settings name one) and logs in on
 // a background thread. A refused login ends the session with a Final status; a failed or lost
@@ -53,6 +57,8 @@ namespace HeadLineNative
         private Stream m_Stream, m_In;
         private bool m_LoggedIn;
         private int m_NextId;
+        private readonly Dictionary<int, Action<string[]>> m_Requests = new Dictionary<int, Action<string[]>>();
+        private readonly List<KeyValuePair<string, Action<string[]>>> m_Pushes = new List<KeyValuePair<string, Action<string[]>>>();
 
         private readonly BlockingCollection<Action> m_Events = new BlockingCollection<Action>();
         private readonly Thread m_EventThread;
@@ -252,12 +258,60 @@ namespace HeadLineNative
             }
         }
 
-        /// <summary>Reads the server's lines until the connection ends; an ERR reply is an error of the session.</summary>
+        /// <summary>
+        /// Sends a request for one of the session's objects: each reply line ("id ROW ...", then
+        /// "id OK ..." or "id ERR reason") goes to onLine on the event thread. False when the
+        /// session is not logged in or the request can't be written.
+        /// </summary>
+        internal bool Request(Action<string[]> onLine, string verb, params string[] args)
+        {
+            lock (m_Sync)
+            {
+                if (!m_LoggedIn) return false;
+                try { m_Requests[Send(verb, args)] = onLine; }
+                catch (Exception) { return false; }
+                return true;
+            }
+        }
+
+        /// <summary>Hands the server's pushes of one kind ("0 KIND field...") to handler on the event thread.</summary>
+        internal void OnPush(string kind, Action<string[]> handler)
+        {
+            lock (m_Sync) m_Pushes.Add(new KeyValuePair<string, Action<string[]>>(kind, handler));
+        }
+
+        internal void RemovePush(Action<string[]> handler)
+        {
+            lock (m_Sync) m_Pushes.RemoveAll(k => k.Value == handler);
+        }
+
+        /// <summary>
+        /// Reads the server's lines until the connection ends and hands each to its request's
+        /// handler or to the push handlers; an ERR reply that nobody waits for is an error of the session.
+        /// </summary>
         private void ReadReplies()
         {
             string[] f;
             while ((f = ReadLine()) != null)
-                if (f.Length > 2 && f[1] == "ERR") RecordError(f[2]);
+            {
+                if (f.Length < 2) continue;
+                string[] line = f;
+                Action<string[]> h = null;
+                lock (m_Sync)
+                {
+                    int id;
+                    if (f[0] == "0")
+                    {
+                        foreach (KeyValuePair<string, Action<string[]>> k in m_Pushes)
+                            if (k.Key == f[1]) { Action<string[]> p = k.Value; Post(() => p(line)); }
+                        continue;
+                    }
+                    if (int.TryParse(f[0], out id) && m_Requests.TryGetValue(id, out h) && (f[1] == "OK" || f[1] == "ERR"))
+                        m_Requests.Remove(id);
+                }
+                if (h != null) Post(() => h(line));
+                else if (f.Length > 2 && f[1] == "ERR") RecordError(f[2]);
+            }
         }
 
         private string[] ReadLine()
@@ -286,6 +340,13 @@ namespace HeadLineNative
             lock (m_Sync)
             {
                 m_LoggedIn = false;
+                foreach (KeyValuePair<int, Action<string[]>> r in m_Requests)
+                {
+                    string[] line = { r.Key.ToString(), "ERR", "Connection lost" };
+                    Action<string[]> h = r.Value;
+                    Post(() => h(line));
+                }
+                m_Requests.Clear();
                 if (m_Client != null) m_Client.Close();
                 m_Client = null;
                 m_Stream = m_In = null;
