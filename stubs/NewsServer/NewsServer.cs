@@ -129,12 +129,7 @@ namespace NewsServer
                             d.Companies.Add(new Company { Ticker = F(1), Exchange = F(2), Name = F(3) });
                             break;
                         case "STORY":
-                            last = new Story
-                            {
-                                ResourceId = F(1),
-                                Time = DateTime.ParseExact(F(2), "yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture),
-                                WireId = F(3), Tickers = List(F(4)), Topics = List(F(5)), Headline = F(6)
-                            };
+                            last = ParseStory(f, DateTime.ParseExact(F(2), "yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
                             d.Stories.Add(last);
                             break;
                         case "SYNOPSIS":
@@ -155,6 +150,13 @@ namespace NewsServer
                 }
             }
             return d;
+        }
+
+        /// <summary>A story from the fields of a STORY record, published at the time given.</summary>
+        public static Story ParseStory(string[] f, DateTime time)
+        {
+            string F(int i) => i < f.Length ? f[i] : "";
+            return new Story { ResourceId = F(1), Time = time, WireId = F(3), Tickers = List(F(4)), Topics = List(F(5)), Headline = F(6) };
         }
 
         static DateTime ParseDate(string s) =>
@@ -436,6 +438,15 @@ namespace NewsServer
             server.ErrorRecorded += (user, text) => Console.WriteLine("error from " + user + ": " + text);
             int bound = server.Start(port);
             Console.WriteLine("NewsServer listening on 127.0.0.1:" + bound);
+            // Each STORY line typed here is published now, stamped with the current time.
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                string[] f = line.Split('\t');
+                if (f[0] != "STORY" || f.Length < 7) { Console.WriteLine("type: STORY resourceId time wire tickers topics headline (TAB-separated)"); continue; }
+                Story s = NewsData.ParseStory(f, DateTime.Now);
+                Console.WriteLine("published " + s.ResourceId + " to " + server.Publish(s) + " profile(s)");
+            }
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }

@@ -70,7 +70,7 @@ namespace HeadLineNative
             m_CxnBridge = cxnBridge;
             DefaultBridge = defaultBridge;
             m_LogPath = logPath ?? "";
-            ProfileMgr = Native.New<CProfileMgr>(new ObservableObj(this));
+            ProfileMgr = Native.New<CProfileMgr>(new ProfileMgrObj(this));
             NetStat = Native.New<CNetStat>(m_Stat);
             Thread events = m_EventThread = new Thread(() => { foreach (Action a in m_Events.GetConsumingEnumerable()) Deliver(a); });
             events.IsBackground = true;

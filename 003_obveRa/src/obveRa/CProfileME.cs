@@ -175,6 +175,9 @@ public unsafe partial class CProfileME : CObservableME
                         string nativeRetVal_ = CEncodingHelper.UTF8ToString( CProfile.native_FilterString(m_pCProfile) );
                         return nativeRetVal_;
                 }
+                set {
+                        CProfile.native_FilterString(m_pCProfile, value);
+                }
         }
 
         public string ProfileName()
@@ -441,5 +444,11 @@ namespace obveRa
         public override bool IsError() { return native_IsError(); }
 
         public override string ErrorMessage() { return native_ErrorMessage(); }
+
+        /// <summary>Takes only the wires of the comma-separated codes.</summary>
+        public void IncludeWires(string codes) { HeadLineNative.CProfile.native_IncludeWires(m_pCProfile, codes); }
+
+        /// <summary>Takes every wire but those of the comma-separated codes; "" takes them all.</summary>
+        public void ExcludeWires(string codes) { HeadLineNative.CProfile.native_ExcludeWires(m_pCProfile, codes); }
     }
 }

@@ -135,6 +135,9 @@ public unsafe partial class CProfileMgrME : CObservableME
 
 namespace obveRa
 {
+    using HeadLineNative;
+    using System.Runtime.InteropServices;
+
     public unsafe partial class CProfileMgrME
     {
         public CProfileMgrME(HeadLineNative.CProfileMgr* pCProfileMgr)
@@ -146,5 +149,28 @@ namespace obveRa
         public override bool IsError() { return native_IsError(); }
 
         public override string ErrorMessage() { return native_ErrorMessage(); }
+
+        /// <summary>Adds the name and states of each of the session's profiles.</summary>
+        public void ProfileInfoList(System.Collections.Generic.List<CProfileInfoME> list) { CProfileMgr.native_ProfileInfoList(m_pCProfileMgr, list); }
+
+        public string GetAvailableProfileName() { return CProfileMgr.native_GetAvailableProfileName(m_pCProfileMgr); }
+
+        public CProfileME NewProfile(string name) { return Wrap(CProfileMgr.native_NewProfile(m_pCProfileMgr, name)); }
+
+        public CProfileME GetProfileByName(string name) { return Wrap(CProfileMgr.native_GetProfileByName(m_pCProfileMgr, name)); }
+
+        /// <summary>
+        /// One wrapper per native profile: its GC handle is kept as the profile's weak associated
+        /// data, which CProfileME.Delete frees.
+        /// </summary>
+        private static CProfileME Wrap(CProfile* p)
+        {
+            if (p == null) return null;
+            System.IntPtr h = CProfile.native_GetWeakAssoData(p);
+            if (h != System.IntPtr.Zero) return (CProfileME)GCHandle.FromIntPtr(h).Target;
+            CProfileME profile = new CProfileME(p);
+            CProfile.native_SetWeakAssoData(p, GCHandle.ToIntPtr(GCHandle.Alloc(profile)));
+            return profile;
+        }
     }
 }
