@@ -110,7 +110,7 @@ namespace HeadLineNative
             try
             {
                 IPAddress ip;
-                if (!IPAddress.TryParse(Host, out ip))
+                if (!IPAddress.TryParse(Host, out ip) || ip.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork)
                     ip = Array.Find(Dns.GetHostAddresses(Host), a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork);
                 IP = ip;
             }
