@@ -70,7 +70,7 @@ namespace HeadLineNative
             m_CxnBridge = cxnBridge;
             DefaultBridge = defaultBridge;
             m_LogPath = logPath ?? "";
-            ProfileMgr = Native.New<CProfileMgr>(new ObservableObj(this));
+            ProfileMgr = Native.New<CProfileMgr>(new ProfileMgrObj(this));
             NetStat = Native.New<CNetStat>(m_Stat);
             Thread events = m_EventThread = new Thread(() => { foreach (Action a in m_Events.GetConsumingEnumerable()) Deliver(a); });
             events.IsBackground = true;
@@ -172,9 +172,9 @@ namespace HeadLineNative
                     V8derMode = reply[5] == "1";
                     FilterLengthLimit = uint.Parse(reply[6]);
                     ProfileSlots = uint.Parse(reply[7]);
+                    lock (m_Sync) m_LoggedIn = true;
                     Log("Connected to " + where);
                     Status(true, false, "Connected to " + where);
-                    lock (m_Sync) m_LoggedIn = true;
                     UploadPendingErrors();
                     ReadReplies();
                     if (m_Stopping) return;
