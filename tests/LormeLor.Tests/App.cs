@@ -43,6 +43,9 @@ namespace LormeLor.Tests
             Pump(() => Panel.actions.Enabled);
         }
 
+        /// <summary>Publishes a story line, as typed on the server's console.</summary>
+        public void Publish(string line) { Server.Publish(NewsServer.NewsData.ParseStory(line.Split('\t'), DateTime.Now)); }
+
         public static int FreePort()
         {
             System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);

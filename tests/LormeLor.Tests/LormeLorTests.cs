@@ -92,8 +92,8 @@ namespace LormeLor.Tests
                     new[] { list.Items[0].SubItems[2].Text, list.Items[0].SubItems[4].Text, list.Items[0].SubItems[5].Text });
 
                 App.Press(frm, "Pause Scrolling");
-                app.Server.Publish("STORY\tDJ20261214-0031\t-\tDJ/EQ\tMSFT,IBM\tPRD\tCloud partners add new regions");
-                app.Server.Publish("STORY\tRTR20261214-0032\t-\tRTR/US\tKO\tDIV\tBeverage maker raises dividend");
+                app.Publish("STORY\tDJ20261214-0031\t-\tDJ/EQ\tMSFT,IBM\tPRD\tCloud partners add new regions");
+                app.Publish("STORY\tRTR20261214-0032\t-\tRTR/US\tKO\tDIV\tBeverage maker raises dividend");
                 App.Pump(() => App.Find<ListView>(frm, "HeadLineList").Columns[5].Text == "(2) Headlines has been queued since paused");
                 Assert.Equal(1, list.Items.Count);
                 App.Press(frm, "Resume Scrolling");
