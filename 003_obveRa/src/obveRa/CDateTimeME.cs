@@ -55,6 +55,12 @@ namespace obveRa
             m_pCDateTime = INativeMethods.new_CDateTime(bBeginningOfTheDay);
         }
         //*****************************************
+        public CDateTimeME(uint nYear, uint nMonth, uint nDay, uint hHour, uint nMinute)
+        {
+            // Seconds are set to zero.
+            m_pCDateTime = INativeMethods.new_CDateTime(nYear, nMonth, nDay, hHour, nMinute, 0);
+        }
+        //*****************************************
         public CDateTimeME op_Assign(CDateTime* r)
         {
             INativeMethods.assign_CDateTime(m_pCDateTime, r);
@@ -198,6 +204,18 @@ namespace obveRa
                 (int)Minute,
                 (int)Second);
             return current;	
+        }
+        //*****************************************
+        /// <summary>The time as "14:05".</summary>
+        public string HourColonMinute()
+        {
+            return ToDateTime().ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture);
+        }
+        //*****************************************
+        /// <summary>The date as "Dec 03".</summary>
+        public string Month3CharDay()
+        {
+            return ToDateTime().ToString("MMM dd", System.Globalization.CultureInfo.InvariantCulture);
         }
         //*****************************************
         //Data

@@ -394,6 +394,16 @@ namespace obveRa
             CHeadLine_ValuedPrimaryTickerSymbol(m_pCHeadLine, ref exchange, ref name);
         }
 
+        /// <summary>Month and day of the display date.</summary>
+        public uint Month() { using (CDateTimeME d = DisplayDateTime()) return d.Month; }
+        public uint Day() { using (CDateTimeME d = DisplayDateTime()) return d.Day; }
+
+        /// <summary>The tickers as "EXCHANGE:TICKER;EXCHANGE:TICKER" (when the metadata type asks for tickers).</summary>
+        public string TickerSymbols() { return ValuedTickerSymbols(); }
+
+        /// <summary>The story codes as "EARN,DIV" (when the metadata type asks for codes).</summary>
+        public string StoryCodes() { return ValuedStoryCodes(); }
+
         unsafe void native_clean_up()
         {
             INativeMethods.delete(m_pCHeadLine, 0);

@@ -431,7 +431,9 @@ public unsafe class CProfileInfoME
 #pragma warning restore 1591
 namespace obveRa
 {
-    public enum METADATA_TYPE_ME { METADATA_TYPE_NONE, METADATA_TYPE_TICKERS, METADATA_TYPE_CODES, METADATA_TYPE_BOTH }
+    /// <summary>Which metadata the headlines carry; profiles and searches name the same values two ways.</summary>
+    public enum METADATA_TYPE_ME { METADATA_TYPE_NONE, METADATA_TYPE_TICKERS, METADATA_TYPE_CODES, METADATA_TYPE_BOTH,
+        METADATA_TYPE_TICKERS_ONLY = METADATA_TYPE_TICKERS, METADATA_TYPE_CODES_ONLY = METADATA_TYPE_CODES, METADATA_TYPE_TICKERS_CODES = METADATA_TYPE_BOTH }
 }
 
 namespace obveRa
