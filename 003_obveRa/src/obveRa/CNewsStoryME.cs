@@ -156,6 +156,12 @@ namespace obveRa
             m_pCNewsStory = null;
         }
 
+        /// <summary>Sets the story to read next (setter overloads of ResourceID and StyleSheet).</summary>
+        public void ResourceID(string rid) { HeadLineNative.CNewsStory.native_ResourceID(m_pCNewsStory, rid); }
+
+        /// <summary>PLAIN, HTML or XMLNEWS.</summary>
+        public void StyleSheet(string format) { HeadLineNative.CNewsStory.native_StyleSheet(m_pCNewsStory, format); }
+
         public override bool IsError() { return native_IsError(); }
 
         public override string ErrorMessage() { return native_ErrorMessage(); }

@@ -225,6 +225,12 @@ namespace renviTor
 {
     public partial class CHtmlDocHighLighterME
     {
+        /// <summary>A highlighter of the filter terms (blank-separated) in an HTML document.</summary>
+        public unsafe CHtmlDocHighLighterME(string strHtmlDoc, string strFilterTerms)
+        {
+            m_pCHtmlDocHighLighter = Module1.CHtmlDocHighLighter(strHtmlDoc, strFilterTerms);
+        }
+
         unsafe void native_cleanup()
         {
             Module1.delete(m_pCHtmlDocHighLighter);
