@@ -72,20 +72,6 @@ namespace HeadLineNative
             return m_Time;
         }
 
-        private readonly Dictionary<string, string> m_Values = new Dictionary<string, string>();
-        private readonly Dictionary<string, IntPtr> m_Kept = new Dictionary<string, IntPtr>();
-
-        /// <summary>
-        /// Like Str, but the same native string while the value stays the same: the wrappers read
-        /// a text's data and its length in two calls.
-        /// </summary>
-        internal Std.NativeString* Kept(string key, string value)
-        {
-            string old;
-            if (!m_Values.TryGetValue(key, out old) || old != value) { m_Values[key] = value; m_Kept[key] = (IntPtr)Str(key, value); }
-            return (Std.NativeString*)m_Kept[key];
-        }
-
         internal string[] TickerList()
         {
             return Tickers.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
@@ -102,7 +88,7 @@ namespace HeadLineNative
     public unsafe partial struct CHeadLine
     {
         static HeadLineObj H(CHeadLine* p) { return Native.Of<HeadLineObj>(p); }
-        static Std.NativeString* S(CHeadLine* p, string key, string value) { return H(p).Kept(key, value); }
+        static Std.NativeString* S(CHeadLine* p, string key, string value) { return H(p).Str(key, value); }
 
         public static void CHeadLine_op_equal(CHeadLine* l, CHeadLine* r) { H(l).CopyFrom(H(r)); }
         public static Std.NativeString* CHeadLine_ResourceID(CHeadLine* p) { return S(p, "rid", H(p).ResourceId); }

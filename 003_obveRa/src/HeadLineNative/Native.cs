@@ -45,18 +45,26 @@ namespace HeadLineNative
     {
         private Dictionary<string, IntPtr> m_Strings;
 
-        /// <summary>A native string owned by this object, one per key, rewritten on each call.</summary>
+        private Dictionary<string, string> m_Values;
+
+        /// <summary>
+        /// A native string owned by this object, one per key; its data is rewritten only when the
+        /// value changes, as callers may read a string's data and its length in two calls.
+        /// </summary>
         internal unsafe Std.NativeString* Str(string key, string value)
         {
-            if (m_Strings == null) m_Strings = new Dictionary<string, IntPtr>();
+            if (m_Strings == null) { m_Strings = new Dictionary<string, IntPtr>(); m_Values = new Dictionary<string, string>(); }
             IntPtr p;
+            string old;
             if (!m_Strings.TryGetValue(key, out p))
             {
                 p = Marshal.AllocHGlobal(sizeof(Std.NativeString));
                 *(Std.NativeString*)p = default(Std.NativeString);
                 m_Strings[key] = p;
             }
+            else if (m_Values.TryGetValue(key, out old) && old == value) return (Std.NativeString*)p;
             Module1.SetNativeString((Std.NativeString*)p, value);
+            m_Values[key] = value;
             return (Std.NativeString*)p;
         }
 
