@@ -172,9 +172,9 @@ namespace HeadLineNative
                     V8derMode = reply[5] == "1";
                     FilterLengthLimit = uint.Parse(reply[6]);
                     ProfileSlots = uint.Parse(reply[7]);
+                    lock (m_Sync) m_LoggedIn = true;
                     Log("Connected to " + where);
                     Status(true, false, "Connected to " + where);
-                    lock (m_Sync) m_LoggedIn = true;
                     UploadPendingErrors();
                     ReadReplies();
                     if (m_Stopping) return;

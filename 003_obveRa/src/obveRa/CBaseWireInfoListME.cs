@@ -85,6 +85,15 @@ namespace obveRa
             INativeMethods.ToggleInclude(m_pCBaseWireInfoList,WireInfo.NativeCWireInfo());	
         }
 
+        /// <summary>Includes exactly the wires of the comma-separated codes ("DJ" a base wire, "DJ/EQ" a sub-wire).</summary>
+        public void SetInclusiveWires(string codes) { INativeMethods.SetWires(m_pCBaseWireInfoList, codes, true); }
+        /// <summary>Includes every wire but those of the comma-separated codes.</summary>
+        public void SetExclusiveWires(string codes) { INativeMethods.SetWires(m_pCBaseWireInfoList, codes, false); }
+        /// <summary>The included wires' codes, comma-separated: a base wire's own code when all of it is included.</summary>
+        public string GetInclusiveWires() { return INativeMethods.GetWires(m_pCBaseWireInfoList, true); }
+        /// <summary>The excluded wires' codes, comma-separated: a base wire's own code when all of it is excluded.</summary>
+        public string GetExclusiveWires() { return INativeMethods.GetWires(m_pCBaseWireInfoList, false); }
+
         //Data
         //*********** members: ***********
         private  CBaseWireInfoList* m_pCBaseWireInfoList;// CBaseWireInfoList*

@@ -92,5 +92,16 @@ namespace obveRa
         public override bool IsError() { return native_IsError(); }
 
         public override string ErrorMessage() { return native_ErrorMessage(); }
+
+        /// <summary>Asks the server for its topic code list; false when it can't be sent. Observers hear when it is in.</summary>
+        public bool LookUp() { return HeadLineNative.INativeMethods.LookUp(m_pCCodeListLookup); }
+
+        /// <summary>The topic codes of the last completed lookup, each a copy the caller owns.</summary>
+        public System.Collections.Generic.List<CTopicCodeME> TopicCodes()
+        {
+            System.Collections.Generic.List<CTopicCodeME> codes = new System.Collections.Generic.List<CTopicCodeME>();
+            foreach (HeadLineNative.CTopicCode* c in HeadLineNative.INativeMethods.TopicCodes(m_pCCodeListLookup)) codes.Add(new CTopicCodeME(c));
+            return codes;
+        }
     }
 }

@@ -124,6 +124,9 @@ public unsafe partial class CTickerSymbolLookupME : CObservableME
 
 namespace obveRa
 {
+    using System.Collections.Generic;
+    using HeadLineNative;
+
     public unsafe partial class CTickerSymbolLookupME
     {
         public CTickerSymbolLookupME(HeadLineNative.CTickerSymbolLookup* pCTickerSymbolLookup, bool bOwnerShipTransferred)
@@ -142,5 +145,31 @@ namespace obveRa
         public override bool IsError() { return native_IsError(); }
 
         public override string ErrorMessage() { return native_ErrorMessage(); }
+
+        /// <summary>Starts a lookup of a partial or complete company name; false when it can't be sent.</summary>
+        public bool LookUp(string name) { return INativeMethods.LookUp(m_pCTickerSymbolLookup, name); }
+
+        /// <summary>True once the last lookup's records are all in (or it failed).</summary>
+        public bool End { get { return INativeMethods.IsEnd(m_pCTickerSymbolLookup); } }
+
+        /// <summary>The records that came in since the last call; the caller owns them.</summary>
+        public List<CCompanyRecordME> InstantCompanyRecords()
+        {
+            List<CCompanyRecordME> records = new List<CCompanyRecordME>();
+            foreach (CTickerSymbolLookup.ICompanyRecord* r in INativeMethods.InstantCompanyRecords(m_pCTickerSymbolLookup))
+                records.Add(new CCompanyRecordME(r));
+            return records;
+        }
+
+        public unsafe partial class CCompanyRecordME
+        {
+            internal CCompanyRecordME(CTickerSymbolLookup.ICompanyRecord* pCompanyRecord) { m_pCompanyRecord = pCompanyRecord; }
+
+            ~CCompanyRecordME() { Dispose(false); }
+
+            public string Ticker() { return CEncodingHelper.UTF8ToString(INativeMethods.Ticker(m_pCompanyRecord)); }
+
+            public string CompanyName() { return CEncodingHelper.UTF8ToString(INativeMethods.CompanyName(m_pCompanyRecord)); }
+        }
     }
 }

@@ -14,6 +14,15 @@ namespace obveRa
             m_pCTopicCode = INativeMethods.new_CTopicCode(r.m_pCTopicCode);
         }
 
+        internal CTopicCodeME(CTopicCode* pCTopicCode)
+        {
+            m_pCTopicCode = pCTopicCode;
+        }
+
+        public string TopicCodeName() { return CEncodingHelper.UTF8ToString(INativeMethods.TopicCodeName(m_pCTopicCode)); }
+
+        public string TopicCodeDescription() { return CEncodingHelper.UTF8ToString(INativeMethods.TopicCodeDescription(m_pCTopicCode)); }
+
         private void native_clean_up()
         {
             INativeMethods.delete(m_pCTopicCode, 0);
