@@ -219,8 +219,9 @@ namespace LormeLor
         /// <summary>The wires chosen in the wire dialog, comma-separated; "" (all wires) is shown all included.</summary>
         internal static string PickWires(Form owner, CNewsTradeME nt, string wires)
         {
-            using (WiresSelectionForm dlg = new WiresSelectionForm(nt.GetEntitledWireList(), wires, wires.Length != 0))
-                return dlg.ShowDialog(owner) == DialogResult.OK ? dlg.BaseWireInfoList.GetInclusiveWires() : wires;
+            using (CBaseWireInfoListME list = nt.GetEntitledWireList())
+            using (WiresSelectionForm dlg = new WiresSelectionForm(list, wires, wires.Length != 0))
+                return dlg.ShowDialog(owner) == DialogResult.OK ? list.GetInclusiveWires() : wires;
         }
     }
 

@@ -88,8 +88,8 @@ namespace LormeLor.Tests
                 ProfileHeadLinesForm frm = p.m_Profiles.Keys.Single();
                 ListView list = App.Find<ListView>(frm, "HeadLineList");
                 App.Pump(() => list.Items.Count == 1);
-                Assert.Equal(new[] { "IBM", "DJ", "Technology firms announce joint cloud partnership" },
-                    new[] { list.Items[0].SubItems[2].Text, list.Items[0].SubItems[4].Text, list.Items[0].SubItems[5].Text });
+                Assert.Equal(new[] { "NYSE", "IBM", "DJNS / DJ", "Technology firms announce joint cloud partnership" },
+                    list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Where((x, i) => i != 2).Select(x => x.Text));
 
                 App.Press(frm, "Pause Scrolling");
                 app.Publish("STORY\tDJ20261214-0031\t-\tDJ/EQ\tMSFT,IBM\tPRD\tCloud partners add new regions");
@@ -137,13 +137,19 @@ namespace LormeLor.Tests
         {
             using (App app = new App())
             {
-                SearchHeadLinesForm h = Search(app, "PRD");
+                SearchHeadLinesForm h = Search(app, "the");
                 ListView list = App.Find<ListView>(h, "HeadLineList");
-                App.Pump(() => list.Items.Count > 0);
-                // TODO page size
-                list.Items[0].Selected = true;
-                Assert.Equal("", App.Find<TextBox>(h, "SynopsisText").Text);
+                App.Pump(() => list.Items.Count == 10);
+                // A page comes newest first, and each row goes to the top: its oldest is the top row.
+                Assert.Equal("12-2 17:00", list.Items[0].Text);
+                Assert.Equal("12-11 13:35", list.Items[9].Text);
+                ListViewItem cloud = list.Items.Cast<ListViewItem>().Single(i => i.SubItems[5].Text == "Technology firms announce joint cloud partnership");
+                cloud.Selected = true;
+                Assert.StartsWith("The partnership will let customers", App.Find<TextBox>(h, "SynopsisText").Text);
                 App.Press(h, "Next Page");
+                App.Pump(() => list.Items.Count == 10);
+                Assert.Equal("9-17 08:00", list.Items[0].Text);
+                Assert.Equal("12-2 09:25", list.Items[9].Text);
             }
         }
 
@@ -170,7 +176,7 @@ namespace LormeLor.Tests
                 App.Press(sf, "Search");
                 Assert.False(sf.Visible);
                 App.Pump(() => list.Items.Count == 2);
-                Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.Equal("DJ", i.SubItems[4].Text));
+                Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.StartsWith("DJNS / DJ/", i.SubItems[4].Text));
                 App.Press(h, "Close");
                 Assert.True(sf.IsDisposed && h.IsDisposed);
                 Assert.Empty(app.Panel.m_Windows);
@@ -182,7 +188,7 @@ namespace LormeLor.Tests
         {
             using (App app = new App())
             {
-                SearchHeadLinesForm h = Search(app, "partnership");
+                SearchHeadLinesForm h = Search(app, "cloud partnership");
                 ListView list = App.Find<ListView>(h, "HeadLineList");
                 App.Pump(() => list.Items.Count == 1);
                 Rectangle r = list.Items[0].Bounds;
