@@ -36,6 +36,7 @@ namespace LormeLor
             AcceptButton = this.Button(280, 72, 85, "Search", searchBtn_Click);
             this.Button(375, 72, 85, "Cancel", (s, e) => Hide());
             CreateHandle(); // so that Close raises FormClosed even before the window was shown
+            VisibleChanged += (s, e) => { if (Visible) filterText.Text = m_Search.FilterString; };
 
             m_Search = nt.MakeHistoricSearchObject();
             m_Search.MetaDataType = METADATA_TYPE_ME.METADATA_TYPE_BOTH;

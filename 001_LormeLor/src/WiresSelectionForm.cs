@@ -138,18 +138,23 @@ namespace LormeLor
 
         /// <summary>
         /// User clicks are cancelled, and the toggle is applied through the list, which may change
-        /// related wires. The tree is then redrawn. Checks set in code arrive with Action Unknown
-        /// and pass through, so the redraw does not re-enter this handler.
+        /// related wires. The tree is then redrawn. Checks set in code pass through: on .NET they
+        /// arrive with Action Unknown, but Mono repeats the click's action for the clicked node,
+        /// so the redraw is also let through by redrawing.
         /// </summary>
         private void wireTree_BeforeCheck(object sender, TreeViewCancelEventArgs e)
         {
-            if (TreeViewAction.Unknown != e.Action)
+            if (TreeViewAction.Unknown != e.Action && !redrawing)
             {
                 e.Cancel = true;
                 CWireInfoME wi = e.Node.Tag as CWireInfoME;
                 baseWireInfoList.ToggleInclude(wi);
+                redrawing = true;
                 UpdateTreeNodesWithData();
+                redrawing = false;
             }
         }
+
+        private bool redrawing;
     }
 }

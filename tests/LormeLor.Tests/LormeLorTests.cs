@@ -164,7 +164,7 @@ namespace LormeLor.Tests
                 App.Press(h, "Advanced");
                 SearchForm sf = app.Panel.m_Windows.OfType<SearchForm>().Single();
                 Assert.True(sf.Visible);
-                sf.filterText.Text = "EARN";
+                Assert.Equal("EARN", sf.filterText.Text);
                 App.OnDialog<WiresSelectionForm>(d =>
                 {
                     App.Press(d, "Exclude All");
