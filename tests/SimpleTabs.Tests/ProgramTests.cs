@@ -1,6 +1,7 @@
 // SimpleTabs driven as a user drives it: the windows joined by Program's own handlers, against
 // the news server stand-in started by each test.
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -96,6 +97,7 @@ namespace SimpleTabs.Tests
             Control profile = main.m_Tabs.TabPages[0].Controls[0];
             Assert.Equal(((ITab)profile).TabName, main.m_Tabs.TabPages[0].Text);
 
+            main.m_Tabs.SelectedIndex = 0;
             Field<Button>(profile, "m_btnClose").PerformClick();
             Assert.Single(main.m_Tabs.TabPages.Cast<TabPage>());
             Assert.IsType<SearchPage>(main.m_Tabs.TabPages[0].Controls[0]);
@@ -122,6 +124,115 @@ namespace SimpleTabs.Tests
             Pump(() => States(st).Contains("Reconnect failed 2 times."), "the second failed connect");
             Assert.Equal("LoggingIn", States(st)[0]);
             ((DorraNoNews)st.Tag).Stop();
+        }
+    
+        private static T NewTab<T>(MainWnd main, Button btn) where T : Control
+        {
+            btn.PerformClick();
+            return (T)main.m_Tabs.SelectedTab.Controls[0];
+        }
+
+        private static BindingList<Headline> Rows(Control page)
+        {
+            return Field<BindingList<Headline>>(Field<HeadlineContext>(page, "m_HLContext"), "m_HeadlinesSource");
+        }
+
+        private void Publish(string rid, string tickers, string headline)
+        {
+            m_Server.Publish(NewsServer.NewsData.ParseStory(new[] { "STORY", rid, "-", "DJ/EQ", tickers, "EARN", headline }, DateTime.Now));
+        }
+
+        [Fact]
+        public void ProfileTabShowsBackFillsThenPublishedMatches()
+        {
+            MainWnd main = LogInToMain(m_Port);
+            ProfilePage page = NewTab<ProfilePage>(main, main.m_btnNewProfile);
+            Field<TextBox>(page, "m_txtFilterString").Text = "/IBM";
+            Field<CheckBox>(page, "m_chkBackFills").Checked = true;
+            Field<Button>(page, "m_btnSubmit").PerformClick();
+            Pump(() => Rows(page).Count == 2, "the back-filled IBM stories");
+
+            Publish("T-1", "MSFT", "Software maker hires");
+            Publish("T-2", "IBM", "Technology firm raises its outlook");
+            Pump(() => Rows(page).Count == 3, "the published IBM story");
+            Assert.Equal("Technology firm raises its outlook", Rows(page)[0].HeadlineText);
+        }
+
+        [Fact]
+        public void SearchTabPagesToTheLimitAndKeepsToItsTimePeriod()
+        {
+            MainWnd main = LogInToMain(m_Port);
+            SearchPage page = NewTab<SearchPage>(main, main.m_btnNewSearch);
+            Button search = Field<Button>(page, "m_btnSearch"), next = Field<Button>(page, "m_btnNextPage");
+            Field<TextBox>(page, "m_txtLimit").Text = "15";
+            search.PerformClick();
+            Pump(() => search.Enabled, "the first page");
+            Assert.Equal(10, Rows(page).Count);
+            Assert.True(next.Enabled);
+            next.PerformClick();
+            Pump(() => search.Enabled, "the next page");
+            Assert.Equal(15, Rows(page).Count);
+            Assert.False(next.Enabled);
+
+            DateTime since = new DateTime(2026, 12, 1);
+            Field<RadioButton>(page, "m_rdSince").Checked = true;
+            Field<DateTimePicker>(page, "m_dtSince").Value = since;
+            Field<TextBox>(page, "m_txtFilterString").Text = "EARN";
+            search.PerformClick();
+            Pump(() => search.Enabled, "the search since December 1st");
+            Assert.Equal(m_Server.Data.Stories.Count(st => st.Time >= since && st.Topics.Contains("EARN")), Rows(page).Count);
+            Assert.NotEmpty(Rows(page));
+        }
+
+        [Fact]
+        public void WiresChosenInTheDialogFilterTheSearch()
+        {
+            MainWnd main = LogInToMain(m_Port);
+            SearchPage page = NewTab<SearchPage>(main, main.m_btnNewSearch);
+            // The dialog is modal: it is worked from its own message loop, as a user would.
+            EventHandler user = null;
+            user = delegate
+            {
+                WiresSelectionWnd wnd = Open<WiresSelectionWnd>();
+                if (wnd == null || !wnd.Visible) return;
+                Application.Idle -= user;
+                wnd.m_btnExcludeAll.PerformClick();
+                TreeNode rtr = wnd.m_Tree.Nodes.Cast<TreeNode>().First(n => n.Text.StartsWith("RTR"));
+                typeof(WiresSelectionWnd).GetMethod("OnBeforeCheck", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(wnd, new object[] { wnd.m_Tree, new TreeViewCancelEventArgs(rtr, false, TreeViewAction.ByMouse) });
+                Assert.True(rtr.Checked);
+                wnd.m_btnOK.PerformClick();
+            };
+            Application.Idle += user;
+            typeof(SearchPage).GetMethod("m_btnSelectWires_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(page, new object[] { null, null });
+
+            Button search = Field<Button>(page, "m_btnSearch");
+            search.PerformClick();
+            Pump(() => search.Enabled, "the search on RTR");
+            Assert.NotEmpty(Rows(page));
+            Assert.All(Rows(page), h => Assert.StartsWith("RTRS / RTR", h.WireCode));
+        }
+
+        [Fact]
+        public void SelectingAHeadlineFetchesItsStory()
+        {
+            MainWnd main = LogInToMain(m_Port);
+            SearchPage page = NewTab<SearchPage>(main, main.m_btnNewSearch);
+            Field<TextBox>(page, "m_txtFilterString").Text = "dividend";
+            Button search = Field<Button>(page, "m_btnSearch");
+            search.PerformClick();
+            Pump(() => search.Enabled, "the search");
+            HeadlineContext ctx = Field<HeadlineContext>(page, "m_HLContext");
+            Field<RadioButton>(ctx, "m_rdFormatHTML").Checked = true;
+            DataGridView grid = Field<DataGridView>(ctx, "m_Headlines");
+            grid.ClearSelection();
+            grid.Rows[0].Selected = true;
+            // The story goes to the WebBrowser, which has no engine under Mono: it is read back
+            // from the tab's story reader.
+            obveRa.CNewsStoryME story = Field<obveRa.CNewsStoryME>(page, "m_StoryRead");
+            Pump(() => story.StoryText().Contains("<html"), "the HTML story");
+            Assert.Contains(Rows(page)[0].HeadlineText, story.StoryText());
         }
     }
 }

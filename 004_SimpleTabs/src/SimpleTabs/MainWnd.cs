@@ -17,6 +17,7 @@ namespace SimpleTabs
         public MainWnd(DorraNoNews acn)
         {
             m_DorraNoNews = acn;
+            SuspendLayout();
             Text = "SimpleTabs";
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(940, 775);
@@ -29,6 +30,10 @@ namespace SimpleTabs
             Controls.Add(m_btnNewProfile);
             Controls.Add(m_btnNewSearch);
             Controls.Add(m_Tabs);
+            // Scaled with the font as the pages are, so they fit whatever font the system has.
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            ResumeLayout(false);
         }
 
         internal void OpenTab<T>(T page) where T : UserControl, ITab
