@@ -16,6 +16,7 @@ namespace SimpleTabs
         private CBaseWireInfoListME m_Wires;
         internal TreeView m_Tree;
         internal Button m_btnIncludeAll, m_btnExcludeAll, m_btnOK, m_btnCancel;
+        private bool m_ShowingChecks;
 
         public WiresSelectionWnd(CBaseWireInfoListME wires)
         {
@@ -84,6 +85,7 @@ namespace SimpleTabs
 
         private void ShowChecks()
         {
+            m_ShowingChecks = true;
             foreach (TreeNode nd in m_Tree.Nodes)
             {
                 nd.Checked = (nd.Tag as CWireInfoME).GetInclude();
@@ -92,14 +94,15 @@ namespace SimpleTabs
                     swnd.Checked = (swnd.Tag as CWireInfoME).GetInclude();
                 }
             }
+            m_ShowingChecks = false;
         }
 
         private void OnBeforeCheck(object sender, TreeViewCancelEventArgs e)
         {
             // A user's click toggles the wire in the list, which may change its base wire or
-            // sub-wires too, and the tree is redrawn from the list. Checks set in code come with
-            // Action Unknown and pass.
-            if (TreeViewAction.Unknown != e.Action)
+            // sub-wires too, and the tree is redrawn from the list. Checks set by the redraw pass
+            // (Mono reports the clicked node's redraw with the click's action too).
+            if (TreeViewAction.Unknown != e.Action && !m_ShowingChecks)
             {
                 e.Cancel = true;
                 m_Wires.ToggleInclude(e.Node.Tag as CWireInfoME);
