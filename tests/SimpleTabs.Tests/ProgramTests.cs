@@ -2,6 +2,7 @@
 // the news server stand-in started by each test.
 using System;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -21,8 +22,7 @@ namespace SimpleTabs.Tests
             m_Server = Servers.Start(out m_Port);
             // LoginInfo.txt and the session's NewsTrade.log go to the working directory, and a
             // session keeps its log open for the life of the process: each test gets its own.
-            Environment.CurrentDirectory = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(
-                System.IO.Path.GetTempPath(), "SimpleTabs.Tests", Guid.NewGuid().ToString("N"))).FullName;
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "SimpleTabs.Tests", Guid.NewGuid().ToString("N"))).FullName;
         }
 
         public void Dispose()
@@ -30,11 +30,11 @@ namespace SimpleTabs.Tests
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
             m_Server.Stop();
             string dir = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = System.IO.Path.GetTempPath();
-            System.IO.Directory.Delete(dir, true);
+            Environment.CurrentDirectory = Path.GetTempPath();
+            Directory.Delete(dir, true);
         }
 
-        internal static void Pump(Func<bool> done, string what)
+        private static void Pump(Func<bool> done, string what)
         {
             DateTime end = DateTime.Now.AddSeconds(20);
             while (!done())
@@ -45,17 +45,17 @@ namespace SimpleTabs.Tests
             }
         }
 
-        internal static T Open<T>() where T : Form { return Application.OpenForms.OfType<T>().FirstOrDefault(); }
+        private static T Open<T>() where T : Form { return Application.OpenForms.OfType<T>().FirstOrDefault(); }
 
-        internal static T Field<T>(object o, string name)
+        private static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
-        internal static string[] States(LoginStatusWnd st) { return st.m_lstStates.Items.Cast<string>().ToArray(); }
+        private static string[] States(LoginStatusWnd st) { return st.m_lstStates.Items.Cast<string>().ToArray(); }
 
         /// <summary>Fills in the login window as Program.Main opens it and clicks Login.</summary>
-        internal static LoginStatusWnd LogIn(string user, string password, int port)
+        private static LoginStatusWnd LogIn(string user, string password, int port)
         {
             LoginWnd wnd = new LoginWnd(new LoginInfo());
             wnd.LoginContinue += (EventHandler<LoginContinueEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<LoginContinueEventArgs>),
@@ -71,7 +71,7 @@ namespace SimpleTabs.Tests
             return Open<LoginStatusWnd>();
         }
 
-        internal static MainWnd LogInToMain(int port)
+        private static MainWnd LogInToMain(int port)
         {
             LoginStatusWnd st = LogIn("demo", "demo123", port);
             Pump(() => Open<MainWnd>() != null, "the main window");
