@@ -26,7 +26,8 @@ namespace LormeLor
         internal string m_Wires = "";
         internal readonly Panel actions = new Panel();
         internal readonly TextBox filterText = new TextBox();
-        internal readonly CheckBox backFillCheck = new CheckBox(), showAllCheck = new CheckBox();
+        readonly CheckBox backFillCheck = new CheckBox();
+        internal readonly CheckBox showAllCheck = new CheckBox();
         readonly Label wiresLabel = new Label();
         readonly ToolTip learnMoreToolTip = new ToolTip();
 

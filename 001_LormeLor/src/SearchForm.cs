@@ -17,7 +17,7 @@ namespace LormeLor
         internal readonly SearchHeadLinesForm m_HeadLines;
         internal readonly TextBox filterText = new TextBox();
         readonly Label wiresLabel = new Label();
-        internal string m_Wires = "";
+        string m_Wires = "";
 
         public SearchForm(CNewsTradeME nt, INewsStoryReader reader, IFormTracker tracker, string caption)
         {
