@@ -13,13 +13,13 @@ namespace obveRa.Tests
         public readonly NewsServer.Server Server;
         public readonly TestSession T;
         public readonly CProfileMgrME Mgr;
+        public readonly int Port;
         readonly BlockingCollection<string> m_Updates = new BlockingCollection<string>();
 
         public ProfileSession(string user = "demo", string password = "demo123")
         {
-            int port;
-            Server = Servers.Start(out port);
-            T = new TestSession(user, password, port);
+            Server = Servers.Start(out Port);
+            T = new TestSession(user, password, Port);
             T.Session.Start();
             Assert.True(T.Next().Connected);
             Mgr = T.Session.GetProfileMgrObject();
@@ -104,6 +104,25 @@ namespace obveRa.Tests
                 Assert.Equal("X3", got.Single().ResourceID());
                 Assert.True(got[0].IsProfileMissType());
                 Assert.Equal(CHeadLineME.PROFILE_MISS, got[0].HeadLineType());
+            }
+        }
+
+        [Fact]
+        public void AfterTheServerRestarts_ADrainingProfileIsSavedAndDrainedAgain()
+        {
+            using (ProfileSession s = new ProfileSession())
+            {
+                List<CHeadLineME> got = new List<CHeadLineME>();
+                CProfileME p = s.Drain("/IBM", false, false, got);
+                s.Server.Stop();
+                Assert.False(s.T.Next().Connected);
+                NewsServer.Server again = new NewsServer.Server(Servers.DataFile);
+                again.Start(s.Port);
+                while (!s.T.Next().Connected) { }
+                ProfileSession.Until(() => !p.IsOperationPending() && p.IsProfileInSyncState());
+                again.Publish(ProfileSession.Story("X4", "DJ/EQ", "IBM", "PRD", "Computer maker news"));
+                ProfileSession.Until(() => { lock (got) return got.Count == 1; });
+                again.Stop();
             }
         }
 

@@ -176,6 +176,7 @@ namespace HeadLineNative
                     Log("Connected to " + where);
                     Status(true, false, "Connected to " + where);
                     UploadPendingErrors();
+                    Native.Of<ProfileMgrObj>(ProfileMgr).DrainAgain();
                     ReadReplies();
                     if (m_Stopping) return;
                     RecordError("Connection to " + where + " lost");

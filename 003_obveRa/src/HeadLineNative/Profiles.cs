@@ -55,6 +55,17 @@ namespace HeadLineNative
             }, "PROFILES");
         }
 
+        /// <summary>
+        /// After a reconnect the server no longer drains for this connection: each draining
+        /// profile is saved and drained again.
+        /// </summary>
+        internal void DrainAgain()
+        {
+            ProfileObj[] draining;
+            lock (Profiles) draining = Profiles.FindAll(o => o.State == (int)CProfile.EProfileStates.Draining).ToArray();
+            foreach (ProfileObj o in draining) { o.Update(); o.StartDraining(); }
+        }
+
         private void OnHeadLine(string[] f)
         {
             ProfileObj o = Find(f[2]);
