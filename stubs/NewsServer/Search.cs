@@ -5,7 +5,8 @@
 //   whose wire the comma-separated codes choose (included when include is 1, else excluded;
 //   NewsData.WireChosen), published from..to (yyyy-MM-ddTHH:mm:ss, both inclusive; empty: no bound,
 //   but never before the account's historical depth), without headline-only stories when asked.
-//   -> ROW headline fields (Headlines.cs), newest first, matches skip .. skip+count-1
+//   -> ROW headline fields (Headlines.cs) of matches skip .. skip+count-1 counted from the newest;
+//      a page's rows come oldest first, as the programs put each row of a page above the last
 //   -> OK more(0|1): 1 when matches remain after this page
 //   -> ERR Filter is longer than N characters
 //   -> ERR Time scope is past the historical depth of N days | ERR Invalid time scope
@@ -42,7 +43,7 @@ namespace NewsServer
                     if (NewsData.Entitled(Account, s) && NewsData.WireChosen(s, A(3) == "1", A(4)) && s.Time >= from && s.Time <= to
                         && !(A(1) == "1" && s.HeadlineOnly) && data.Matches(s, filter, out int relevance))
                         hits.Add(new KeyValuePair<Story, int>(s, relevance));
-                foreach (var h in hits.Skip(skip).Take(count))
+                foreach (var h in hits.Skip(skip).Take(count).Reverse())
                     Send(new[] { id, "ROW" }.Concat(data.HeadlineFields(h.Key, h.Value, metadata, false)).ToArray());
                 Ok(id, hits.Count > skip + count ? "1" : "0");
             }

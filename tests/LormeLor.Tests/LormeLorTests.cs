@@ -140,16 +140,16 @@ namespace LormeLor.Tests
                 SearchHeadLinesForm h = Search(app, "the");
                 ListView list = App.Find<ListView>(h, "HeadLineList");
                 App.Pump(() => list.Items.Count == 10);
-                // A page comes newest first, and each row goes to the top: its oldest is the top row.
-                Assert.Equal("12-2 17:00", list.Items[0].Text);
-                Assert.Equal("12-11 13:35", list.Items[9].Text);
+                // A page comes oldest first, and each row goes to the top: its newest is the top row.
+                Assert.Equal("12-11 13:35", list.Items[0].Text);
+                Assert.Equal("12-2 17:00", list.Items[9].Text);
                 ListViewItem cloud = list.Items.Cast<ListViewItem>().Single(i => i.SubItems[5].Text == "Technology firms announce joint cloud partnership");
                 cloud.Selected = true;
                 Assert.StartsWith("The partnership will let customers", App.Find<TextBox>(h, "SynopsisText").Text);
                 App.Press(h, "Next Page");
                 App.Pump(() => list.Items.Count == 10);
-                Assert.Equal("9-17 08:00", list.Items[0].Text);
-                Assert.Equal("12-2 09:25", list.Items[9].Text);
+                Assert.Equal("12-2 09:25", list.Items[0].Text);
+                Assert.Equal("9-17 08:00", list.Items[9].Text);
             }
         }
 

@@ -39,15 +39,15 @@ namespace obveRa.Tests
         public void Dispose() { m_Search.Dispose(); m_T.Dispose(); m_Server.Stop(); }
 
         [Fact]
-        public void Search_ForAWordATickerAndATopicCode_GivesJustTheMatchingStoriesNewestFirst()
+        public void Search_ForAWordATickerAndATopicCode_GivesJustTheMatchingStories_APageOldestFirst()
         {
             m_Search.FilterString = "drugmaker";
-            Assert.Equal(new[] { "PRN20261212-0030", "RTR20261202-0016", "PRN20261124-0007" }, Page());
+            Assert.Equal(new[] { "PRN20261124-0007", "RTR20261202-0016", "PRN20261212-0030" }, Page());
             m_Search.FilterString = "/IBM";
-            Assert.Equal(new[] { "DJ20261203-0018", "DJ20260812-0001" }, Page());
+            Assert.Equal(new[] { "DJ20260812-0001", "DJ20261203-0018" }, Page());
             m_Search.FilterString = "ENRG";
             m_Search.SuppressHLineOnly = true;
-            Assert.Equal(new[] { "DJ20261201-0015", "DJ20261008-0004" }, Page());
+            Assert.Equal(new[] { "DJ20261008-0004", "DJ20261201-0015" }, Page());
             m_Search.FilterString = "zebra";
             Assert.Empty(Page());
             Assert.False(m_Search.IsError());
@@ -59,7 +59,7 @@ namespace obveRa.Tests
         {
             m_Search.HeadLineLimit = 23;
             List<string> all = Page();
-            Assert.Equal("PRN20261212-0030", all[0]);
+            Assert.Equal("PRN20261212-0030", all.Last());
             Assert.True(m_Search.IsNextPageAvailable);
             all.AddRange(Page(true));
             List<string> last = Page(true);
@@ -68,13 +68,13 @@ namespace obveRa.Tests
             Assert.False(m_Search.GetNextPage());
             all.AddRange(last);
             Assert.Equal(23, all.Distinct().Count());
-            Assert.Equal("DJ20261124-0008", all.Last());
+            Assert.Equal("DJ20261124-0008", last[0]);
         }
 
         [Fact]
         public void Wires_IncludedOrExcluded_ChooseTheStories()
         {
-            string[] prn = { "PRN20261212-0030", "PRN20261207-0021", "PRN20261201-0014", "PRN20261124-0007" };
+            string[] prn = { "PRN20261124-0007", "PRN20261201-0014", "PRN20261207-0021", "PRN20261212-0030" };
             m_Search.IncludeWires("PRN");
             Assert.True(m_Search.Include());
             Assert.Equal("PRN", m_Search.Wires());
@@ -89,7 +89,7 @@ namespace obveRa.Tests
         {
             CDateTimeME from = new CDateTimeME(2026, 12, 1, 0, 0), to = new CDateTimeME(2026, 12, 2, 23, 59);
             m_Search.Range(from, to);
-            Assert.Equal(new[] { "BUS20261202-0017", "RTR20261202-0016", "DJ20261201-0015", "PRN20261201-0014" }, Page());
+            Assert.Equal(new[] { "PRN20261201-0014", "DJ20261201-0015", "RTR20261202-0016", "BUS20261202-0017" }, Page());
             CDateTimeME a = new CDateTimeME(true), b = new CDateTimeME(true);
             Assert.False(m_Search.GetAfter(a));
             Assert.True(m_Search.GetRange(a, b));
@@ -118,7 +118,7 @@ namespace obveRa.Tests
         {
             m_Search.FilterString = "/IBM";
             Page();
-            CHeadLineME h = m_Search.GetHeadLines()[0];
+            CHeadLineME h = m_Search.GetHeadLines().Last();
             Assert.Equal("Technology firms announce joint cloud partnership", h.HeadLineText());
             Assert.StartsWith("The partnership will", h.Synopsis());
             Assert.Equal("NYSE:IBM;NASDAQ:MSFT", h.TickerSymbols());
@@ -141,7 +141,7 @@ namespace obveRa.Tests
 
             m_Search.MetaDataType = METADATA_TYPE_ME.METADATA_TYPE_CODES_ONLY;
             Page();
-            h = m_Search.GetHeadLines()[0];
+            h = m_Search.GetHeadLines().Last();
             Assert.Equal("", h.TickerSymbols());
             Assert.Equal("PRD", h.StoryCodes());
         }
