@@ -1,3 +1,4 @@
+// Part of NewsServer, the plain stand-in for the news service (see NewsServer.cs).
 // Headlines as the server sends them, and the filter rules that searches and profiles share.
 //
 // A headline is thirteen fields: resourceId, time (yyyy-MM-ddTHH:mm:ss), wireId ("DJ/EQ"),

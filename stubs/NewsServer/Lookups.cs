@@ -1,3 +1,4 @@
+// Part of NewsServer, the plain stand-in for the news service (see NewsServer.cs).
 // Lookups: ticker symbols by company name, the topic code list and the account's entitled wires.
 //
 //   TICKER name -> ROW ticker exchange companyName [ticker exchange companyName]... (a batch of up

@@ -1,3 +1,4 @@
+// Part of NewsServer, the plain stand-in for the news service (see NewsServer.cs).
 // Saved profiles and their live headlines.
 //
 //   PROFILES  -> ROW name filter include wires oldHistory showAll suppressHLineOnly

@@ -1,4 +1,5 @@
-// Historic search (issue 5).
+// Part of NewsServer, the plain stand-in for the news service (see NewsServer.cs).
+// Historic search.
 //
 // SEARCH filter suppressHeadlineOnly(0|1) metadataType(0-3) include(0|1) wires from to skip count
 //   Searches the stories of the account's entitled wires that the filter matches (NewsData.Matches),

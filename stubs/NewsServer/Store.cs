@@ -1,3 +1,4 @@
+// Part of NewsServer, the plain stand-in for the news service (see NewsServer.cs).
 // Storage slots of the data store and the top stories.
 //
 // Verbs:

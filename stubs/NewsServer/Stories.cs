@@ -1,3 +1,4 @@
+// Part of NewsServer, the plain stand-in for the news service (see NewsServer.cs).
 // Stories by resource id.
 //
 //   STORY resourceId format chain(0|1) chunkChars offset
