@@ -1,4 +1,4 @@
-// Natives of historic search and dates (issue 5).
+// Natives of historic search and dates.
 // A historic search keeps its settings here and asks the server for one page of matches at a
 // time ("SEARCH", stubs/NewsServer/Search.cs): PageSize headlines, newest first, until
 // HeadLineLimit have come in all. Each page replaces the last; its observers hear of it.
