@@ -1,7 +1,8 @@
 // Natives of historic search and dates.
 // A historic search keeps its settings here and asks the server for one page of matches at a
-// time ("SEARCH", stubs/NewsServer/Search.cs): PageSize headlines counted from the newest (each page oldest first), until
-// HeadLineLimit have come in all. Each page replaces the last; its observers hear of it.
+// time ("SEARCH", stubs/NewsServer/Search.cs): PageSize headlines counted from the newest (each
+// page oldest first), until HeadLineLimit have come in all. Each page replaces the last; its
+// observers hear of it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
