@@ -174,9 +174,9 @@ namespace HeadLineNative
                     ProfileSlots = uint.Parse(reply[7]);
                     lock (m_Sync) m_LoggedIn = true;
                     Log("Connected to " + where);
+                    Native.Of<ProfileMgrObj>(ProfileMgr).DrainAgain();
                     Status(true, false, "Connected to " + where);
                     UploadPendingErrors();
-                    Native.Of<ProfileMgrObj>(ProfileMgr).DrainAgain();
                     ReadReplies();
                     if (m_Stopping) return;
                     RecordError("Connection to " + where + " lost");
