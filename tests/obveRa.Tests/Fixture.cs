@@ -33,6 +33,16 @@ namespace obveRa.Tests
                 defaultHandler, logPath);
         }
 
+        /// <summary>Starts the server stand-in in process and a session logged in to it.</summary>
+        public static TestSession LogIn(string user, string password, out NewsServer.Server server, out int port)
+        {
+            server = Servers.Start(out port);
+            TestSession t = new TestSession(user, password, port);
+            Assert.True(t.Session.Start());
+            Assert.True(t.Next().Connected);
+            return t;
+        }
+
         public static CNewsTradeNetworkSettingInfoME Network(int port)
         {
             return new CNewsTradeNetworkSettingInfoME(new CInetAddrME("127.0.0.1", port.ToString()),

@@ -10,16 +10,6 @@ namespace obveRa.Tests
 {
     public class LookupTests
     {
-        static TestSession LogIn(string user, string password, out NewsServer.Server server)
-        {
-            int port;
-            server = Servers.Start(out port);
-            TestSession t = new TestSession(user, password, port);
-            t.Session.Start();
-            Assert.True(t.Next().Connected);
-            return t;
-        }
-
         [Fact]
         public void TickerLookup_StreamsEveryCompanyMatchingAPartialName_ThenEnds()
         {
@@ -54,7 +44,7 @@ namespace obveRa.Tests
         public void CodeList_GivesTheServersTopicCodesWithDescriptions()
         {
             NewsServer.Server server;
-            using (TestSession t = LogIn("demo", "demo123", out server))
+            using (TestSession t = TestSession.LogIn("demo", "demo123", out server, out _))
             using (CCodeListLookupME lookup = t.Session.MakeCodeListLookupObject())
             {
                 ManualResetEventSlim done = new ManualResetEventSlim();
@@ -72,7 +62,7 @@ namespace obveRa.Tests
         public void EntitledWires_ListOnlyTheAccountsWires_Alphabetized()
         {
             NewsServer.Server server;
-            using (TestSession t = LogIn("limited", "limited1", out server))
+            using (TestSession t = TestSession.LogIn("limited", "limited1", out server, out _))
             using (CBaseWireInfoListME wires = t.Session.GetEntitledWireList(true))
             {
                 Assert.Equal(2, wires.GetBaseWireInfoCount());
@@ -94,7 +84,7 @@ namespace obveRa.Tests
         public void ToggleBaseWire_SetsItsSubWires_AndTheBaseFollowsItsSubWires()
         {
             NewsServer.Server server;
-            using (TestSession t = LogIn("limited", "limited1", out server))
+            using (TestSession t = TestSession.LogIn("limited", "limited1", out server, out _))
             using (CBaseWireInfoListME wires = t.Session.GetEntitledWireList())
             {
                 CBaseWireInfoME dj = wires.GetBaseWireInfoByIndex(0);
@@ -117,7 +107,7 @@ namespace obveRa.Tests
         public void InclusiveAndExclusiveCodes_GiveTheSameSelectionBack()
         {
             NewsServer.Server server;
-            using (TestSession t = LogIn("demo", "demo123", out server))
+            using (TestSession t = TestSession.LogIn("demo", "demo123", out server, out _))
             using (CBaseWireInfoListME wires = t.Session.GetEntitledWireList())
             {
                 wires.SetInclusiveWires("DJ/EQ,RTR, PRN/TECH");

@@ -18,10 +18,7 @@ namespace obveRa.Tests
 
         public ProfileSession(string user = "demo", string password = "demo123")
         {
-            Server = Servers.Start(out Port);
-            T = new TestSession(user, password, Port);
-            T.Session.Start();
-            Assert.True(T.Next().Connected);
+            T = TestSession.LogIn(user, password, out Server, out Port);
             Mgr = T.Session.GetProfileMgrObject();
             Mgr.AddObserver(o => m_Updates.Add("mgr"));
             Assert.True(Mgr.Retrieve());

@@ -17,11 +17,7 @@ namespace obveRa.Tests
 
         public SearchTests()
         {
-            int port;
-            m_Server = Servers.Start(out port);
-            m_T = new TestSession("demo", "demo123", port);
-            m_T.Session.Start();
-            Assert.True(m_T.Next().Connected);
+            m_T = TestSession.LogIn("demo", "demo123", out m_Server, out _);
             m_Search = m_T.Session.MakeHistoricSearchObject();
             m_Search.AddObserver(m_Updates.Add);
         }

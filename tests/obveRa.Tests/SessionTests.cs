@@ -83,11 +83,9 @@ namespace obveRa.Tests
         public void LostConnection_ReportsNotConnected_AndReconnects()
         {
             int port;
-            NewsServer.Server server = Servers.Start(out port);
-            using (TestSession t = new TestSession("demo", "demo123", port))
+            NewsServer.Server server;
+            using (TestSession t = TestSession.LogIn("demo", "demo123", out server, out port))
             {
-                t.Session.Start();
-                Assert.True(t.Next().Connected);
                 server.Stop();
                 Status lost = t.Next();
                 Assert.False(lost.Connected);
@@ -106,11 +104,9 @@ namespace obveRa.Tests
         public void Resume_ReconnectsAStoppedSession()
         {
             int port;
-            NewsServer.Server server = Servers.Start(out port);
-            using (TestSession t = new TestSession("demo", "demo123", port))
+            NewsServer.Server server;
+            using (TestSession t = TestSession.LogIn("demo", "demo123", out server, out port))
             {
-                t.Session.Start();
-                Assert.True(t.Next().Connected);
                 t.Session.Stop();
                 Assert.True(t.Next().Final);
                 Assert.True(t.Session.Resume());

@@ -69,12 +69,9 @@ namespace obveRa.Tests
         [Fact]
         public void TopStories_ArriveNewestFirst_AndTheOtherFactoriesGiveObjects()
         {
-            int port;
-            NewsServer.Server server = Servers.Start(out port);
-            using (TestSession t = new TestSession("limited", "limited1", port))
+            NewsServer.Server server;
+            using (TestSession t = TestSession.LogIn("limited", "limited1", out server, out _))
             {
-                Assert.True(t.Session.Start());
-                Assert.True(t.Next().Connected);
                 CTopStoriesME top = t.Session.MakeTopStoriesObject();
                 top.AddObserver(m_Updates.Add);
                 Wait(top);

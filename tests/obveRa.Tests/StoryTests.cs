@@ -27,12 +27,9 @@ namespace obveRa.Tests
 
         private void Run(bool chunking, uint chunkSize, System.Action test)
         {
-            int port;
-            NewsServer.Server server = Servers.Start(out port);
-            using (TestSession t = new TestSession("demo", "demo123", port))
+            NewsServer.Server server;
+            using (TestSession t = TestSession.LogIn("demo", "demo123", out server, out _))
             {
-                Assert.True(t.Session.Start());
-                Assert.True(t.Next().Connected);
                 m_Story = chunking ? t.Session.MakeNewsStoryObject("", true, chunkSize) : t.Session.MakeNewsStoryObject("", false);
                 m_Story.AddObserver(Updated);
                 test();

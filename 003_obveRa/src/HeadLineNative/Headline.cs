@@ -27,7 +27,6 @@ namespace HeadLineNative
 
     internal unsafe class HeadLineObj : NativeObj
     {
-        internal const int FieldCount = 13;
         internal const string TimeFormat = "yyyy-MM-ddTHH:mm:ss";
 
         internal string ResourceId = "", WireId = "", Text = "", Synopsis = "", Tickers = "", Codes = "", ProviderSvc = "", WireDescription = "";

@@ -214,11 +214,6 @@ namespace HeadLineNative
     }
 
     /// <summary>The session's statistics: connection attempts, lines and bytes each way.</summary>
-    internal class NetStatObj : NativeObj
-    {
-        internal long Connects, LinesSent, LinesReceived, BytesSent, BytesReceived;
-    }
-
     /// <summary>
     /// Base of every observable native object: the bridges of its wrappers, the observers-allowed
     /// flag, its error state and the session whose SDK thread delivers its updates.

@@ -31,7 +31,7 @@ namespace HeadLineNative
 {
     internal unsafe class NewsTradeSession : NativeObj
     {
-        internal static int RetryDelayMs = 1000;
+        internal const int RetryDelayMs = 1000;
 
         private readonly ConnectionInfoObj m_Info = new ConnectionInfoObj();
         private NetSettingObj m_NextNet;
@@ -45,7 +45,6 @@ namespace HeadLineNative
         internal int DaysToExpire, AccessLevel;
         internal uint HistoricalDepth, FilterLengthLimit, ProfileSlots;
         internal bool V8derMode;
-        private readonly NetStatObj m_Stat = new NetStatObj();
         internal readonly CNetStat* NetStat;
         internal readonly CProfileMgr* ProfileMgr;
 
@@ -71,7 +70,7 @@ namespace HeadLineNative
             DefaultBridge = defaultBridge;
             m_LogPath = logPath ?? "";
             ProfileMgr = Native.New<CProfileMgr>(new ProfileMgrObj(this));
-            NetStat = Native.New<CNetStat>(m_Stat);
+            NetStat = Native.New<CNetStat>(new NativeObj());
             Thread events = m_EventThread = new Thread(() => { foreach (Action a in m_Events.GetConsumingEnumerable()) Deliver(a); });
             events.IsBackground = true;
             events.Name = "NewsTrade events";
@@ -203,7 +202,6 @@ namespace HeadLineNative
                 if (m_Stopping) throw new IOException("Session stopped");
                 m_Client = client;
             }
-            m_Stat.Connects++;
             if (!client.ConnectAsync(target.Host, target.PortLocal()).Wait(10000))
                 throw new IOException("Connection timed out");
             Stream stream = client.GetStream();
@@ -253,8 +251,6 @@ namespace HeadLineNative
                 byte[] bytes = Encoding.UTF8.GetBytes(line.Append('\n').ToString());
                 if (m_Stream == null) throw new IOException("Not connected");
                 m_Stream.Write(bytes, 0, bytes.Length);
-                m_Stat.LinesSent++;
-                m_Stat.BytesSent += bytes.Length;
                 return id;
             }
         }
@@ -328,8 +324,6 @@ namespace HeadLineNative
                 if (b < 0) return null;
             }
             catch (Exception) { return null; }
-            m_Stat.LinesReceived++;
-            m_Stat.BytesReceived += bytes.Count + 1;
             string line = Encoding.UTF8.GetString(bytes.ToArray()).TrimEnd('\r');
             string[] f = line.Split('\t');
             for (int i = 0; i < f.Length; i++) f[i] = Unescape(f[i]);

@@ -10,11 +10,9 @@ namespace HeadLineNative
     internal unsafe class ProfileMgrObj : ObservableObj
     {
         internal readonly List<ProfileObj> Profiles = new List<ProfileObj>();
-        internal uint Allowed, InUse, StreamingDelay;
+        internal uint InUse, StreamingDelay;
 
         internal ProfileMgrObj(NewsTradeSession session) : base(session) { session.OnPush("HEADLINE", OnHeadLine); }
-
-        internal uint SlotsAllowed { get { return Allowed != 0 ? Allowed : Session.ProfileSlots; } }
 
         internal ProfileObj Find(string name)
         {
@@ -29,12 +27,10 @@ namespace HeadLineNative
             return p;
         }
 
-        /// <summary>Takes the slot figures of a profile request's OK.</summary>
+        /// <summary>Takes the slots in use from a profile request's OK.</summary>
         internal void Slots(string[] line)
         {
-            if (line[1] != "OK" || line.Length < 4) return;
-            Allowed = uint.Parse(line[2]);
-            InUse = uint.Parse(line[3]);
+            if (line[1] == "OK" && line.Length > 3) InUse = uint.Parse(line[3]);
         }
 
         internal bool Retrieve()
@@ -269,9 +265,9 @@ namespace HeadLineNative
     {
         static ProfileMgrObj M(CProfileMgr* p) { return Native.Of<ProfileMgrObj>(p); }
 
-        public static bool native_IsProfileSlotAvailable(CProfileMgr* p) { return M(p).InUse < M(p).SlotsAllowed; }
+        public static bool native_IsProfileSlotAvailable(CProfileMgr* p) { return M(p).InUse < M(p).Session.ProfileSlots; }
         public static bool native_IsAllProfileSlotsCleared(CProfileMgr* p) { return M(p).InUse == 0; }
-        public static uint native_ProfileSlotsAllowed(CProfileMgr* p) { return M(p).SlotsAllowed; }
+        public static uint native_ProfileSlotsAllowed(CProfileMgr* p) { return M(p).Session.ProfileSlots; }
         public static uint native_ProfileSlotsInUse(CProfileMgr* p) { return M(p).InUse; }
         /// <summary>The streaming delay is in seconds: the server holds each live headline back that long.</summary>
         public static uint native_StreamingDelayParameterMin() { return 0; }

@@ -85,6 +85,8 @@ public unsafe partial class CHistoricSearchME : CObservableME
 
 namespace obveRa
 {
+    using HeadLineNative;
+
     public unsafe partial class CHistoricSearchME
     {
         public CHistoricSearchME(HeadLineNative.CHistoricSearch* pCHistoricSearch, bool bOwnerShipTransferred)
@@ -103,20 +105,10 @@ namespace obveRa
         public override bool IsError() { return native_IsError(); }
 
         public override string ErrorMessage() { return native_ErrorMessage(); }
-    }
-}
 
-namespace obveRa
-{
-    using HeadLineNative;
-
-    /// <summary>
-    /// A historic search: its filter, wires, time scope, limit and metadata type are set here;
-    /// GetSearchPage and GetNextPage ask for a page, which reaches the observers later
-    /// (GetHeadLines, IsError, ErrorMessage).
-    /// </summary>
-    public unsafe partial class CHistoricSearchME
-    {
+        // A historic search: its filter, wires, time scope, limit and metadata type are set here;
+        // GetSearchPage and GetNextPage ask for a page, which reaches the observers later
+        // (GetHeadLines, IsError, ErrorMessage).
         public string FilterString
         {
             get { return CEncodingHelper.UTF8ToString(INativeMethods.CHistoricSearch_FilterString(m_pCHistoricSearch)); }

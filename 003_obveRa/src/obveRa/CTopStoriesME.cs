@@ -101,13 +101,7 @@ namespace obveRa
         public override bool IsError() { return native_IsError(); }
 
         public override string ErrorMessage() { return native_ErrorMessage(); }
-    }
-}
 
-namespace obveRa
-{
-    public unsafe partial class CTopStoriesME
-    {
         public void GetHeadLines(System.Collections.Generic.List<CHeadLineME> vHeadLines)
         {
             HeadLineNative.CTopStories.native_GetHeadLines(m_pCTopStories, vHeadLines);
