@@ -185,6 +185,38 @@ namespace SimpleTabs.Tests
         }
 
         [Fact]
+        public void SearchTabIsNotLocked_ByNextPageBeforeASearch_OrByASearchError()
+        {
+            MainWnd main = LogInToMain(m_Port);
+            SearchPage page = NewTab<SearchPage>(main, main.m_btnNewSearch);
+            Button search = Field<Button>(page, "m_btnSearch"), next = Field<Button>(page, "m_btnNextPage");
+            next.PerformClick();
+            Assert.True(search.Enabled);
+
+            // The error's message box is modal: it is closed from its own message loop.
+            bool shown = false;
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
+            t.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (box == null) return;
+                t.Stop();
+                shown = true;
+                box.Close();
+            };
+            t.Start();
+            Field<RadioButton>(page, "m_rdBefore").Checked = true;
+            Field<DateTimePicker>(page, "m_dtBefore").Value = DateTime.Now.AddDays(-400);
+            search.PerformClick();
+            Pump(() => shown, "the search error");
+            Assert.True(search.Enabled);
+
+            Field<RadioButton>(page, "m_rdAllHistory").Checked = true;
+            search.PerformClick();
+            Pump(() => search.Enabled && Rows(page).Count > 0, "a page after the error");
+        }
+
+        [Fact]
         public void WiresChosenInTheDialogFilterTheSearch()
         {
             MainWnd main = LogInToMain(m_Port);

@@ -163,7 +163,7 @@ namespace SimpleTabs
             if (Observable.IsError())
             {
                 // Error notification is launched on UI thread
-                TextMessageHandler txtHandler = new TextMessageHandler(ErrorHandler);
+                TextMessageHandler txtHandler = new TextMessageHandler(SearchErrorHandler);
                 string strErr = "Search error: " + m_Search.ErrorMessage();
                 BeginInvoke(txtHandler, new object[] { strErr });
             }
@@ -185,6 +185,15 @@ namespace SimpleTabs
             m_btnSearch.Enabled = true;             // enable for next search
             // Next Page is enabled from the library's own paging state after each result set.
             m_btnNextPage.Enabled = m_Search.IsNextPageAvailable;
+        }
+
+        // ---------------------------------------------------
+        // A failed search enables the buttons again, so the user can correct it and search again
+        private void SearchErrorHandler(string errmsg)
+        {
+            m_btnSearch.Enabled = true;
+            m_btnNextPage.Enabled = m_Search.IsNextPageAvailable;
+            ErrorHandler(errmsg);
         }
 
         // ---------------------------------------------------
@@ -382,8 +391,8 @@ namespace SimpleTabs
             SaveData();     // save controls to dorrano object
             m_Search.GetSearchPage();
             m_HLContext.ClearHeadlines();
-            // Both buttons stay disabled until SearchHeadlinesHandler runs, which keeps a second
-            // request from being issued while one is pending.
+            // Both buttons stay disabled until SearchHeadlinesHandler or SearchErrorHandler runs,
+            // which keeps a second request from being issued while one is pending.
             m_btnSearch.Enabled = false;
             m_btnNextPage.Enabled = false;
         }
@@ -529,6 +538,7 @@ namespace SimpleTabs
             // 
             this.m_btnNextPage.AutoSize = true;
             this.m_btnNextPage.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_btnNextPage.Enabled = false;
             this.m_btnNextPage.Location = new System.Drawing.Point(743, 7);
             this.m_btnNextPage.Name = "m_btnNextPage";
             this.m_btnNextPage.Size = new System.Drawing.Size(67, 23);
