@@ -77,7 +77,7 @@ namespace NewsServer
 
         static bool HasWord(string text, string word)
         {
-            return text.Split(new[] { ' ', ',', '.', ';', ':', '!', '?', '"', '\'', '(', ')', '-' }, StringSplitOptions.RemoveEmptyEntries)
+            return text.Split(new[] { ' ', ',', '.', ';', ':', '!', '?', '"', '\'', '(', ')', '-', '*' }, StringSplitOptions.RemoveEmptyEntries)
                 .Any(x => string.Equals(x, word, StringComparison.OrdinalIgnoreCase));
         }
 

@@ -8,8 +8,9 @@
 //             -> OK slotsAllowed slotsInUse; saves the profile in a slot of the account
 //             -> ERR All <n> profile slots are in use | ERR Filter is longer than <n> characters
 //   PROFILE_DELETE name -> OK slotsAllowed slotsInUse (frees the slot) | ERR No profile <name>
-//   DRAIN name delaySeconds -> pushes, when the saved profile asks for old history, the ten
-//             newest matching stories of the account's historical depth (oldest first), then OK;
+//   DRAIN name delaySeconds again -> pushes, when the saved profile asks for old history and
+//             again is not 1 (a drain repeated after a reconnect), the ten newest matching
+//             stories of the account's historical depth (oldest first), then OK;
 //             from then on each published story that the profile matches is pushed, delayed by
 //             delaySeconds; with show-all the others are pushed too, as profile misses.
 //             -> ERR No profile <name> (it must be saved first)
@@ -23,6 +24,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace NewsServer
@@ -54,11 +56,12 @@ namespace NewsServer
         internal partial class Connection
         {
             readonly Dictionary<string, KeyValuePair<string[], int>> draining = new Dictionary<string, KeyValuePair<string[], int>>();
+            Task delayed = Task.CompletedTask;
 
             partial void HandleProfiles(string id, string verb, string[] f, ref bool handled)
             {
-                handled = verb == "PROFILES" || verb == "PROFILE_SAVE" || verb == "PROFILE_DELETE" || verb == "DRAIN" || verb == "UNDRAIN";
-                if (!handled) return;
+                if (verb != "PROFILES" && verb != "PROFILE_SAVE" && verb != "PROFILE_DELETE" && verb != "DRAIN" && verb != "UNDRAIN") return;
+                handled = true;
                 string name = f.Length > 2 ? f[2] : "";
                 lock (server.savedProfiles)
                 {
@@ -87,7 +90,7 @@ namespace NewsServer
                             if (p == null) { Err(id, "No profile " + name); return; }
                             int.TryParse(f.Length > 3 ? f[3] : "0", out int delay);
                             lock (draining) draining[name] = new KeyValuePair<string[], int>(p, delay);
-                            if (p[4] == "1") BackFill(p);
+                            if (p[4] == "1" && (f.Length < 5 || f[4] != "1")) BackFill(p);
                             break;
                         case "UNDRAIN":
                             lock (draining) draining.Remove(name);
@@ -140,7 +143,13 @@ namespace NewsServer
                     if (verdict == 0) continue;
                     string[] line = new[] { "0", "HEADLINE", p[0] }.Concat(server.Data.HeadlineFields(s, relevance, int.Parse(p[9]), verdict == 2)).ToArray();
                     Action send = () => { try { Send(line); } catch (Exception) { } };
-                    if (d.Value > 0) Task.Delay(d.Value * 1000).ContinueWith(_ => send()); else send();
+                    if (d.Value > 0)
+                    {
+                        // Delayed headlines queue up, so they go out in the order they were published.
+                        DateTime due = DateTime.UtcNow.AddSeconds(d.Value);
+                        lock (draining) delayed = delayed.ContinueWith(_ => { TimeSpan wait = due - DateTime.UtcNow; if (wait > TimeSpan.Zero) Thread.Sleep(wait); send(); });
+                    }
+                    else send();
                     n++;
                 }
                 return n;

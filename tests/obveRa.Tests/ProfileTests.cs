@@ -110,7 +110,7 @@ namespace obveRa.Tests
             using (ProfileSession s = new ProfileSession())
             {
                 List<CHeadLineME> got = new List<CHeadLineME>();
-                CProfileME p = s.Drain("/IBM", false, false, got);
+                CProfileME p = s.Drain("/IBM", true, false, got);
                 s.Server.Stop();
                 Assert.False(s.T.Next().Connected);
                 NewsServer.Server again = new NewsServer.Server(Servers.DataFile);
@@ -118,7 +118,8 @@ namespace obveRa.Tests
                 while (!s.T.Next().Connected) { }
                 ProfileSession.Until(() => !p.IsOperationPending() && p.IsProfileInSyncState());
                 again.Publish(ProfileSession.Story("X4", "DJ/EQ", "IBM", "PRD", "Computer maker news"));
-                ProfileSession.Until(() => { lock (got) return got.Count == 1; });
+                ProfileSession.Until(() => { lock (got) return got.Any(h => h.ResourceID() == "X4"); });
+                Assert.Equal(new[] { "DJ20260812-0001", "DJ20261203-0018", "X4" }, got.Select(h => h.ResourceID()));
                 again.Stop();
             }
         }

@@ -1,4 +1,4 @@
-// Natives of the ticker symbol lookup, the code list lookup and the entitled wires (B8, B9, B10).
+// Natives of the ticker symbol lookup, the code list lookup and the entitled wires.
 // Their server verbs (TICKER, CODELIST, WIRES) are described in stubs/NewsServer/Lookups.cs.
 // Wire codes are comma-separated: "DJ" a base wire with all its sub-wires, "DJ/EQ" one sub-wire.
 using System;

@@ -213,7 +213,6 @@ namespace HeadLineNative
         internal override void Release() { Native.Delete(Net); base.Release(); }
     }
 
-    /// <summary>The session's statistics: connection attempts, lines and bytes each way.</summary>
     /// <summary>
     /// Base of every observable native object: the bridges of its wrappers, the observers-allowed
     /// flag, its error state and the session whose SDK thread delivers its updates.
@@ -264,7 +263,7 @@ namespace HeadLineNative
         }
     }
 
-    /// <summary>Native functions of the value and observable types (B2, B3).</summary>
+    /// <summary>Native functions of the value and observable types.</summary>
     public static unsafe partial class INativeMethods
     {
         internal static T Of<T>(void* p) where T : class { return Native.Of<T>(p); }

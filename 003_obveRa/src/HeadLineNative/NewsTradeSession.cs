@@ -385,7 +385,8 @@ namespace HeadLineNative
         {
             lock (m_Sync)
             {
-                if (m_Log != null) m_Log.Dispose();
+                // A session released by its finalizer at exit may find the log's stream finalized first.
+                try { if (m_Log != null) m_Log.Dispose(); } catch (ObjectDisposedException) { }
                 m_Log = null;
                 if (!bEnable) return;
                 string path = m_LogPath == "" || Directory.Exists(m_LogPath) ? Path.Combine(m_LogPath, "NewsTrade.log") : m_LogPath;

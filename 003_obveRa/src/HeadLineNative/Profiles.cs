@@ -53,13 +53,13 @@ namespace HeadLineNative
 
         /// <summary>
         /// After a reconnect the server no longer drains for this connection: each draining
-        /// profile is saved and drained again.
+        /// profile is saved and drained again, without a second back-fill.
         /// </summary>
         internal void DrainAgain()
         {
             ProfileObj[] draining;
             lock (Profiles) draining = Profiles.FindAll(o => o.State == (int)CProfile.EProfileStates.Draining).ToArray();
-            foreach (ProfileObj o in draining) { o.Update(); o.StartDraining(); }
+            foreach (ProfileObj o in draining) { o.Update(); o.StartDraining(true); }
         }
 
         private void OnHeadLine(string[] f)
@@ -151,11 +151,11 @@ namespace HeadLineNative
             return false;
         }
 
-        internal bool StartDraining()
+        internal bool StartDraining(bool again = false)
         {
             int state = State;
             State = (int)CProfile.EProfileStates.Draining;
-            if (Send(null, () => State = state, "DRAIN", Name, m_Mgr.StreamingDelay.ToString())) return true;
+            if (Send(null, () => State = state, "DRAIN", Name, m_Mgr.StreamingDelay.ToString(), B(again))) return true;
             State = state;
             return false;
         }

@@ -1,4 +1,4 @@
-// Natives of the data store, top stories, the other factories and the SDK version (B11 to B13).
+// Natives of the data store, top stories, the other factories and the SDK version.
 //
 // A data store opens one of the account's storage slots on the server ("STOREOPEN slot getCopy",
 // whose OK carries the size limit of a slot and, when asked, the slot's bytes in base64; without
