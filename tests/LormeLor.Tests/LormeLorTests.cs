@@ -221,7 +221,7 @@ namespace LormeLor.Tests
             {
                 SearchHeadLinesForm h = Search(app, "EARN");
                 ControlPanelForm p = app.Panel;
-                App.Pump(() => h.Visible);
+                App.Pump(() => App.Find<ListView>(h, "HeadLineList").Items.Count > 0);
                 app.Server.Stop();
                 App.Pump(() => !h.Visible && p.m_Status.Visible && !p.actions.Enabled);
                 app.Server.Start(app.Port);

@@ -240,7 +240,10 @@ namespace HeadLineNative
             Notify();
         }
 
-        /// <summary>Hands an update to every bridge of this object on the SDK's thread.</summary>
+        /// <summary>
+        /// Hands an update to every bridge of this object on the SDK's thread: at once when it
+        /// already runs there, so that the update keeps its place before a later status.
+        /// </summary>
         internal void Notify()
         {
             if (Disallowed) return;
@@ -259,7 +262,7 @@ namespace HeadLineNative
                     if (bridge != null) bridge.Handle();
                 }
             };
-            if (Session != null) Session.Post(deliver); else deliver();
+            if (Session != null && !Session.OnEventThread) Session.Post(deliver); else deliver();
         }
     }
 

@@ -83,6 +83,9 @@ namespace HeadLineNative
             try { m_Events.Add(a); } catch (InvalidOperationException) { }
         }
 
+        internal object SyncRoot { get { return m_Sync; } }
+        internal bool OnEventThread { get { return Thread.CurrentThread == m_EventThread; } }
+
         private void Deliver(Action a)
         {
             if (m_Released) return;

@@ -243,7 +243,8 @@ namespace HeadLineNative
         public static IntPtr native_GetWeakAssoData(CProfile* p) { return P(p).WeakAssoData; }
         public static void native_SetWeakAssoData(CProfile* p, IntPtr v) { P(p).WeakAssoData = v; }
         public static bool native_Update(CProfile* p) { return P(p).Update(); }
-        public static bool native_UpdateAndStartDraining(CProfile* p) { return P(p).Update() && P(p).StartDraining(); }
+        /// <summary>Both requests go out under the session's lock, which the reply reader takes too: the save's reply is not handled before the drain is counted.</summary>
+        public static bool native_UpdateAndStartDraining(CProfile* p) { lock (P(p).Session.SyncRoot) return P(p).Update() && P(p).StartDraining(); }
         public static bool native_IsOperationPending(CProfile* p) { return P(p).Pending > 0; }
         public static bool native_IsReadOnly(CProfile* p) { return P(p).Deleted; }
         public static int native_ProfileState(CProfile* p) { return P(p).State; }
