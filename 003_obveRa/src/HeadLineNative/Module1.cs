@@ -71,14 +71,6 @@ internal static unsafe partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static obveRa.CCrossDomainBridge GetBridgeHandleTarget(NativeBridgeHandle* _this)
-	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		return (obveRa.CCrossDomainBridge)gCHandle.Target;
-	}
-
-	[SecuritySafeCritical]
 	internal unsafe static obveRa.CCrossDomainBridge GetBridgeHandleTargetChecked(NativeBridgeHandle* _this)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)_this);
