@@ -156,6 +156,38 @@ namespace SimpleTabs.Tests
             Publish("T-2", "IBM", "Technology firm raises its outlook");
             Pump(() => Rows(page).Count == 3, "the published IBM story");
             Assert.Equal("Technology firm raises its outlook", Rows(page)[0].HeadlineText);
+
+            // A filter the server refuses is reported to the user.
+            Func<string> shown = CloseNextMessageBox();
+            Field<TextBox>(page, "m_txtFilterString").Text = string.Join(" ", Enumerable.Repeat("/IBM", 300));
+            Field<Button>(page, "m_btnUpdate").PerformClick();
+            Pump(() => shown() != null, "the refused filter's message");
+            Assert.Contains("Filter is longer than", shown());
+        }
+
+        [Fact]
+        public void StopWhileLeftProfilesAreCleaned_EndsTheSession()
+        {
+            // A profile saved by an earlier session is left in its slot, so the next login cleans it.
+            using (TestSession t = new TestSession("demo", "demo123", m_Port))
+            {
+                Assert.True(t.Session.Start());
+                Assert.True(t.Next().Connected);
+                obveRa.CProfileME p = t.Session.GetProfileMgrObject().NewProfile("Left");
+                ManualResetEvent saved = new ManualResetEvent(false);
+                p.AddObserver(o => { if (!p.IsOperationPending()) saved.Set(); });
+                Assert.True(p.Update());
+                Assert.True(saved.WaitOne(10000));
+            }
+            LoginStatusWnd st = LogIn("demo", "demo123", m_Port);
+            Pump(() => States(st).Contains("Profiles Cleaning"), "the cleaning of the left profile");
+            ((DorraNoNews)st.Tag).Stop();
+            // The cleaning check runs every 100 ms on a thread-pool thread, where the test host
+            // keeps an exception from ending the process as it ends the program. One check is run
+            // here, with the session gone and the state not yet told of the stop.
+            using (System.Threading.Timer timer = new System.Threading.Timer(delegate { }))
+                typeof(DorraNoNews).GetMethod("CheckProfileCleaningStatus", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(st.Tag, new object[] { timer });
+            Pump(() => States(st).Contains("Session has terminated"), "the session's end");
         }
 
         [Fact]
@@ -184,6 +216,26 @@ namespace SimpleTabs.Tests
             Assert.NotEmpty(Rows(page));
         }
 
+        /// <summary>
+        /// A message box is modal: the next one is closed from its own message loop. The function
+        /// gives its text once it has been shown.
+        /// </summary>
+        private static Func<string> CloseNextMessageBox()
+        {
+            string text = null;
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
+            t.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (box == null) return;
+                t.Stop();
+                text = Field<string>(box, "msgbox_text");
+                box.Close();
+            };
+            t.Start();
+            return () => text;
+        }
+
         [Fact]
         public void SearchTabIsNotLocked_ByNextPageBeforeASearch_OrByASearchError()
         {
@@ -193,22 +245,11 @@ namespace SimpleTabs.Tests
             next.PerformClick();
             Assert.True(search.Enabled);
 
-            // The error's message box is modal: it is closed from its own message loop.
-            bool shown = false;
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
-            t.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                if (box == null) return;
-                t.Stop();
-                shown = true;
-                box.Close();
-            };
-            t.Start();
+            Func<string> shown = CloseNextMessageBox();
             Field<RadioButton>(page, "m_rdBefore").Checked = true;
             Field<DateTimePicker>(page, "m_dtBefore").Value = DateTime.Now.AddDays(-400);
             search.PerformClick();
-            Pump(() => shown, "the search error");
+            Pump(() => shown() != null, "the search error");
             Assert.True(search.Enabled);
 
             Field<RadioButton>(page, "m_rdAllHistory").Checked = true;

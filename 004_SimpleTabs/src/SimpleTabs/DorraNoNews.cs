@@ -153,6 +153,8 @@ namespace SimpleTabs
             {
                 // Any successful connect resets the count shown in the "Reconnect failed" message.
                 m_RetryFailedCount = 0;
+                // A connect queued before Stop cleared the session asks nothing of it.
+                if (null == m_NewsTradeSession) return;
                 if (CxnState == CxnStates.LoggingIn)
                 {
                     // On the first connect, profile retrieval starts and its result arrives
@@ -206,9 +208,9 @@ namespace SimpleTabs
         }
         private void OnProfileMgrEventHandler(CObservableME Observable)
         {
-            // Profile notifications are acted on only while retrieving, and later ones are
-            // ignored.
-            if (CxnStates.ProfilesRetrieving == CxnState)
+            // Profile notifications are acted on only while retrieving, and later ones, or ones
+            // queued before Stop cleared the session, are ignored.
+            if (CxnStates.ProfilesRetrieving == CxnState && null != m_NewsTradeSession)
             {
                 CProfileMgrME pm = m_NewsTradeSession.GetProfileMgrObject();
                 // Every saved profile slot must be empty before the session counts as Connected.
@@ -230,8 +232,8 @@ namespace SimpleTabs
                         p.Delete();
                     }
                     System.Threading.Timer tomer = new System.Threading.Timer(new System.Threading.TimerCallback(CheckProfileCleaningStatus));
-                    // Polls every 100 ms on a thread-pool thread until all slots are cleared or
-                    // the state leaves ProfilesCleaning.
+                    // Polls every 100 ms on a thread-pool thread until all slots are cleared, the
+                    // state leaves ProfilesCleaning or Stop clears the session.
                     tomer.Change(100, 100);
                 }
             }
@@ -240,9 +242,11 @@ namespace SimpleTabs
         private void CheckProfileCleaningStatus(object state)
         {
             System.Threading.Timer tomer = (System.Threading.Timer)state;
-            if (CxnStates.ProfilesCleaning == CxnState)
+            // Stop clears the session from the UI thread at any time, so it is read once here.
+            CNewsTradeME session = m_NewsTradeSession;
+            if (CxnStates.ProfilesCleaning == CxnState && null != session)
             {
-                CProfileMgrME pm = m_NewsTradeSession.GetProfileMgrObject();
+                CProfileMgrME pm = session.GetProfileMgrObject();
                 if (pm.IsAllProfileSlotsCleared)
                 {
                     pm.RemoveObserver(new ObserverUpdateEventHandler(ProfilesMgrEventHandler));

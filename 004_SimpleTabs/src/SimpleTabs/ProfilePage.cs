@@ -77,7 +77,7 @@ namespace SimpleTabs
         {
             if (Observable.IsError())
             {
-                this.BeginInvoke(new TextMessageHandler(ProfileErrorHandler), "Story read error: " + m_Profile.ErrorMessage());
+                this.BeginInvoke(new TextMessageHandler(ProfileErrorHandler), "Story read error: " + m_StoryRead.ErrorMessage());
             }
             else
             {
@@ -113,7 +113,7 @@ namespace SimpleTabs
         private delegate void TextMessageHandler(string errmsg);
         private void ProfileErrorHandler(string errmsg)
         {
-
+            MessageBox.Show(errmsg);
         }
 
         private void ProfilePage_Load(object sender, EventArgs e)
