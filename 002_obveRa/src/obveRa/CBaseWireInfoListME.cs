@@ -80,6 +80,11 @@ namespace obveRa
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		~CBaseWireInfoListME()
+		{
+			Dispose(false);
+		}
 		#endregion
 	}
 }

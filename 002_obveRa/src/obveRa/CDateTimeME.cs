@@ -274,6 +274,11 @@ namespace obveRa
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		~CDateTimeME()
+		{
+			Dispose(false);
+		}
 		#endregion
 	}
 }

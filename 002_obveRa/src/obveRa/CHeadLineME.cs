@@ -131,6 +131,11 @@ namespace obveRa
             System.GC.SuppressFinalize(this);
         }
 
+        ~CHeadLineME()
+        {
+            Dispose(false);
+        }
+
         /// <summary>
         /// Null until the native side attaches a headline. Every accessor passes it straight
         /// through.

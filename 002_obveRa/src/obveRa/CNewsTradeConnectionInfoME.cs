@@ -158,6 +158,11 @@ namespace obveRa
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        ~CNewsTradeConnectionInfoME()
+        {
+            Dispose(false);
+        }
         #endregion
     }
 }

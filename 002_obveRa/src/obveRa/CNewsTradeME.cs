@@ -264,5 +264,10 @@ namespace obveRa
             // finalizer.
             GC.SuppressFinalize((object)this);
         }
+
+        ~CNewsTradeME()
+        {
+            Dispose(false);
+        }
     }
 }

@@ -131,6 +131,11 @@ namespace obveRa
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		~CObservableME()
+		{
+			Dispose(false);
+		}
 		#endregion
 	}
 }

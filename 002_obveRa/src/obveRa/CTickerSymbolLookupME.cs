@@ -57,7 +57,11 @@ namespace obveRa
             {
                 if (bDisposing)
                 {
-                    // Explicit dispose deletes the native record itself.
+                    // Explicit dispose frees the GCHandle as the finalizer path does, then deletes
+                    // the native record itself.
+                    System.IntPtr self = (System.IntPtr)daldatra.CTickerSymbolLookup_ICompanyRecord_GetUseSelf(m_pCompanyRecord);
+                    daldatra.CTickerSymbolLookup_ICompanyRecord_SetUseSelf(m_pCompanyRecord, null);
+                    ((System.Runtime.InteropServices.GCHandle)self).Free();
                     daldatra.CTickerSymbolLookup_ICompanyRecord_Delete(m_pCompanyRecord);
                 }
                 else
@@ -79,6 +83,11 @@ namespace obveRa
             {
                 Dispose(true);
                 System.GC.SuppressFinalize(this);
+            }
+
+            ~CCompanyRecordME()
+            {
+                Dispose(false);
             }
         };
     };

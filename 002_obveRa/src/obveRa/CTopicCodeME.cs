@@ -40,6 +40,11 @@ namespace obveRa
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		~CTopicCodeME()
+		{
+			Dispose(false);
+		}
 		#endregion
 	}
 }

@@ -588,6 +588,11 @@ namespace obveRa
 			Dispose(true);
 			System.GC.SuppressFinalize(this);
 		}
+
+		~CInetAddrME()
+		{
+			Dispose(false);
+		}
 	}
 	public partial class CAuthenticationInfoME : IDisposable
 	{
