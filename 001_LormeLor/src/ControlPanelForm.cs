@@ -54,7 +54,7 @@ namespace LormeLor
             learnMoreToolTip.SetToolTip(learnMore, "Build a profile filter with the three buttons or type it (\"/IBM\" a ticker, " +
                 "EARN a topic code, any other word a word of the headline), then New profile shows its headlines as they come. " +
                 "Search opens a historic search. Double click a headline to read its story.");
-            learnMore.MouseClick += (s, e) => new LearnMoreMessageBox(learnMore, learnMoreToolTip.GetToolTip(learnMore)).ShowDialog(this);
+            learnMore.MouseClick += (s, e) => { using (LearnMoreMessageBox box = new LearnMoreMessageBox(learnMore, learnMoreToolTip.GetToolTip(learnMore))) box.ShowDialog(this); };
             actions.Button(345, 110, 115, "Exit", (s, e) => Close());
             m_Login = new LoginForm(this);
             m_Status = new ConnectionStatusForm(this);

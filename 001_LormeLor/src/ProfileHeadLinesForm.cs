@@ -35,6 +35,9 @@ namespace LormeLor
         private LinkLabel LearnMore;
         private ToolTip learnMoreToolTip;
         private ColumnHeader Relevance;
+        // Every row shares one of these two fonts: bold for normal rows, regular for profile misses.
+        private static readonly Font matchRowFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+        private static readonly Font missRowFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
 
         public ProfileHeadLinesForm(INewsStoryReader reader, bool bPauseScrollVisible)
         {
@@ -176,11 +179,11 @@ namespace LormeLor
             // Normal rows are bold on the list's pale yellow; profile-miss rows are regular on
             // WhiteSmoke.
             Color rowBackground = Color.FromArgb(255, 255, 192);
-            Font rowFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            Font rowFont = matchRowFont;
             if (headline.IsProfileMissType())
             {
                 rowBackground = Color.FromKnownColor(KnownColor.WhiteSmoke);
-                rowFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                rowFont = missRowFont;
                  
             }
             SubItemsText[0] = HeadLineDateTimeText;
@@ -298,8 +301,8 @@ namespace LormeLor
             Object obj = sender;
             Control ctlr = obj as Control;
             string tooltip = learnMoreToolTip.GetToolTip(ctlr);
-            LearnMoreMessageBox copyMessageBox = new LearnMoreMessageBox(ctlr, tooltip);
-            copyMessageBox.ShowDialog();
+            using (LearnMoreMessageBox copyMessageBox = new LearnMoreMessageBox(ctlr, tooltip))
+                copyMessageBox.ShowDialog();
         }
 
         protected override void Dispose(bool disposing)

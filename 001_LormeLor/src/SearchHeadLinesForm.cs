@@ -341,9 +341,8 @@ namespace LormeLor
 
         private void goSearchBtn_Click(object sender, EventArgs e)
         {
-            // Text made only of whitespace passes this check and reaches DoSearch as an empty
-            // string after Trim.
-            if (filterTermsTextBox.Text.Length == 0)
+            // Text made only of whitespace counts as empty.
+            if (filterTermsTextBox.Text.Trim().Length == 0)
             {
                 MessageBox.Show("Please enter something to search.");
                 return;

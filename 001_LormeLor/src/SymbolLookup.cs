@@ -176,8 +176,8 @@ namespace LormeLor
         {
             Control control = sender as Control;
             string text = learnMoreToolTip.GetToolTip(control);
-            LearnMoreMessageBox learnMore = new LearnMoreMessageBox(control, text);
-            learnMore.ShowDialog();
+            using (LearnMoreMessageBox learnMore = new LearnMoreMessageBox(control, text))
+                learnMore.ShowDialog();
 
         }
     }
