@@ -1,4 +1,4 @@
-// B2: the connection data types.
+// The connection data types.
 using obveRa;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// B8 ticker lookup, B9 code lists, B10 wires: against the server stand-in.
+// Ticker lookup, code lists and wires against the server stand-in.
 using System;
 using System.Collections.Generic;
 using System.Linq;

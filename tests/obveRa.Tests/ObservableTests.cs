@@ -1,4 +1,4 @@
-// B3: observables, their observers and the session's default handler.
+// Observables, their observers and the session's default handler.
 using System.Collections.Concurrent;
 using System.Threading;
 using obveRa;

@@ -1,4 +1,4 @@
-// B4: saved profiles and their live headlines against the server stand-in.
+// Saved profiles and their live headlines against the server stand-in.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// B5: historic search against the server stand-in; B6: its headlines and their dates.
+// Historic search against the server stand-in, and its headlines and their dates.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

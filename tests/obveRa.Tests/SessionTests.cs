@@ -1,4 +1,4 @@
-// B1: the news session against the server stand-in.
+// The news session against the server stand-in.
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -1,4 +1,4 @@
-// B11 to B13: data store, top stories, the other factories and the SDK version.
+// Data store, top stories, the other factories and the SDK version.
 using System;
 using System.Collections.Concurrent;
 using obveRa;

@@ -1,4 +1,4 @@
-// B7: stories by resource id; B14: renviTor's HTML helpers on a story.
+// Stories by resource id, and renviTor's HTML helpers on a story.
 using System.Collections.Concurrent;
 using obveRa;
 using renviTor;
