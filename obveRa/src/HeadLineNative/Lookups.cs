@@ -223,17 +223,17 @@ internal static unsafe partial class Module1
 	internal static CCodeListLookup* MakeCodeListLookupObject(CNewsTrade* p) { return Native.New<CCodeListLookup>(new CodeListObj(Session(p))); }
     // CWireInfo, CBaseWireInfo: a base wire is a wire entry too (its CBaseWireInfo* is its CWireInfo*).
     static WireObj W(CWireInfo* p) { return Native.Of<WireObj>(p); }
-    internal static bool ajn(CWireInfo* p) { return W(p).Sub != ""; }
-    internal static Std.NativeString* ajo(CWireInfo* p) { return W(p).Str("base", W(p).Base); }
-    internal static Std.NativeString* ajp(CWireInfo* p) { return W(p).Str("sub", W(p).Sub); }
-    internal static Std.NativeString* ajq(CWireInfo* p) { return W(p).Str("display", W(p).Provider + " / " + W(p).Code); }
-    internal static Std.NativeString* ajr(CWireInfo* p) { return W(p).Str("description", W(p).Description); }
-    internal static Std.NativeString* ajs(CWireInfo* p) { return W(p).Str("provider", W(p).Provider); }
-    internal static bool ajv(CWireInfo* p) { return true; } // the list holds the entitled wires only
-    internal static Std.NativeString* ajw(CWireInfo* p) { return W(p).Str("xdisplay", W(p).Provider + " / " + W(p).Code + " / " + W(p).Description); }
-    internal static bool ajx(CWireInfo* p) { return W(p).Include; }
-    internal static int amo(CBaseWireInfo* p) { return W((CWireInfo*)p).Subs.Count; }
-    internal static CWireInfo* amp(CBaseWireInfo* p, int n) { return W((CWireInfo*)p).Subs[n].Ptr; }
+    internal static bool CWireInfo_IsSubWire(CWireInfo* p) { return W(p).Sub != ""; }
+    internal static Std.NativeString* CWireInfo_BaseWireID(CWireInfo* p) { return W(p).Str("base", W(p).Base); }
+    internal static Std.NativeString* CWireInfo_SubWireID(CWireInfo* p) { return W(p).Str("sub", W(p).Sub); }
+    internal static Std.NativeString* CWireInfo_DisplayWireID(CWireInfo* p) { return W(p).Str("display", W(p).Provider + " / " + W(p).Code); }
+    internal static Std.NativeString* CWireInfo_WireDescription(CWireInfo* p) { return W(p).Str("description", W(p).Description); }
+    internal static Std.NativeString* CWireInfo_ProviderSvc(CWireInfo* p) { return W(p).Str("provider", W(p).Provider); }
+    internal static bool CWireInfo_Entitled(CWireInfo* p) { return true; } // the list holds the entitled wires only
+    internal static Std.NativeString* CWireInfo_ExtDisplayWireID(CWireInfo* p) { return W(p).Str("xdisplay", W(p).Provider + " / " + W(p).Code + " / " + W(p).Description); }
+    internal static bool CWireInfo_GetInclude(CWireInfo* p) { return W(p).Include; }
+    internal static int CBaseWireInfo_GetSubWireCount(CBaseWireInfo* p) { return W((CWireInfo*)p).Subs.Count; }
+    internal static CWireInfo* CBaseWireInfo_GetSubWireByIndex(CBaseWireInfo* p, int n) { return W((CWireInfo*)p).Subs[n].Ptr; }
 
     /// <summary>
     /// Asks the server for the account's wires and waits for the reply (up to 15 s; so not from an

@@ -24,61 +24,61 @@ public class CWireInfoME
 
     public unsafe bool IsSubWire()
     {
-        bool retBoo = (Module1.ajn(m_pCWireInfo));
+        bool retBoo = (Module1.CWireInfo_IsSubWire(m_pCWireInfo));
         return retBoo;
     }
 
     public unsafe string BaseWireID()
     {
-        Std.NativeString* pNogcString = Module1.ajo(m_pCWireInfo);
+        Std.NativeString* pNogcString = Module1.CWireInfo_BaseWireID(m_pCWireInfo);
         string retStr = CEncodingHelper.UTF8ToString(pNogcString);
         return retStr;
     }
 
     public unsafe string SubWireID()
     {
-        Std.NativeString* pNogcString = Module1.ajp(m_pCWireInfo);
+        Std.NativeString* pNogcString = Module1.CWireInfo_SubWireID(m_pCWireInfo);
         string retStr = CEncodingHelper.UTF8ToString(pNogcString);
         return retStr;
     }
 
     public unsafe string DisplayWireID()
     {
-        Std.NativeString* pNogcString = Module1.ajq(m_pCWireInfo);
+        Std.NativeString* pNogcString = Module1.CWireInfo_DisplayWireID(m_pCWireInfo);
         string retStr = CEncodingHelper.UTF8ToString(pNogcString);
         return retStr;
     }
 
     public unsafe string WireDescription()
     {
-        Std.NativeString* pNogcString = Module1.ajr(m_pCWireInfo);
+        Std.NativeString* pNogcString = Module1.CWireInfo_WireDescription(m_pCWireInfo);
         string retStr = CEncodingHelper.UTF8ToString(pNogcString);
         return retStr;
     }
 
     public unsafe string ProviderSvc()
     {
-        Std.NativeString* pNogcString = Module1.ajs(m_pCWireInfo);
+        Std.NativeString* pNogcString = Module1.CWireInfo_ProviderSvc(m_pCWireInfo);
         string retStr = CEncodingHelper.UTF8ToString(pNogcString);
         return retStr;
     }
 
     public unsafe bool Entitled()
     {
-        bool retBoo = Module1.ajv(m_pCWireInfo);
+        bool retBoo = Module1.CWireInfo_Entitled(m_pCWireInfo);
         return retBoo;
     }
 
     public unsafe string ExtDisplayWireID()
     {
-        Std.NativeString* pNogcString = Module1.ajw(m_pCWireInfo);
+        Std.NativeString* pNogcString = Module1.CWireInfo_ExtDisplayWireID(m_pCWireInfo);
         string retStr = CEncodingHelper.UTF8ToString(pNogcString);
         return retStr;
     }
 
     public unsafe bool GetInclude()
     {
-        bool retBoo = Module1.ajx(m_pCWireInfo);
+        bool retBoo = Module1.CWireInfo_GetInclude(m_pCWireInfo);
         return retBoo;
     }
 
@@ -116,7 +116,7 @@ public class CBaseWireInfoME : CWireInfoME
 
     public unsafe int GetSubWireCount()
     {
-        int retCount = Module1.amo(m_pCBaseWireInfo);
+        int retCount = Module1.CBaseWireInfo_GetSubWireCount(m_pCBaseWireInfo);
         return retCount;
     }
 
@@ -125,7 +125,7 @@ public class CBaseWireInfoME : CWireInfoME
     /// </summary>
     public unsafe CWireInfoME GetSubWireByIndex(int nIndex)
     {
-        CWireInfoME retCWireInfoME = new CWireInfoME(Module1.amp(m_pCBaseWireInfo, nIndex));
+        CWireInfoME retCWireInfoME = new CWireInfoME(Module1.CBaseWireInfo_GetSubWireByIndex(m_pCBaseWireInfo, nIndex));
         return retCWireInfoME;
     }
 }
