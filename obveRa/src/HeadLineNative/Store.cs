@@ -146,8 +146,8 @@ internal static unsafe partial class Module1
 	internal static CAccountCancellation* MakeAccountCancelObject(CNewsTrade* p) { return MakeObservable<CAccountCancellation>(p); }
 	internal static CNLogWriter* MakeNLogWriterObject(CNewsTrade* p) { return MakeObservable<CNLogWriter>(p); }
     // CSDKVersionME: the SDK is built into obveRa.dll and carries its version.
-    internal static uint ana() { return (uint)typeof(Module1).Assembly.GetName().Version.Major; }
-    internal static uint anb() { return (uint)typeof(Module1).Assembly.GetName().Version.Minor; }
-    internal static uint anc() { return (uint)typeof(Module1).Assembly.GetName().Version.Build; }
+    internal static uint CSDKVersion_VersionMajor() { return (uint)typeof(Module1).Assembly.GetName().Version.Major; }
+    internal static uint CSDKVersion_VersionMinor() { return (uint)typeof(Module1).Assembly.GetName().Version.Minor; }
+    internal static uint CSDKVersion_BuildNumber() { return (uint)typeof(Module1).Assembly.GetName().Version.Build; }
 
 }

@@ -14,17 +14,17 @@ namespace obveRa
 	{
 		public static UInt32 VersionMajor()
 		{
-			return Module1.ana();
+			return Module1.CSDKVersion_VersionMajor();
 		}
 
 		public static UInt32 VersionMinor()
 		{
-			return Module1.anb();
+			return Module1.CSDKVersion_VersionMinor();
 		}
 
 		public static UInt32 BuildNumber()
 		{
-			return Module1.anc();
+			return Module1.CSDKVersion_BuildNumber();
 		}
 	}
 }
