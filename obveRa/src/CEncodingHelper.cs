@@ -13,16 +13,16 @@ internal class CEncodingHelper {
 
         // An empty native string short-circuits to "" without reading the data pointer or
         // allocating a buffer.
-        if( Module1.rf( rValue ) )
+        if( Module1.IsNativeStringEmpty( rValue ) )
         {
             strRetVal = "";
             return strRetVal;
         }
 
-        sbyte* sptrValue = Module1.rh( rValue );
+        sbyte* sptrValue = Module1.NativeStringData( rValue );
         // The length is a byte count, not a character count, so multi-byte UTF-8 characters decode
         // to fewer chars than bytes.
-        nLenOfByteArray = (int)Module1.rg( rValue );
+        nLenOfByteArray = (int)Module1.NativeStringByteLength( rValue );
         rgbyString  = new byte[ nLenOfByteArray ];
 
         System.Runtime.InteropServices.Marshal.Copy( (System.IntPtr)sptrValue, rgbyString, 0, nLenOfByteArray );
@@ -46,11 +46,11 @@ internal class CEncodingHelper {
 
 
         // Returns a fresh zero-length array rather than null, so callers can always read Length.
-        if( Module1.rf( rValue ) )
+        if( Module1.IsNativeStringEmpty( rValue ) )
             return new byte[0];
 
-        sbyte* sptrValue = Module1.rh( rValue );
-        nLenOfByteArray       = (int)Module1.rg( rValue );
+        sbyte* sptrValue = Module1.NativeStringData( rValue );
+        nLenOfByteArray       = (int)Module1.NativeStringByteLength( rValue );
         rgbyString            = new byte[ nLenOfByteArray ];
 
         System.Runtime.InteropServices.Marshal.Copy( (System.IntPtr)sptrValue, rgbyString, 0, nLenOfByteArray );

@@ -96,8 +96,8 @@ namespace HeadLineNative
         public static CDateTime* CHeadLine_PublishedDateTime(CHeadLine* p) { return H(p).TimeObject(); }
         public static Std.NativeString* CHeadLine_HeadLineText(CHeadLine* p) { return S(p, "text", H(p).Text); }
         public static Std.NativeString* CHeadLine_Synopsis(CHeadLine* p) { return S(p, "synopsis", H(p).Synopsis); }
-        public static sbyte* CString_Data(Std.NativeString* s) { return Module1.rh(s); }
-        public static int CString_Length(Std.NativeString* s) { return (int)Module1.rg(s); }
+        public static sbyte* CString_Data(Std.NativeString* s) { return Module1.NativeStringData(s); }
+        public static int CString_Length(Std.NativeString* s) { return (int)Module1.NativeStringByteLength(s); }
         public static Std.NativeString* CHeadLine_ValuedTickerSymbols(CHeadLine* p) { return S(p, "tickers", H(p).Tickers); }
         public static bool CHeadLine_MultipleTickerSymbols(CHeadLine* p) { return H(p).TickerList().Length > 1; }
 

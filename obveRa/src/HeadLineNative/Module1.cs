@@ -81,7 +81,7 @@ internal static unsafe partial class Module1
 	// Std.NativeString: data pointer at offset 0, byte length at offset 8.
 	internal static void SetNativeString(Std.NativeString* s, string value)
 	{
-		nu(s);
+		ReleaseNativeString(s);
 		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(value ?? "");
 		IntPtr data = Marshal.AllocHGlobal(bytes.Length + 1);
 		Marshal.Copy(bytes, 0, data, bytes.Length);
@@ -90,22 +90,22 @@ internal static unsafe partial class Module1
 		((long*)s)[1] = bytes.Length;
 	}
 
-	internal static bool rf(Std.NativeString* s) { return s == null || ((long*)s)[1] == 0; }
-	internal static long rg(Std.NativeString* s) { return s == null ? 0 : ((long*)s)[1]; }
-	internal static sbyte* rh(Std.NativeString* s) { return s == null ? null : (sbyte*)((IntPtr*)s)[0]; }
+	internal static bool IsNativeStringEmpty(Std.NativeString* s) { return s == null || ((long*)s)[1] == 0; }
+	internal static long NativeStringByteLength(Std.NativeString* s) { return s == null ? 0 : ((long*)s)[1]; }
+	internal static sbyte* NativeStringData(Std.NativeString* s) { return s == null ? null : (sbyte*)((IntPtr*)s)[0]; }
 
-	internal static void nu(Std.NativeString* s)
+	internal static void ReleaseNativeString(Std.NativeString* s)
 	{
 		if (((IntPtr*)s)[0] != IntPtr.Zero) Marshal.FreeHGlobal(((IntPtr*)s)[0]);
 		((IntPtr*)s)[0] = IntPtr.Zero;
 		((long*)s)[1] = 0;
 	}
 
-	internal static void nv(Std.NativeString* l, Std.NativeString* r)
+	internal static void AssignNativeString(Std.NativeString* l, Std.NativeString* r)
 	{
 		if (l == r) return;
-		byte[] bytes = new byte[rg(r)];
-		if (bytes.Length > 0) Marshal.Copy((IntPtr)rh(r), bytes, 0, bytes.Length);
+		byte[] bytes = new byte[NativeStringByteLength(r)];
+		if (bytes.Length > 0) Marshal.Copy((IntPtr)NativeStringData(r), bytes, 0, bytes.Length);
 		SetNativeString(l, System.Text.Encoding.UTF8.GetString(bytes));
 	}
 

@@ -73,7 +73,7 @@ namespace HeadLineNative
             if (m_Strings == null) return;
             foreach (IntPtr p in m_Strings.Values)
             {
-                unsafe { Module1.nu((Std.NativeString*)p); }
+                unsafe { Module1.ReleaseNativeString((Std.NativeString*)p); }
                 Marshal.FreeHGlobal(p);
             }
             m_Strings = null;

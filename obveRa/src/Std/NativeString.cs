@@ -14,12 +14,12 @@ public struct NativeString
 	[System.Runtime.CompilerServices.SpecialName]
 	public static unsafe void Assign(NativeString* A_0, NativeString* A_1)
 	{
-		Module1.nv(A_0, A_1);
+		Module1.AssignNativeString(A_0, A_1);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public static unsafe void Release(NativeString* A_0)
 	{
-		Module1.nu(A_0);
+		Module1.ReleaseNativeString(A_0);
 	}
 }
