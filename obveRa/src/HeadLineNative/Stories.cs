@@ -122,7 +122,7 @@ internal static unsafe partial class Module1
     internal static void CaseSensitive(amctools.CHtmlDocHighLighter* p, bool v) { Of(p).CaseSensitive = v; }
     internal static bool Bold(amctools.CHtmlDocHighLighter* p) { return Of(p).Bold; }
     internal static void Bold(amctools.CHtmlDocHighLighter* p, bool v) { Of(p).Bold = v; }
-    internal static void HighLightColor2(amctools.CHtmlDocHighLighter* p, byte r, byte g, byte b) { Of(p).R = r; Of(p).G = g; Of(p).B = b; }
+    internal static void HighLightColor(amctools.CHtmlDocHighLighter* p, byte r, byte g, byte b) { Of(p).R = r; Of(p).G = g; Of(p).B = b; }
     internal static byte HighLightColorRed(amctools.CHtmlDocHighLighter* p) { return Of(p).R; }
     internal static byte HighLightColorGreen(amctools.CHtmlDocHighLighter* p) { return Of(p).G; }
     internal static byte HighLightColorBlue(amctools.CHtmlDocHighLighter* p) { return Of(p).B; }

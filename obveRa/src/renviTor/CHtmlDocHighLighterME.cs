@@ -115,7 +115,7 @@ namespace renviTor
         {
             unsafe
             {
-                Module1.HighLightColor2(m_pCHtmlDocHighLighter, R, G, B);
+                Module1.HighLightColor(m_pCHtmlDocHighLighter, R, G, B);
             }
 
         }
