@@ -11,69 +11,69 @@ using NativeCxnBridgeHandle = HeadLineNative.CCxnStatusNative2ManagedEventBridge
 internal static unsafe partial class Module1
 {
 	[SecuritySafeCritical, DebuggerStepThrough]
-	internal unsafe static NativeCxnBridgeHandle* CreateCxnBridgeHandle(NativeCxnBridgeHandle* _this)
+	internal unsafe static NativeCxnBridgeHandle* CreateCxnBridgeHandle(NativeCxnBridgeHandle* handle)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(long*)_this = (long)intPtr.ToPointer();
-		return _this;
+		*(long*)handle = (long)intPtr.ToPointer();
+		return handle;
 	}
 
 	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static void FreeCxnBridgeHandle(NativeCxnBridgeHandle* _this)
+	internal unsafe static void FreeCxnBridgeHandle(NativeCxnBridgeHandle* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		gCHandle.Free();
-		*(long*)_this = 0L;
+		*(long*)handle = 0L;
 	}
 
 	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static NativeCxnBridgeHandle* SetCxnBridgeHandleTarget(NativeCxnBridgeHandle* _this, obveRa.CCxnStatusCrossDomainBridge _0)
+	internal unsafe static NativeCxnBridgeHandle* SetCxnBridgeHandleTarget(NativeCxnBridgeHandle* handle, obveRa.CCxnStatusCrossDomainBridge target)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = _0;
-		return _this;
+		gCHandle.Target = target;
+		return handle;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static obveRa.CCxnStatusCrossDomainBridge GetCxnBridgeHandleTarget(NativeCxnBridgeHandle* _this)
+	internal unsafe static obveRa.CCxnStatusCrossDomainBridge GetCxnBridgeHandleTarget(NativeCxnBridgeHandle* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		return (obveRa.CCxnStatusCrossDomainBridge)gCHandle.Target;
 	}
 
 	[SecuritySafeCritical, DebuggerStepThrough]
-	internal unsafe static NativeBridgeHandle* CreateBridgeHandle(NativeBridgeHandle* _this)
+	internal unsafe static NativeBridgeHandle* CreateBridgeHandle(NativeBridgeHandle* handle)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(long*)_this = (long)intPtr.ToPointer();
-		return _this;
+		*(long*)handle = (long)intPtr.ToPointer();
+		return handle;
 	}
 
 	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static void FreeBridgeHandle(NativeBridgeHandle* _this)
+	internal unsafe static void FreeBridgeHandle(NativeBridgeHandle* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		gCHandle.Free();
-		*(long*)_this = 0L;
+		*(long*)handle = 0L;
 	}
 
 	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static NativeBridgeHandle* SetBridgeHandleTarget(NativeBridgeHandle* _this, obveRa.CCrossDomainBridge _0)
+	internal unsafe static NativeBridgeHandle* SetBridgeHandleTarget(NativeBridgeHandle* handle, obveRa.CCrossDomainBridge target)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = _0;
-		return _this;
+		gCHandle.Target = target;
+		return handle;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static obveRa.CCrossDomainBridge GetBridgeHandleTargetChecked(NativeBridgeHandle* _this)
+	internal unsafe static obveRa.CCrossDomainBridge GetBridgeHandleTargetChecked(NativeBridgeHandle* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		return (obveRa.CCrossDomainBridge)gCHandle.Target;
 	}

@@ -12,14 +12,14 @@ public struct NativeString
 	private long m_firstWord;
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe void Assign(NativeString* A_0, NativeString* A_1)
+	public static unsafe void Assign(NativeString* l, NativeString* r)
 	{
-		Module1.AssignNativeString(A_0, A_1);
+		Module1.AssignNativeString(l, r);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe void Release(NativeString* A_0)
+	public static unsafe void Release(NativeString* s)
 	{
-		Module1.ReleaseNativeString(A_0);
+		Module1.ReleaseNativeString(s);
 	}
 }

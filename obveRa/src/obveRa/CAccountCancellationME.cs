@@ -15,13 +15,13 @@ namespace obveRa
 		private unsafe HeadLineNative.CAccountCancellation* m_pCAccountCancellation;
 
 		[SpecialName]
-		private CAccountCancellationME op_Assign(CAccountCancellationME A_0)
+		private CAccountCancellationME op_Assign(CAccountCancellationME r)
 		{
 			CAccountCancellationME cAccountCancellationME = this;
 			return cAccountCancellationME;
 		}
 
-		private unsafe CAccountCancellationME(CAccountCancellationME A_0) : base(0L)
+		private unsafe CAccountCancellationME(CAccountCancellationME r) : base(0L)
 		{
 		}
 
@@ -40,9 +40,9 @@ namespace obveRa
 		/// native_clean_up throws.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

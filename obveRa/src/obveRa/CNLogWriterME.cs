@@ -15,13 +15,13 @@ namespace obveRa
 		private unsafe HeadLineNative.CNLogWriter* m_pCNLogWriter;
 
 		[SpecialName]
-		private CNLogWriterME op_Assign(CNLogWriterME A_0)
+		private CNLogWriterME op_Assign(CNLogWriterME r)
 		{
 			CNLogWriterME cNLogWriterME = this;
 			return cNLogWriterME;
 		}
 
-		private unsafe CNLogWriterME(CNLogWriterME A_0) : base(0L)
+		private unsafe CNLogWriterME(CNLogWriterME r) : base(0L)
 		{
 		}
 
@@ -36,13 +36,13 @@ namespace obveRa
 		}
 
 		/// <summary>
-		/// A_0 is true for explicit Dispose and false for finalization; each path calls its own
+		/// disposing is true for explicit Dispose and false for finalization; each path calls its own
 		/// cleanup, then base.Dispose in finally.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

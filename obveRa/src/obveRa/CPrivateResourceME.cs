@@ -16,13 +16,13 @@ namespace obveRa
 		private unsafe HeadLineNative.CPrivateResource* m_pCPrivateResource;
 
 		[SpecialName]
-		private CPrivateResourceME op_Assign(CPrivateResourceME A_0)
+		private CPrivateResourceME op_Assign(CPrivateResourceME r)
 		{
 			CPrivateResourceME cPrivateResourceME = this;
 			return cPrivateResourceME;
 		}
 
-		private unsafe CPrivateResourceME(CPrivateResourceME A_0) : base(0L)
+		private unsafe CPrivateResourceME(CPrivateResourceME r) : base(0L)
 		{
 		}
 
@@ -41,9 +41,9 @@ namespace obveRa
 		/// finalize paths, even if the native cleanup throws.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

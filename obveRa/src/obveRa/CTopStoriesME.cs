@@ -16,13 +16,13 @@ namespace obveRa
 		private unsafe HeadLineNative.CTopStories* m_pCTopStories;
 
 		[SpecialName]
-		private CTopStoriesME op_Assign(CTopStoriesME A_0)
+		private CTopStoriesME op_Assign(CTopStoriesME r)
 		{
 			CTopStoriesME cTopStoriesME = this;
 			return cTopStoriesME;
 		}
 
-		private unsafe CTopStoriesME(CTopStoriesME A_0) : base(0L)
+		private unsafe CTopStoriesME(CTopStoriesME r) : base(0L)
 		{
 		}
 
@@ -41,9 +41,9 @@ namespace obveRa
 		/// skip base cleanup.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

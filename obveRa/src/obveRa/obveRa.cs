@@ -166,11 +166,11 @@ namespace obveRa
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
 		{
 			// Both branches end in native_clean_up, so the native data is released the same way
 			// whether called from Dispose or not.
-			if (A_0)
+			if (disposing)
 			{
 				Dispose_Managed();
 			}
@@ -290,9 +290,9 @@ namespace obveRa
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				Dispose_Managed();
 			}

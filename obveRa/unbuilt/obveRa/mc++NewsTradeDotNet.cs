@@ -16,37 +16,37 @@ internal partial class Module1
 	/// and writes 0. Set or Get after Free, or on a struct never created, uses an invalid handle.
 	/// </summary>
 	[DebuggerStepThrough, SecuritySafeCritical]
-	internal unsafe static NativeCxnStatusHandle* CreateCxnStatusHandle(NativeCxnStatusHandle* _this)
+	internal unsafe static NativeCxnStatusHandle* CreateCxnStatusHandle(NativeCxnStatusHandle* handle)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(long*)_this = (long)intPtr.ToPointer();
-		return _this;
+		*(long*)handle = (long)intPtr.ToPointer();
+		return handle;
 	}
 
 	[SecurityCritical, DebuggerStepThrough]
-	internal unsafe static void FreeCxnStatusHandle(NativeCxnStatusHandle* _this)
+	internal unsafe static void FreeCxnStatusHandle(NativeCxnStatusHandle* handle)
 	{
 		// Free must be called exactly once for each Create; freeing the same struct twice goes
 		// through a zeroed slot.
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		gCHandle.Free();
-		*(long*)_this = 0L;
+		*(long*)handle = 0L;
 	}
 
 	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static NativeCxnStatusHandle* SetCxnStatusHandleTarget(NativeCxnStatusHandle* _this, obveRa.NativeCxnStatusEventDelegate _0)
+	internal unsafe static NativeCxnStatusHandle* SetCxnStatusHandleTarget(NativeCxnStatusHandle* handle, obveRa.NativeCxnStatusEventDelegate target)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = _0;
-		return _this;
+		gCHandle.Target = target;
+		return handle;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static obveRa.NativeCxnStatusEventDelegate GetCxnStatusHandleTarget(NativeCxnStatusHandle* _this)
+	internal unsafe static obveRa.NativeCxnStatusEventDelegate GetCxnStatusHandleTarget(NativeCxnStatusHandle* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		return (obveRa.NativeCxnStatusEventDelegate)gCHandle.Target;
 	}
@@ -71,35 +71,35 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough, SecuritySafeCritical]
-	internal unsafe static NativeUpdateHandle* CreateUpdateHandle(NativeUpdateHandle* _this)
+	internal unsafe static NativeUpdateHandle* CreateUpdateHandle(NativeUpdateHandle* handle)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(long*)_this = (long)intPtr.ToPointer();
-		return _this;
+		*(long*)handle = (long)intPtr.ToPointer();
+		return handle;
 	}
 
 	[SecurityCritical, DebuggerStepThrough]
-	internal unsafe static void FreeUpdateHandle(NativeUpdateHandle* _this)
+	internal unsafe static void FreeUpdateHandle(NativeUpdateHandle* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		gCHandle.Free();
-		*(long*)_this = 0L;
+		*(long*)handle = 0L;
 	}
 
 	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static NativeUpdateHandle* SetUpdateHandleTarget(NativeUpdateHandle* _this, obveRa.NativeUpdateEventDelegate _0)
+	internal unsafe static NativeUpdateHandle* SetUpdateHandleTarget(NativeUpdateHandle* handle, obveRa.NativeUpdateEventDelegate target)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = _0;
-		return _this;
+		gCHandle.Target = target;
+		return handle;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static obveRa.NativeUpdateEventDelegate GetUpdateHandleTarget(NativeUpdateHandle* _this)
+	internal unsafe static obveRa.NativeUpdateEventDelegate GetUpdateHandleTarget(NativeUpdateHandle* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		return (obveRa.NativeUpdateEventDelegate)gCHandle.Target;
 	}
@@ -190,20 +190,20 @@ internal partial class Module1
 	}
 
 	[SecurityCritical]
-	internal unsafe static void ReportAppDomainInitFailure(LanguageSupport* _this)
+	internal unsafe static void ReportAppDomainInitFailure(LanguageSupport* languageSupport)
 	{
 		// The message is stored before the work starts, so if InitializeDefaultDomain throws, the
 		// load failure reports this stage.
-		SetMessageHandleTarget((NativeMessageHandle*)_this, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetMessageHandleTarget((NativeMessageHandle*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		InitializeDefaultDomain();
 	}
 
 	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static void ReportUnloadRegistrationFailure(LanguageSupport* _this)
+	internal unsafe static void ReportUnloadRegistrationFailure(LanguageSupport* languageSupport)
 	{
 		// Same order as the appdomain step: the stage message goes in first, then the handler is
 		// registered.
-		SetMessageHandleTarget((NativeMessageHandle*)_this, "The C++ module failed to load during registration for the unload events.\n");
+		SetMessageHandleTarget((NativeMessageHandle*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterUnloadHandler(new EventHandler(OnUnloadEvent));
 	}
 
@@ -255,7 +255,7 @@ internal partial class Module1
 	/// lost.
 	/// </summary>
 	[DebuggerStepThrough, SecurityCritical, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal unsafe static void CleanupAfterFailedLoad(LanguageSupport* _this, Exception innerException)
+	internal unsafe static void CleanupAfterFailedLoad(LanguageSupport* languageSupport, Exception innerException)
 	{
 		try
 		{
@@ -273,20 +273,20 @@ internal partial class Module1
 	}
 
 	[SecurityCritical]
-	internal unsafe static LanguageSupport* InitMessageHandle(LanguageSupport* _this)
+	internal unsafe static LanguageSupport* InitMessageHandle(LanguageSupport* languageSupport)
 	{
-		CreateMessageHandle((NativeMessageHandle*)_this);
-		return _this;
+		CreateMessageHandle((NativeMessageHandle*)languageSupport);
+		return languageSupport;
 	}
 
 	[SecurityCritical]
-	internal unsafe static void DisposeMessageHandle(LanguageSupport* _this)
+	internal unsafe static void DisposeMessageHandle(LanguageSupport* languageSupport)
 	{
-		FreeMessageHandle((NativeMessageHandle*)_this);
+		FreeMessageHandle((NativeMessageHandle*)languageSupport);
 	}
 
 	[DebuggerStepThrough, SecurityCritical, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal unsafe static void LoadNativeModule(LanguageSupport* _this)
+	internal unsafe static void LoadNativeModule(LanguageSupport* languageSupport)
 	{
 		bool flag = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
@@ -294,7 +294,7 @@ internal partial class Module1
 		{
 			// Sets a general message first; later steps may replace it with a more specific one
 			// before they do their work.
-			SetMessageHandleTarget((NativeMessageHandle*)_this, "The C++ module failed to load.\n");
+			SetMessageHandleTarget((NativeMessageHandle*)languageSupport, "The C++ module failed to load.\n");
 			// The increment sits in an empty try with a finally so it cannot be cut off by a
 			// thread abort; the flag then truly records whether the count was raised, and cleanup
 			// undoes it only in that case.
@@ -307,7 +307,7 @@ internal partial class Module1
 				Interlocked.Increment(ref PendingModuleCount);
 				flag = true;
 			}
-			InitializeModule(_this);
+			InitializeModule(languageSupport);
 		}
 		catch (Exception ex)
 		{
@@ -315,44 +315,44 @@ internal partial class Module1
 			// fails early cannot drop another module's reference.
 			if (flag)
 			{
-				CleanupAfterFailedLoad(_this, ex);
+				CleanupAfterFailedLoad(languageSupport, ex);
 			}
 			// The message comes from the text last stored in the handle, so the error names the
 			// stage that failed, such as the default appdomain or the unload registration.
-			ThrowLoadException(GetMessageHandleTarget((NativeMessageHandle*)_this), ex);
+			ThrowLoadException(GetMessageHandleTarget((NativeMessageHandle*)languageSupport), ex);
 		}
 	}
 
 	[SecuritySafeCritical, DebuggerStepThrough]
-	internal unsafe static NativeMessageHandle* CreateMessageHandle(NativeMessageHandle* _this)
+	internal unsafe static NativeMessageHandle* CreateMessageHandle(NativeMessageHandle* handle)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(long*)_this = (long)intPtr.ToPointer();
-		return _this;
+		*(long*)handle = (long)intPtr.ToPointer();
+		return handle;
 	}
 
 	[SecurityCritical, DebuggerStepThrough]
-	internal unsafe static void FreeMessageHandle(NativeMessageHandle* _this)
+	internal unsafe static void FreeMessageHandle(NativeMessageHandle* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		gCHandle.Free();
-		*(long*)_this = 0L;
+		*(long*)handle = 0L;
 	}
 
 	[DebuggerStepThrough, SecurityCritical]
-	internal unsafe static NativeMessageHandle* SetMessageHandleTarget(NativeMessageHandle* _this, string _0)
+	internal unsafe static NativeMessageHandle* SetMessageHandleTarget(NativeMessageHandle* handle, string target)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = _0;
-		return _this;
+		gCHandle.Target = target;
+		return handle;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static string GetMessageHandleTarget(NativeMessageHandle* _this)
+	internal unsafe static string GetMessageHandleTarget(NativeMessageHandle* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)_this);
+		IntPtr intPtr = new IntPtr(*(long*)handle);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		return (string)gCHandle.Target;
 	}
