@@ -90,19 +90,19 @@ namespace LormeLor
             {
                 CProfileME profile = (CProfileME)observable;
                 response = new HeadLineResponseMessage(profile.IsError(), profile.ErrorMessage(),
-                    profile.GetHeadLines(), /* isProfileUpdate */true);
+                    profile.GetHeadLines(), /* toTheTop */true);
             }
             else if (observable is CHistoricSearchME) // to take care of CHistoricSearchME updates
             {
-                CHistoricSearchME hctSearch = (CHistoricSearchME)observable;
-                response = new HeadLineResponseMessage(hctSearch.IsError(), hctSearch.ErrorMessage(),
-                    hctSearch.GetHeadLines(), /* isProfileUpdate */true);
+                CHistoricSearchME search = (CHistoricSearchME)observable;
+                response = new HeadLineResponseMessage(search.IsError(), search.ErrorMessage(),
+                    search.GetHeadLines(), /* toTheTop */true);
             }
             else
             {
                 // mix paradigm, but let's show a dialog anyway
                 response = new HeadLineResponseMessage(true, "HeadLineUpdate() is called with unreconigzed CObservableME object",
-                    new List<CHeadLineME>(), /* isProfileUpdate */true);
+                    new List<CHeadLineME>(), /* toTheTop */true);
             }
             /*
              *  process the response asynchronously on the form's own message loop.

@@ -15,9 +15,9 @@ namespace LormeLor
             Application.EnableVisualStyles();
             // This must run before any control is created, or it throws InvalidOperationException.
             Application.SetCompatibleTextRenderingDefault(false);
-            ControlPanelForm cppApp = new ControlPanelForm();
+            ControlPanelForm controlPanel = new ControlPanelForm();
             // The message loop ends when the form returned by AppForm closes.
-            Application.Run(cppApp.AppForm());
+            Application.Run(controlPanel.AppForm());
         } 
 
     } // end of Program class

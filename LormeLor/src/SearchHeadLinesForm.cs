@@ -47,15 +47,15 @@ namespace LormeLor
         bool ToTheTop;
         List<CHeadLineME> HeadLineList;
         /// <summary>
-        /// When TTT is true, each headline is inserted at row 0. When it is false, each is
+        /// When toTheTop is true, each headline is inserted at row 0. When it is false, each is
         /// appended.
         /// </summary>
-        public HeadLineResponseMessage(bool error, string msg, List<CHeadLineME> hllist, bool TTT )
+        public HeadLineResponseMessage(bool error, string msg, List<CHeadLineME> hllist, bool toTheTop)
         {
             IsError = error;
             message = msg;
             HeadLineList = hllist;
-            ToTheTop = TTT;
+            ToTheTop = toTheTop;
         }
         public bool isError { get { return IsError; } }
         public string ErrorMessage { get { return message; } }

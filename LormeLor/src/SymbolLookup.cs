@@ -37,11 +37,11 @@ namespace LormeLor
         private void TickerSymbolUpdate(CObservableME Observable)
         {
             CTickerSymbolLookupME tickerSymbolLookup = Observable as CTickerSymbolLookupME;
-            TickerSymbolLookupResponseMessage glmesg = new TickerSymbolLookupResponseMessage(tickerSymbolLookup.End,
+            TickerSymbolLookupResponseMessage response = new TickerSymbolLookupResponseMessage(tickerSymbolLookup.End,
                                                                                                 tickerSymbolLookup.IsError(),
                                                                                                 tickerSymbolLookup.ErrorMessage(),
                                                                                                 tickerSymbolLookup.InstantCompanyRecords());
-            this.BeginInvoke(new TickerSymbolUpdateProcessorHandler(TickerSymbolUpdateProcessor), glmesg);
+            this.BeginInvoke(new TickerSymbolUpdateProcessorHandler(TickerSymbolUpdateProcessor), response);
             return;
 
         }

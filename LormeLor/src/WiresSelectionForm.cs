@@ -41,20 +41,20 @@ namespace LormeLor
         private void PopulateTheTree()
         {
             wireTree.Nodes.Clear();
-            int nbw = baseWireInfoList.GetBaseWireInfoCount();
-            if ( 0 < nbw )
+            int baseWireCount = baseWireInfoList.GetBaseWireInfoCount();
+            if ( 0 < baseWireCount )
             {
                 
-                for (int i = 0; i < nbw; i++)
+                for (int i = 0; i < baseWireCount; i++)
                 {
                     CBaseWireInfoME bw = baseWireInfoList.GetBaseWireInfoByIndex(i);
                     TreeNode nd = wireTree.Nodes.Add(bw.WireDescription());
                     nd.Checked = bw.GetInclude();
                     nd.Tag = bw;
-                    int nsw = bw.GetSubWireCount();
-                    if (0 < nsw)
+                    int subWireCount = bw.GetSubWireCount();
+                    if (0 < subWireCount)
                     {
-                        for (int j = 0; j < nsw; j++)
+                        for (int j = 0; j < subWireCount; j++)
                         {
                             CWireInfoME sw = bw.GetSubWireByIndex(j);
                             TreeNode swnd = nd.Nodes.Add(sw.WireDescription());
