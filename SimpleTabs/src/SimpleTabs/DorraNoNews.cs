@@ -231,17 +231,17 @@ namespace SimpleTabs
                         CProfileME p = pm.GetProfileByName(pi.ProfileName);
                         p.Delete();
                     }
-                    System.Threading.Timer tomer = new System.Threading.Timer(new System.Threading.TimerCallback(CheckProfileCleaningStatus));
+                    System.Threading.Timer timer = new System.Threading.Timer(new System.Threading.TimerCallback(CheckProfileCleaningStatus));
                     // Polls every 100 ms on a thread-pool thread until all slots are cleared, the
                     // state leaves ProfilesCleaning or Stop clears the session.
-                    tomer.Change(100, 100);
+                    timer.Change(100, 100);
                 }
             }
         }
 
         private void CheckProfileCleaningStatus(object state)
         {
-            System.Threading.Timer tomer = (System.Threading.Timer)state;
+            System.Threading.Timer timer = (System.Threading.Timer)state;
             // Stop clears the session from the UI thread at any time, so it is read once here.
             CNewsTradeME session = m_NewsTradeSession;
             if (CxnStates.ProfilesCleaning == CxnState && null != session)
@@ -258,12 +258,12 @@ namespace SimpleTabs
                             }), 
                         
                     null, null);
-                    tomer.Dispose();
+                    timer.Dispose();
                 }
             }
             else
             {
-                tomer.Dispose();
+                timer.Dispose();
             }
         }
 

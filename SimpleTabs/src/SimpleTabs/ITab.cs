@@ -7,7 +7,7 @@ namespace SimpleTabs
     /// </summary>
     public interface ITab
     {
-        void Start(DorraNoNews acn);
+        void Start(DorraNoNews news);
         void Shutdown();
         string TabName { get; }
         event EventHandler TabPageClose;

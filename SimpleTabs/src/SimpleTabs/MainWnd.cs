@@ -14,9 +14,9 @@ namespace SimpleTabs
         internal TabControl m_Tabs;
         internal Button m_btnNewProfile, m_btnNewSearch;
 
-        public MainWnd(DorraNoNews acn)
+        public MainWnd(DorraNoNews news)
         {
-            m_DorraNoNews = acn;
+            m_DorraNoNews = news;
             SuspendLayout();
             Text = "SimpleTabs";
             StartPosition = FormStartPosition.CenterScreen;

@@ -25,9 +25,9 @@ namespace SimpleTabs
         /// <summary>
         /// This must run before the Load event, because LoadData reads the profile created here.
         /// </summary>
-        public void Start(DorraNoNews acn)
+        public void Start(DorraNoNews news)
         {
-            m_DorraNoNews = acn;
+            m_DorraNoNews = news;
             string profileName = m_DorraNoNews.ProfileMgr.GetAvailableProfileName();
 
             m_Profile = m_DorraNoNews.ProfileMgr.NewProfile(profileName);

@@ -33,14 +33,14 @@ namespace SimpleTabs
 
             if (e.Login)
             {
-                DorraNoNews acn = new DorraNoNews();
-                LoginStatusWnd wndlogin = new LoginStatusWnd(acn);
+                DorraNoNews news = new DorraNoNews();
+                LoginStatusWnd wndlogin = new LoginStatusWnd(news);
                 // Tag carries the news object to OnLoginStatus, which builds the main window from
                 // it.
-                wndlogin.Tag = acn;
+                wndlogin.Tag = news;
                 wndlogin.LoginStatus += OnLoginStatus;
 
-                acn.Start(e.LoginInfo);
+                news.Start(e.LoginInfo);
 
                 wndlogin.Show();
             }
@@ -61,10 +61,10 @@ namespace SimpleTabs
             else
             {
                 LoginStatusWnd wndlogin = sender as LoginStatusWnd;
-                DorraNoNews acn = wndlogin.Tag as DorraNoNews;
+                DorraNoNews news = wndlogin.Tag as DorraNoNews;
                 wndlogin.Close();
 
-                MainWnd wndmain = new MainWnd(acn);
+                MainWnd wndmain = new MainWnd(news);
                 wndmain.Show();
             }
         }

@@ -59,11 +59,11 @@ namespace SimpleTabs
         // ---------------------------------------------------
         // Start is called by the parent window after adding the tab to the
         // tab control, in order to start operation of the tab.
-        public void Start(DorraNoNews acn)
+        public void Start(DorraNoNews news)
         {
             // Start must run before the Load event, because LoadData reads m_Search and would
             // throw on null.
-            m_DorraNoNews = acn;
+            m_DorraNoNews = news;
 
             // Make search object with our default constructor
             m_Search = m_DorraNoNews.MakeSearchObject();
