@@ -36,8 +36,8 @@ namespace LormeLor
         private ToolTip learnMoreToolTip;
         private ColumnHeader Relevance;
         // Every row shares one of these two fonts: bold for normal rows, regular for profile misses.
-        private static readonly Font matchRowFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-        private static readonly Font missRowFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        private static readonly Font matchRowFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
+        private static readonly Font missRowFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 
         public ProfileHeadLinesForm(INewsStoryReader reader, bool bPauseScrollVisible)
         {
@@ -298,8 +298,7 @@ namespace LormeLor
 
         private void learnMore_Click(object sender, MouseEventArgs e)
         {
-            Object obj = sender;
-            Control ctlr = obj as Control;
+            Control ctlr = sender as Control;
             string tooltip = learnMoreToolTip.GetToolTip(ctlr);
             using (LearnMoreMessageBox copyMessageBox = new LearnMoreMessageBox(ctlr, tooltip))
                 copyMessageBox.ShowDialog();
