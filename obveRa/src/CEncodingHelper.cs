@@ -7,7 +7,6 @@ internal class CEncodingHelper {
     {
         byte[] rgbyString;
         int nLenOfByteArray;
-        string strRetVal;
 
 
 
@@ -15,8 +14,7 @@ internal class CEncodingHelper {
         // allocating a buffer.
         if( Module1.IsNativeStringEmpty( rValue ) )
         {
-            strRetVal = "";
-            return strRetVal;
+            return "";
         }
 
         sbyte* sptrValue = Module1.NativeStringData( rValue );
@@ -26,10 +24,7 @@ internal class CEncodingHelper {
         rgbyString  = new byte[ nLenOfByteArray ];
 
         System.Runtime.InteropServices.Marshal.Copy( (System.IntPtr)sptrValue, rgbyString, 0, nLenOfByteArray );
-        strRetVal = System.Text.Encoding.UTF8.GetString( rgbyString );
-
-
-        return strRetVal;
+        return System.Text.Encoding.UTF8.GetString( rgbyString );
     }
 
     public static unsafe string UTF8ToString( System.IntPtr rValue )
@@ -41,7 +36,6 @@ internal class CEncodingHelper {
     {
         byte[] rgbyString          = null;
         int    nLenOfByteArray     = 0;
-        byte[] retArray;
 
 
 
@@ -54,9 +48,7 @@ internal class CEncodingHelper {
         rgbyString            = new byte[ nLenOfByteArray ];
 
         System.Runtime.InteropServices.Marshal.Copy( (System.IntPtr)sptrValue, rgbyString, 0, nLenOfByteArray );
-        retArray = rgbyString;
-
-        return retArray;
+        return rgbyString;
     }
 
 }

@@ -17,8 +17,7 @@ namespace obveRa
 		[SpecialName]
 		private CAccountCancellationME op_Assign(CAccountCancellationME r)
 		{
-			CAccountCancellationME cAccountCancellationME = this;
-			return cAccountCancellationME;
+			return this;
 		}
 
 		private unsafe CAccountCancellationME(CAccountCancellationME r) : base(0L)

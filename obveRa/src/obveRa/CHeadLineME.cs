@@ -80,16 +80,14 @@ namespace obveRa
         public unsafe string ResourceID(){
 		    // The native value is UTF-8 and is converted to a managed string on every call; no
 		    // result is cached.
-		    System.String _retVal = CEncodingHelper.UTF8ToString(CHeadLine_ResourceID(m_pCHeadLine));
-		    return (_retVal);
+		    return CEncodingHelper.UTF8ToString(CHeadLine_ResourceID(m_pCHeadLine));
 	    }
 
 	    /**
 		*  @brief The date and time that publish to Trading System.
 		*/
         public unsafe string DisplayDateTimeString(){
-		    System.String _retVal =  CEncodingHelper.UTF8ToString(CHeadLine_DisplayDateTimeString(m_pCHeadLine));
-		    return (_retVal);
+		    return CEncodingHelper.UTF8ToString(CHeadLine_DisplayDateTimeString(m_pCHeadLine));
 	    }
 	    /**
 		*  @brief The date and time that publish to Trading System.
@@ -98,12 +96,11 @@ namespace obveRa
 		*/
         public unsafe CDateTimeME DisplayDateTime()
 	    {
-            CDateTimeME _retVal = null;
 		    // Each call returns a new wrapper filled by op_Assign from the native date, so callers
 		    // never share one instance.
-		    _retVal = new CDateTimeME(false);
-		    _retVal.op_Assign(CHeadLine_DisplayDateTime(m_pCHeadLine));
-		    return (_retVal);
+		    CDateTimeME dateTime = new CDateTimeME(false);
+		    dateTime.op_Assign(CHeadLine_DisplayDateTime(m_pCHeadLine));
+		    return dateTime;
 	    }
 	    /**
 		*  @brief The initial article publishing date and time.
@@ -111,11 +108,10 @@ namespace obveRa
 		*  @return Return the published date and time.
 		*/
         public unsafe CDateTimeME PublishedDateTime(){
-            CDateTimeME _retVal = null;
 		    // Same pattern as DisplayDateTime(): a new wrapper per call.
-		    _retVal = new CDateTimeME(false);
-		    _retVal.op_Assign(CHeadLine_PublishedDateTime(m_pCHeadLine));
-		    return (_retVal);
+		    CDateTimeME dateTime = new CDateTimeME(false);
+		    dateTime.op_Assign(CHeadLine_PublishedDateTime(m_pCHeadLine));
+		    return dateTime;
 	    }
 	    /**
 		*  @brief The headline corresponding to the article in UTF-8 encoding.
@@ -125,7 +121,6 @@ namespace obveRa
         public unsafe string HeadLineText(){
 		    Int32 nLen;
 		    byte[] arrBuf = null;
-		    string str = null;
             System.Text.Encoding en = System.Text.Encoding.UTF8;
             // The text is copied by its explicit byte length rather than up to a terminator, so
             // embedded zero bytes are kept. A length of 0 yields an empty string, not null. The
@@ -136,8 +131,7 @@ namespace obveRa
             nLen = CString_Length(CHeadLine_HeadLineText(m_pCHeadLine));
             arrBuf = new byte[nLen];
             Marshal.Copy((IntPtr)pData, arrBuf, 0, nLen);
-            str = en.GetString(arrBuf, 0, nLen);
-            return (str);
+            return en.GetString(arrBuf, 0, nLen);
 	    }
 	    /**
 		*  @brief The synopsis corresponding to the article in UTF-8 encoding.
@@ -147,7 +141,6 @@ namespace obveRa
         public unsafe string Synopsis(){
 		    Int32 nLen;
 		    byte[] arrBuf = null;
-		    string str = null;
             System.Text.Encoding en = System.Text.Encoding.UTF8;
             // Same explicit-length copy as HeadLineText(): a length of 0 gives an empty string,
             // and the byte count can exceed the character count.
@@ -155,8 +148,7 @@ namespace obveRa
             nLen = CString_Length(CHeadLine_Synopsis(m_pCHeadLine));
             arrBuf = new byte[nLen];
             Marshal.Copy((IntPtr)pData, arrBuf, 0, nLen);
-            str = en.GetString(arrBuf, 0, nLen);
-            return (str);
+            return en.GetString(arrBuf, 0, nLen);
 	    }
 	    /**
 		*  @brief The tickers for valuation.
@@ -164,8 +156,7 @@ namespace obveRa
 		*  @return Return the tickers for valuation.
 		*/
         public unsafe string ValuedTickerSymbols(){
-		    System.String _retVal = CEncodingHelper.UTF8ToString(CHeadLine_ValuedTickerSymbols(m_pCHeadLine));
-		    return (_retVal);
+		    return CEncodingHelper.UTF8ToString(CHeadLine_ValuedTickerSymbols(m_pCHeadLine));
 	    }
 	    /**
 		*  @brief True if multiple tickers codes are attached to the article.
@@ -174,8 +165,7 @@ namespace obveRa
 		*/
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool MultipleTickerSymbols(){
-		    System.Boolean _retVal = CHeadLine_MultipleTickerSymbols(m_pCHeadLine);
-		    return (_retVal);
+		    return CHeadLine_MultipleTickerSymbols(m_pCHeadLine);
 	    }
 	    /**
 		*  @brief Get the primary ticker symbol attached to the article.
@@ -183,14 +173,12 @@ namespace obveRa
         public String PrimaryTickerSymbol(){
 		    String tickerName = null;
 		    String tickerExchange = null;
-		    String _retVal = null;
 		    // Both outputs start as empty strings, so if the overload assigns nothing the result
 		    // is "" rather than null. The exchange is passed first, then the name.
 		    tickerExchange = "";
 		    tickerName = "";
 		    PrimaryTickerSymbol(ref tickerExchange, ref tickerName);
-		    _retVal = tickerName;
-		    return (_retVal);
+		    return tickerName;
 	    }
 	    /**
 		*  @brief Get the primary ticker symbol for valuation.
@@ -198,14 +186,12 @@ namespace obveRa
         public String ValuedPrimaryTickerSymbol(){
 		    String tickerName = null;
 		    String sbExchange = null;
-		    String _retVal = null;
 		    // Same convention as PrimaryTickerSymbol(): exchange first, then name, both defaulting
 		    // to "".
 		    sbExchange = "";
 		    tickerName = "";
 		    ValuedPrimaryTickerSymbol(ref sbExchange, ref tickerName);
-		    _retVal = tickerName;
-		    return (_retVal);
+		    return tickerName;
 	    }
 	    /**
 		*  @brief Get the exchange of the primary ticker symbol.
@@ -213,14 +199,12 @@ namespace obveRa
         public String PrimaryTickerExchange(){
 		    String tickerName = null;
 		    String sbExchange = null;
-		    String _retVal = null;
 		    sbExchange = "";
 		    tickerName = "";
 		    // Uses the same overload as PrimaryTickerSymbol() but keeps the exchange instead of
 		    // the name.
 		    PrimaryTickerSymbol(ref sbExchange, ref tickerName);
-		    _retVal = sbExchange;
-		    return (_retVal);
+		    return sbExchange;
 	    }
 	    /**
 		*  @brief Returns the story codes for valuation.
@@ -228,15 +212,13 @@ namespace obveRa
 		*  @return Return the story codes for valuation.
 		*/
         public unsafe string ValuedStoryCodes(){
-		    System.String _retVal = CEncodingHelper.UTF8ToString(CHeadLine_ValuedStoryCodes(m_pCHeadLine));
-		    return (_retVal);
+		    return CEncodingHelper.UTF8ToString(CHeadLine_ValuedStoryCodes(m_pCHeadLine));
 	    }
 	    /**
 		*  @brief The news category type of this headline.
 		*/
         public unsafe Int32 HeadLineType(){
-		    System.Int32 _retVal = CHeadLine_HeadLineType(m_pCHeadLine);
-		    return (_retVal);
+		    return CHeadLine_HeadLineType(m_pCHeadLine);
 	    }
 	    /**
 		*  @brief True if the article is matched with user's interests.
@@ -247,8 +229,7 @@ namespace obveRa
 		*/
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsProfileMatchType(){
-		    System.Boolean _retVal = CHeadLine_IsProfileMatchType(m_pCHeadLine);
-		    return (_retVal);
+		    return CHeadLine_IsProfileMatchType(m_pCHeadLine);
 	    }
 	    /**
 		*  @brief True if the article is NOT matched with user's interests.
@@ -259,8 +240,7 @@ namespace obveRa
 		*/
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsProfileMissType(){
-		    System.Boolean _retVal = CHeadLine_IsProfileMissType(m_pCHeadLine);
-		    return (_retVal);
+		    return CHeadLine_IsProfileMissType(m_pCHeadLine);
 	    }
 	    /**
 		*  @brief Returns a provider service that the article was received with.
@@ -270,8 +250,7 @@ namespace obveRa
 		*  NewsScreen.  The returned value has either of those service names.
 		*/
         public unsafe string ProviderSvc(){
-		    System.String _retVal = CEncodingHelper.UTF8ToString(CHeadLine_ProviderSvc(m_pCHeadLine));
-		    return (_retVal);;
+		    return CEncodingHelper.UTF8ToString(CHeadLine_ProviderSvc(m_pCHeadLine));
 	    }
 
 	    /**
@@ -279,8 +258,7 @@ namespace obveRa
 		*  with 00).
 		*/
         public unsafe string BaseWireID(){
-		    System.String _retVal = CEncodingHelper.UTF8ToString(CHeadLine_BaseWireID(m_pCHeadLine));
-		    return (_retVal);
+		    return CEncodingHelper.UTF8ToString(CHeadLine_BaseWireID(m_pCHeadLine));
 	    }
 	    /**
 		*  @brief The wire identification string of the article.
@@ -288,8 +266,7 @@ namespace obveRa
 		*  @sa DisplayWireID()
 		*/
         public unsafe string WireID(){
-		    System.String _retVal = CEncodingHelper.UTF8ToString(CHeadLine_WireID(m_pCHeadLine));
-		    return (_retVal);
+		    return CEncodingHelper.UTF8ToString(CHeadLine_WireID(m_pCHeadLine));
 	    }
 	    /**
 		*  @brief Get the wire identification string of the article for display /
@@ -304,8 +281,7 @@ namespace obveRa
 		*  @sa ResourceID()
 		*/
         public unsafe string DisplayWireID(){
-		    System.String _retVal = CEncodingHelper.UTF8ToString(CHeadLine_DisplayWireID(m_pCHeadLine));
-		    return (_retVal);
+		    return CEncodingHelper.UTF8ToString(CHeadLine_DisplayWireID(m_pCHeadLine));
 	    }
 	    /**
 		*  @brief The wire tag for the headline's news article in UTF-8 encoding.
@@ -321,8 +297,7 @@ namespace obveRa
 		*  http://www.opendj.com/dac/en/apin_cmr/olo/appinfoapi/AppInfoAPI.htm#newswire_mnemonics.
 		*/
         public unsafe string ExtDisplayWireID(){
-		    System.String _retVal = CEncodingHelper.UTF8ToString(CHeadLine_ExtDisplayWireID(m_pCHeadLine));
-		    return (_retVal);;
+		    return CEncodingHelper.UTF8ToString(CHeadLine_ExtDisplayWireID(m_pCHeadLine));
 	    }
 
 	    /**
@@ -330,8 +305,7 @@ namespace obveRa
 		*  encoding.  Used along with wire ID.
 		*/
         public unsafe string WireDiscription(){
-		    System.String _retVal = CEncodingHelper.UTF8ToString(CHeadLine_WireDiscription(m_pCHeadLine));
-			return (_retVal);
+		    return CEncodingHelper.UTF8ToString(CHeadLine_WireDiscription(m_pCHeadLine));
 	    }
 	    /**
 		*  @brief Return true if the article is about updating a previous news item.
@@ -341,15 +315,13 @@ namespace obveRa
 		*/
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsUpdate(){
-		    System.Boolean _retVal = CHeadLine_IsUpdate(m_pCHeadLine);
-		    return (_retVal);
+		    return CHeadLine_IsUpdate(m_pCHeadLine);
 	    }
 	    /**
 		*  @brief Alert take number for multi-part stories and updates.
 		*/
         public unsafe Int32 AlertTakeNumber(){
-		    System.Int32 _retVal = CHeadLine_AlertTakeNumber(m_pCHeadLine);
-		    return (_retVal);
+		    return CHeadLine_AlertTakeNumber(m_pCHeadLine);
 	    }
 	    /**
 		*  @brief Return true if the headline contains the full story i.e. no take
@@ -357,8 +329,7 @@ namespace obveRa
 		*/
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsCompleteStory(){
-		    System.Boolean _retVal = CHeadLine_IsCompleteStory(m_pCHeadLine);
-		    return (_retVal);
+		    return CHeadLine_IsCompleteStory(m_pCHeadLine);
 	    }
 	    /**
 		*  @brief The value of the relative relevance of the match of this
@@ -366,8 +337,7 @@ namespace obveRa
 		*  the more relevant.
 		*/
         public unsafe Int32 Relevance(){
-		    System.Int32 _retVal = CHeadLine_Relevance(m_pCHeadLine);
-		    return (_retVal);
+		    return CHeadLine_Relevance(m_pCHeadLine);
 	    }
 	    #endregion
 

@@ -17,8 +17,7 @@ namespace obveRa
 		[SpecialName]
 		private CNLogWriterME op_Assign(CNLogWriterME r)
 		{
-			CNLogWriterME cNLogWriterME = this;
-			return cNLogWriterME;
+			return this;
 		}
 
 		private unsafe CNLogWriterME(CNLogWriterME r) : base(0L)

@@ -138,8 +138,7 @@ namespace obveRa
         {
             unsafe
             {
-                bool result = Module1.Start(m_pCNewsTrade);
-                return result;
+                return Module1.Start(m_pCNewsTrade);
             }
         }
 
@@ -156,8 +155,7 @@ namespace obveRa
         {
             unsafe
             {
-                bool result = Module1.Resume(m_pCNewsTrade);
-                return result;
+                return Module1.Resume(m_pCNewsTrade);
             }
 
         }
@@ -201,8 +199,7 @@ namespace obveRa
         {
             unsafe
             {
-                int result = Module1.AccessLevel(m_pCNewsTrade);
-                return result;
+                return Module1.AccessLevel(m_pCNewsTrade);
             }
 
         }
@@ -211,8 +208,7 @@ namespace obveRa
         {
             unsafe
             {
-                uint result = Module1.HistoricalDepth(m_pCNewsTrade);
-                return result;
+                return Module1.HistoricalDepth(m_pCNewsTrade);
             }
 
         }
@@ -222,8 +218,7 @@ namespace obveRa
         {
             unsafe
             {
-                bool result = Module1.IsServerInV8derMode(m_pCNewsTrade);
-                return result;
+                return Module1.IsServerInV8derMode(m_pCNewsTrade);
             }
 
         }
@@ -232,8 +227,7 @@ namespace obveRa
         {
             unsafe
             {
-                uint result = Module1.GetFilterStringLengthLimit(m_pCNewsTrade);
-                return result;
+                return Module1.GetFilterStringLengthLimit(m_pCNewsTrade);
             }
 
         }
@@ -248,8 +242,6 @@ namespace obveRa
 
             unsafe
             {
-                ret = null;
-
                 HeadLineNative.CNetStat* pnetstat = Module1.GetNetStatistic(m_pCNewsTrade);
 
                 if (pnetstat != null)
@@ -258,8 +250,7 @@ namespace obveRa
                 }
 
 
-                CNetStatME result = ret;
-                return result;
+                return ret;
             }
 
 
@@ -275,8 +266,6 @@ namespace obveRa
 
             unsafe
             {
-                ret = null;
-
                 HeadLineNative.CBaseWireInfoList* pCBaseWireInfoList = Module1.GetEntitledWireList(m_pCNewsTrade, alphabetized);
 
                 if (pCBaseWireInfoList != null)
@@ -285,8 +274,7 @@ namespace obveRa
                 }
 
 
-                CBaseWireInfoListME result = ret;
-                return result;
+                return ret;
             }
 
 
@@ -297,9 +285,7 @@ namespace obveRa
         /// </summary>
         public CBaseWireInfoListME GetEntitledWireList()
         {
-            CBaseWireInfoListME ret = GetEntitledWireList(false);
-
-            return ret;
+            return GetEntitledWireList(false);
         }
 
         /// <summary>
@@ -320,8 +306,7 @@ namespace obveRa
                     }
                 }
 
-                CProfileMgrME result = m_ProfileMgr;
-                return result;
+                return m_ProfileMgr;
             }
 
         }
@@ -336,8 +321,6 @@ namespace obveRa
 
             unsafe
             {
-                ret = null;
-
                 HeadLineNative.CHistoricSearch* pHistoricSearch = Module1.MakeHistoricSearchObject(m_pCNewsTrade);
 
                 if (pHistoricSearch != null)
@@ -346,8 +329,7 @@ namespace obveRa
                 }
 
 
-                CHistoricSearchME result = ret;
-                return result;
+                return ret;
             }
 
 
@@ -358,8 +340,7 @@ namespace obveRa
         /// </summary>
         public CNewsStoryME MakeNewsStoryObject(string ResourceID, [MarshalAs(UnmanagedType.U1)] bool bEnableChunking)
         {
-            CNewsStoryME result = MakeNewsStoryObject(ResourceID, bEnableChunking, 64u);
-            return result;
+            return MakeNewsStoryObject(ResourceID, bEnableChunking, 64u);
         }
 
         /// <summary>
@@ -372,7 +353,6 @@ namespace obveRa
 
             unsafe
             {
-                ret = null;
                 HeadLineNative.CDataStore* pDataStore = Module1.MakeDataStoreObject(m_pCNewsTrade);
 
                 if (pDataStore != null)
@@ -380,8 +360,7 @@ namespace obveRa
                     ret = new CDataStoreME(pDataStore, true);
                 }
 
-                CDataStoreME result = ret;
-                return result;
+                return ret;
             }
 
         }
@@ -392,7 +371,6 @@ namespace obveRa
 
             unsafe
             {
-                ret = null;
                 HeadLineNative.CTickerSymbolLookup* pTickerSymbolLookup = Module1.MakeTickerSymbolLookupObject(m_pCNewsTrade);
 
                 if (pTickerSymbolLookup != null)
@@ -400,8 +378,7 @@ namespace obveRa
                     ret = new CTickerSymbolLookupME(pTickerSymbolLookup, true);
                 }
 
-                CTickerSymbolLookupME result = ret;
-                return result;
+                return ret;
             }
 
         }
@@ -412,7 +389,6 @@ namespace obveRa
 
             unsafe
             {
-                ret = null;
                 HeadLineNative.CCodeListLookup* pCCodeListLookup = Module1.MakeCodeListLookupObject(m_pCNewsTrade);
 
                 if (pCCodeListLookup != null)
@@ -420,8 +396,7 @@ namespace obveRa
                     ret = new CCodeListLookupME(pCCodeListLookup, true);
                 }
 
-                CCodeListLookupME result = ret;
-                return result;
+                return ret;
             }
 
         }
@@ -432,7 +407,6 @@ namespace obveRa
 
             unsafe
             {
-                ret = null;
                 HeadLineNative.CTopStories* pTopStories = Module1.MakeTopStoriesObject(m_pCNewsTrade);
 
 
@@ -442,8 +416,7 @@ namespace obveRa
                 }
 
 
-                CTopStoriesME result = ret;
-                return result;
+                return ret;
             }
 
         }
@@ -454,7 +427,6 @@ namespace obveRa
 
             unsafe
             {
-                ret = null;
                 HeadLineNative.CResourceRetrieval* pResourceRetrieval = Module1.MakeResourceRetrievalObject(m_pCNewsTrade);
 
                 if (pResourceRetrieval != null)
@@ -463,8 +435,7 @@ namespace obveRa
                 }
 
 
-                CResourceRetrievalME result = ret;
-                return result;
+                return ret;
             }
 
 
@@ -476,7 +447,6 @@ namespace obveRa
 
             unsafe
             {
-                ret = null;
                 HeadLineNative.CPrivateResource* pPrivateResource = Module1.MakePrivateResourceObject(m_pCNewsTrade);
 
                 if (pPrivateResource != null)
@@ -485,8 +455,7 @@ namespace obveRa
                 }
 
 
-                CPrivateResourceME result = ret;
-                return result;
+                return ret;
             }
 
 
@@ -501,7 +470,6 @@ namespace obveRa
 
             unsafe
             {
-                ret = null;
                 HeadLineNative.CAccountCancellation* paccCancelMgr = Module1.MakeAccountCancelObject(m_pCNewsTrade);
 
                 if (paccCancelMgr != null)
@@ -509,8 +477,7 @@ namespace obveRa
                     ret = new CAccountCancellationME(paccCancelMgr, true);
                 }
 
-                CAccountCancellationME result = ret;
-                return result;
+                return ret;
             }
 
         }
@@ -521,7 +488,6 @@ namespace obveRa
 
             unsafe
             {
-                ret = null;
                 HeadLineNative.CNLogWriter* pCNLogWriter = Module1.MakeNLogWriterObject(m_pCNewsTrade);
 
 
@@ -531,8 +497,7 @@ namespace obveRa
                 }
 
 
-                CNLogWriterME result = ret;
-                return result;
+                return ret;
             }
 
 
@@ -543,8 +508,7 @@ namespace obveRa
         /// </summary>
         CNewsTradeME op_Assign(CNewsTradeME r)
         {
-            CNewsTradeME result = this;
-            return result;
+            return this;
         }
 
         /// <summary>

@@ -18,8 +18,7 @@ namespace obveRa
 		[SpecialName]
 		private CPrivateResourceME op_Assign(CPrivateResourceME r)
 		{
-			CPrivateResourceME cPrivateResourceME = this;
-			return cPrivateResourceME;
+			return this;
 		}
 
 		private unsafe CPrivateResourceME(CPrivateResourceME r) : base(0L)

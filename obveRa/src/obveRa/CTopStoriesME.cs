@@ -18,8 +18,7 @@ namespace obveRa
 		[SpecialName]
 		private CTopStoriesME op_Assign(CTopStoriesME r)
 		{
-			CTopStoriesME cTopStoriesME = this;
-			return cTopStoriesME;
+			return this;
 		}
 
 		private unsafe CTopStoriesME(CTopStoriesME r) : base(0L)

@@ -84,9 +84,7 @@ namespace obveRa
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool operator != (CInetAddrME a, CInetAddrME b)
 		{
-			bool r = !(a == b);
-
-			return r;
+			return !(a == b);
 		}
 
 		/// Clean up unmanaged code data.
@@ -98,61 +96,45 @@ namespace obveRa
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool AcquireIP()
 		{
-			bool r = Module1.CInetAddr_AcquireIP(this.m_pCInetAddr);
-
-			return r;
+			return Module1.CInetAddr_AcquireIP(this.m_pCInetAddr);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsValidIP()
 		{
-			bool r = Module1.CInetAddr_IsValidIP(this.m_pCInetAddr);
-
-			return r;
+			return Module1.CInetAddr_IsValidIP(this.m_pCInetAddr);
 		}
 
 		public unsafe System.UInt32 GetIP_LocalEndian()
 		{
-			System.UInt32 r = Module1.CInetAddr_GetIP_LocalEndian(this.m_pCInetAddr);
-
-			return r;
+			return Module1.CInetAddr_GetIP_LocalEndian(this.m_pCInetAddr);
 		}
 
 		public unsafe System.UInt32 GetIP_NetworkEndian()
 		{
-			System.UInt32 r = Module1.CInetAddr_GetIP_NetworkEndian(this.m_pCInetAddr);
-
-			return r;
+			return Module1.CInetAddr_GetIP_NetworkEndian(this.m_pCInetAddr);
 		}
 
 		public unsafe System.UInt16 GetPort_LocalEndian()
 		{
-			System.UInt16 r = Module1.CInetAddr_GetPort_LocalEndian(this.m_pCInetAddr);
-
-			return r;
+			return Module1.CInetAddr_GetPort_LocalEndian(this.m_pCInetAddr);
 		}
 
 		public unsafe System.UInt16 GetPort_NetworkEndian()
 		{
 			// On a little-endian host, port 80 is 0x0050 in local order but reads as 0x5000
 			// (20480) in network order.
-			System.UInt16 r = Module1.CInetAddr_GetPort_NetworkEndian(this.m_pCInetAddr);
-
-			return r;
+			return Module1.CInetAddr_GetPort_NetworkEndian(this.m_pCInetAddr);
 		}
 
 		public unsafe string GetHostNameString()
 		{
-			string r = CEncodingHelper.UTF8ToString(Module1.CInetAddr_GetHostNameString(this.m_pCInetAddr));
-
-			return r;
+			return CEncodingHelper.UTF8ToString(Module1.CInetAddr_GetHostNameString(this.m_pCInetAddr));
 		}
 
 		public unsafe string GetPortString()
 		{
-			string r = CEncodingHelper.UTF8ToString(Module1.CInetAddr_GetPortString(this.m_pCInetAddr));
-
-			return r;
+			return CEncodingHelper.UTF8ToString(Module1.CInetAddr_GetPortString(this.m_pCInetAddr));
 		}
 
 		/// <summary>
@@ -160,9 +142,7 @@ namespace obveRa
 		/// </summary>
 		public unsafe HeadLineNative.CInetAddr* NativeCInetAddr()
 		{
-			HeadLineNative.CInetAddr* r = this.m_pCInetAddr;
-
-			return r;
+			return this.m_pCInetAddr;
 		}
 
 		[HandleProcessCorruptedStateExceptions]
@@ -257,9 +237,7 @@ namespace obveRa
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool operator != (CAuthenticationInfoME a, CAuthenticationInfoME b)
 		{
-			bool r = !(a == b);
-
-			return r;
+			return !(a == b);
 		}
 
 		/// Clean up unmanaged code data.
@@ -270,23 +248,17 @@ namespace obveRa
 
 		public unsafe string UserName()
 		{
-			string r = CEncodingHelper.UTF8ToString(Module1.CAuthenticationInfo_UserName(this.m_pCAuthenticationInfo));
-
-			return r;
+			return CEncodingHelper.UTF8ToString(Module1.CAuthenticationInfo_UserName(this.m_pCAuthenticationInfo));
 		}
 
 		public unsafe string Password()
 		{
-			string r = CEncodingHelper.UTF8ToString(Module1.CAuthenticationInfo_Password(this.m_pCAuthenticationInfo));
-
-			return r;
+			return CEncodingHelper.UTF8ToString(Module1.CAuthenticationInfo_Password(this.m_pCAuthenticationInfo));
 		}
 
 		public unsafe HeadLineNative.CAuthenticationInfo* NativeCAuthenticationInfo()
 		{
-			HeadLineNative.CAuthenticationInfo* r = this.m_pCAuthenticationInfo;
-
-			return r;
+			return this.m_pCAuthenticationInfo;
 		}
 
 		[HandleProcessCorruptedStateExceptions]

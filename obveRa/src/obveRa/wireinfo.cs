@@ -24,62 +24,47 @@ public class CWireInfoME
 
     public unsafe bool IsSubWire()
     {
-        bool retBoo = (Module1.CWireInfo_IsSubWire(m_pCWireInfo));
-        return retBoo;
+        return Module1.CWireInfo_IsSubWire(m_pCWireInfo);
     }
 
     public unsafe string BaseWireID()
     {
-        Std.NativeString* pNogcString = Module1.CWireInfo_BaseWireID(m_pCWireInfo);
-        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
-        return retStr;
+        return CEncodingHelper.UTF8ToString(Module1.CWireInfo_BaseWireID(m_pCWireInfo));
     }
 
     public unsafe string SubWireID()
     {
-        Std.NativeString* pNogcString = Module1.CWireInfo_SubWireID(m_pCWireInfo);
-        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
-        return retStr;
+        return CEncodingHelper.UTF8ToString(Module1.CWireInfo_SubWireID(m_pCWireInfo));
     }
 
     public unsafe string DisplayWireID()
     {
-        Std.NativeString* pNogcString = Module1.CWireInfo_DisplayWireID(m_pCWireInfo);
-        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
-        return retStr;
+        return CEncodingHelper.UTF8ToString(Module1.CWireInfo_DisplayWireID(m_pCWireInfo));
     }
 
     public unsafe string WireDescription()
     {
-        Std.NativeString* pNogcString = Module1.CWireInfo_WireDescription(m_pCWireInfo);
-        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
-        return retStr;
+        return CEncodingHelper.UTF8ToString(Module1.CWireInfo_WireDescription(m_pCWireInfo));
     }
 
     public unsafe string ProviderSvc()
     {
-        Std.NativeString* pNogcString = Module1.CWireInfo_ProviderSvc(m_pCWireInfo);
-        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
-        return retStr;
+        return CEncodingHelper.UTF8ToString(Module1.CWireInfo_ProviderSvc(m_pCWireInfo));
     }
 
     public unsafe bool Entitled()
     {
-        bool retBoo = Module1.CWireInfo_Entitled(m_pCWireInfo);
-        return retBoo;
+        return Module1.CWireInfo_Entitled(m_pCWireInfo);
     }
 
     public unsafe string ExtDisplayWireID()
     {
-        Std.NativeString* pNogcString = Module1.CWireInfo_ExtDisplayWireID(m_pCWireInfo);
-        string retStr = CEncodingHelper.UTF8ToString(pNogcString);
-        return retStr;
+        return CEncodingHelper.UTF8ToString(Module1.CWireInfo_ExtDisplayWireID(m_pCWireInfo));
     }
 
     public unsafe bool GetInclude()
     {
-        bool retBoo = Module1.CWireInfo_GetInclude(m_pCWireInfo);
-        return retBoo;
+        return Module1.CWireInfo_GetInclude(m_pCWireInfo);
     }
 
     /// <summary>
@@ -87,8 +72,7 @@ public class CWireInfoME
     /// </summary>
     public unsafe CWireInfo* NativeCWireInfo()
     {
-        CWireInfo* retCWireInfo = m_pCWireInfo;
-        return retCWireInfo;
+        return m_pCWireInfo;
     }
 }
 
@@ -116,8 +100,7 @@ public class CBaseWireInfoME : CWireInfoME
 
     public unsafe int GetSubWireCount()
     {
-        int retCount = Module1.CBaseWireInfo_GetSubWireCount(m_pCBaseWireInfo);
-        return retCount;
+        return Module1.CBaseWireInfo_GetSubWireCount(m_pCBaseWireInfo);
     }
 
     /// <summary>
@@ -125,7 +108,6 @@ public class CBaseWireInfoME : CWireInfoME
     /// </summary>
     public unsafe CWireInfoME GetSubWireByIndex(int nIndex)
     {
-        CWireInfoME retCWireInfoME = new CWireInfoME(Module1.CBaseWireInfo_GetSubWireByIndex(m_pCBaseWireInfo, nIndex));
-        return retCWireInfoME;
+        return new CWireInfoME(Module1.CBaseWireInfo_GetSubWireByIndex(m_pCBaseWireInfo, nIndex));
     }
 }

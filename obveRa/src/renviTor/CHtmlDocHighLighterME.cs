@@ -35,8 +35,7 @@ namespace renviTor
             unsafe
             {
                 Module1.op_Assign(m_pCHtmlDocHighLighter, r.m_pCHtmlDocHighLighter);
-                CHtmlDocHighLighterME result = this;
-                return result;
+                return this;
             }
 
 
@@ -51,8 +50,7 @@ namespace renviTor
             {
                 unsafe
                 {
-                    string result = CEncodingHelper.UTF8ToString(Module1.FilterTerms(m_pCHtmlDocHighLighter));
-                    return result;
+                    return CEncodingHelper.UTF8ToString(Module1.FilterTerms(m_pCHtmlDocHighLighter));
                 }
 
             }
@@ -68,8 +66,7 @@ namespace renviTor
             {
                 unsafe
                 {
-                    bool result = Module1.CaseSensitive(m_pCHtmlDocHighLighter);
-                    return result;
+                    return Module1.CaseSensitive(m_pCHtmlDocHighLighter);
                 }
 
             }
@@ -91,8 +88,7 @@ namespace renviTor
             {
                 unsafe
                 {
-                    bool result = Module1.Bold(m_pCHtmlDocHighLighter);
-                    return result;
+                    return Module1.Bold(m_pCHtmlDocHighLighter);
                 }
 
             }
@@ -124,8 +120,7 @@ namespace renviTor
         {
             unsafe
             {
-                byte result = Module1.HighLightColorRed(m_pCHtmlDocHighLighter);
-                return result;
+                return Module1.HighLightColorRed(m_pCHtmlDocHighLighter);
             }
 
         }
@@ -134,8 +129,7 @@ namespace renviTor
         {
             unsafe
             {
-                byte result = Module1.HighLightColorGreen(m_pCHtmlDocHighLighter);
-                return result;
+                return Module1.HighLightColorGreen(m_pCHtmlDocHighLighter);
             }
 
         }
@@ -144,8 +138,7 @@ namespace renviTor
         {
             unsafe
             {
-                byte result = Module1.HighLightColorBlue(m_pCHtmlDocHighLighter);
-                return result;
+                return Module1.HighLightColorBlue(m_pCHtmlDocHighLighter);
             }
 
         }
@@ -159,8 +152,7 @@ namespace renviTor
         {
             unsafe
             {
-                bool result = Module1.HighLight(m_pCHtmlDocHighLighter);
-                return result;
+                return Module1.HighLight(m_pCHtmlDocHighLighter);
             }
 
         }
@@ -172,8 +164,7 @@ namespace renviTor
         {
             unsafe
             {
-                string result = CEncodingHelper.UTF8ToString(Module1.GetHighLightedDoc(m_pCHtmlDocHighLighter));
-                return result;
+                return CEncodingHelper.UTF8ToString(Module1.GetHighLightedDoc(m_pCHtmlDocHighLighter));
             }
 
         }
@@ -182,8 +173,7 @@ namespace renviTor
         {
             unsafe
             {
-                string result = CEncodingHelper.UTF8ToString(Module1.GetOriginalDoc(m_pCHtmlDocHighLighter));
-                return result;
+                return CEncodingHelper.UTF8ToString(Module1.GetOriginalDoc(m_pCHtmlDocHighLighter));
             }
 
         }

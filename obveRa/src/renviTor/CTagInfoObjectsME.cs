@@ -44,8 +44,7 @@ namespace renviTor
         /// </summary>
         public unsafe amctools.CHtmlDocTagToLinkBuilder.ITagInfoObjects* NativeITagInfoObjects()
         {
-            amctools.CHtmlDocTagToLinkBuilder.ITagInfoObjects* result = m_pTagInfoObjectsImp;
-            return result;
+            return m_pTagInfoObjectsImp;
         }
 
 
