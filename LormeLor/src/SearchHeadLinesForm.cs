@@ -197,9 +197,8 @@ namespace LormeLor
             }
             // Any successful reply shows the form again, even if it was hidden.
             this.Show();
-            // Index 5 is the headline text column, so reordering the columns moves this count. It
-            // counts only this batch.
-            HeadLineList.Columns[5].Text = response.Headlines.Count.ToString() + " headline(s)";
+            // The headline text column's header counts only this batch.
+            HeadLineTextColumn.Text = response.Headlines.Count.ToString() + " headline(s)";
             try
             {
                 // If a headline throws partway through, the rows already inserted stay in the

@@ -75,9 +75,9 @@ namespace LormeLor
                 }
 
                 if(response.IsEnd)
-                    tickerSymbolList.Columns[1].Text = "Company Name - " + tickerSymbolList.Items.Count.ToString() + " found";
+                    nameColumn.Text = "Company Name - " + tickerSymbolList.Items.Count.ToString() + " found";
                 else
-                    tickerSymbolList.Columns[1].Text = "Streaming records - " + tickerSymbolList.Items.Count.ToString();
+                    nameColumn.Text = "Streaming records - " + tickerSymbolList.Items.Count.ToString();
 
 
             }
