@@ -211,7 +211,7 @@ namespace SimpleTabs
         // --------------------------------------------------------
 
         // ---------------------------------------------------
-        private void ProfilePage_Load(object sender, EventArgs e)
+        private void SearchPage_Load(object sender, EventArgs e)
         {
             LoadData();
         }
@@ -793,7 +793,7 @@ namespace SimpleTabs
             this.Controls.Add(this.label1);
             this.Name = "SearchPage";
             this.Size = new System.Drawing.Size(926, 705);
-            this.Load += new System.EventHandler(this.ProfilePage_Load);
+            this.Load += new System.EventHandler(this.SearchPage_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.groupBox2.ResumeLayout(false);
