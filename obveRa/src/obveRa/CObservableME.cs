@@ -129,7 +129,7 @@ namespace obveRa
             if ((object)lhs==null && (object)rhs==null) return true;
             if ((object)lhs==null && (object)rhs!=null) return false;
             if ((object)lhs!=null && (object)rhs==null) return false;
-            return  (lhs.m_pCObservable == rhs.m_pCObservable) ? true:false;
+            return lhs.m_pCObservable == rhs.m_pCObservable;
         }
 
         //*****************************************
@@ -139,7 +139,7 @@ namespace obveRa
             if ((object)lhs==null && (object)rhs==null) return false;
             if ((object)lhs==null && (object)rhs!=null) return true;
             if ((object)lhs!=null && (object)rhs==null) return true;
-            return (lhs.m_pCObservable !=  rhs.m_pCObservable) ? true:false;
+            return lhs.m_pCObservable != rhs.m_pCObservable;
         }
         private  CObservableME op_Assign(CObservableME r)
         {

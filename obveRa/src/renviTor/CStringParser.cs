@@ -52,7 +52,7 @@ namespace renviTor
 		{
 			get
 			{
-				return ((0 == this.Elements.Count) ? true : false);
+				return 0 == this.Elements.Count;
 			}
 		}
 
