@@ -185,12 +185,12 @@ namespace obveRa
 		*/
         public String ValuedPrimaryTickerSymbol(){
 		    String tickerName = null;
-		    String sbExchange = null;
+		    String tickerExchange = null;
 		    // Same convention as PrimaryTickerSymbol(): exchange first, then name, both defaulting
 		    // to "".
-		    sbExchange = "";
+		    tickerExchange = "";
 		    tickerName = "";
-		    ValuedPrimaryTickerSymbol(ref sbExchange, ref tickerName);
+		    ValuedPrimaryTickerSymbol(ref tickerExchange, ref tickerName);
 		    return tickerName;
 	    }
 	    /**
@@ -198,13 +198,13 @@ namespace obveRa
 		*/
         public String PrimaryTickerExchange(){
 		    String tickerName = null;
-		    String sbExchange = null;
-		    sbExchange = "";
+		    String tickerExchange = null;
+		    tickerExchange = "";
 		    tickerName = "";
 		    // Uses the same overload as PrimaryTickerSymbol() but keeps the exchange instead of
 		    // the name.
-		    PrimaryTickerSymbol(ref sbExchange, ref tickerName);
-		    return sbExchange;
+		    PrimaryTickerSymbol(ref tickerExchange, ref tickerName);
+		    return tickerExchange;
 	    }
 	    /**
 		*  @brief Returns the story codes for valuation.
