@@ -241,9 +241,9 @@ internal partial class Module1
 			// The decrement is taken before the app exit callback runs, and only the call that
 			// brings PendingModuleCount to zero tears down the native runtime, so modules loaded
 			// earlier keep it alive.
-			bool flag = Interlocked.Decrement(ref PendingModuleCount) == 0;
+			bool lastModule = Interlocked.Decrement(ref PendingModuleCount) == 0;
 			RunAppExitCallback();
-			if (flag)
+			if (lastModule)
 			{
 				UninitializeNative();
 			}
@@ -259,9 +259,9 @@ internal partial class Module1
 	{
 		try
 		{
-			bool flag = Interlocked.Decrement(ref PendingModuleCount) == 0;
+			bool lastModule = Interlocked.Decrement(ref PendingModuleCount) == 0;
 			RunAppExitCallback();
-			if (flag)
+			if (lastModule)
 			{
 				UninitializeNative();
 			}
@@ -288,7 +288,7 @@ internal partial class Module1
 	[DebuggerStepThrough, SecurityCritical, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	internal unsafe static void LoadNativeModule(LanguageSupport* languageSupport)
 	{
-		bool flag = false;
+		bool countRaised = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -296,7 +296,7 @@ internal partial class Module1
 			// before they do their work.
 			SetMessageHandleTarget((NativeMessageHandle*)languageSupport, "The C++ module failed to load.\n");
 			// The increment sits in an empty try with a finally so it cannot be cut off by a
-			// thread abort; the flag then truly records whether the count was raised, and cleanup
+			// thread abort; countRaised then truly records whether the count was raised, and cleanup
 			// undoes it only in that case.
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
@@ -305,7 +305,7 @@ internal partial class Module1
 			finally
 			{
 				Interlocked.Increment(ref PendingModuleCount);
-				flag = true;
+				countRaised = true;
 			}
 			InitializeModule(languageSupport);
 		}
@@ -313,7 +313,7 @@ internal partial class Module1
 		{
 			// When the increment never happened, the shared count is not touched, so a load that
 			// fails early cannot drop another module's reference.
-			if (flag)
+			if (countRaised)
 			{
 				CleanupAfterFailedLoad(languageSupport, ex);
 			}
@@ -426,9 +426,8 @@ internal partial class Module1
 	[DebuggerHidden, SecurityCritical, DebuggerStepThrough]
 	internal unsafe static int _initatexit_m()
 	{
-		bool flag = true;
 		int result = 0;
-		if (AcquireInitLock() == flag)
+		if (AcquireInitLock())
 		{
 			// 256 bytes hold 32 entries of 8 bytes each, which is where ExitListSize of 32 comes
 			// from. Begin and end start at the same encoded pointer, so the list starts empty.
@@ -446,8 +445,7 @@ internal partial class Module1
 	{
 		// Unlike _initatexit_m, this returns 1 even when the lock is not acquired and no list is
 		// allocated.
-		bool flag = true;
-		if (AcquireInitLock() == flag)
+		if (AcquireInitLock())
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
 			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
