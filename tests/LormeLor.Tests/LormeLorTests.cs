@@ -1,4 +1,4 @@
-// Jobs L1 to L11: LormeLor's own windows as Program joins them, against the stand-in.
+// LormeLor's own windows as Program joins them, against the stand-in.
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -9,7 +9,7 @@ namespace LormeLor.Tests
     public class LormeLorTests
     {
         [Fact]
-        public void L1_LogIn_ConnectsAndEnablesThePanel_ExitOnTheLoginEndsTheProgram()
+        public void LogIn_ConnectsAndEnablesThePanel_ExitOnTheLoginEndsTheProgram()
         {
             using (App app = new App())
             {
@@ -26,7 +26,7 @@ namespace LormeLor.Tests
         }
 
         [Fact]
-        public void L2_AWrongPassword_ShowsTheEndedSession_AndExitEndsTheProgram()
+        public void AWrongPassword_ShowsTheEndedSession_AndExitEndsTheProgram()
         {
             using (App app = new App())
             {
@@ -41,7 +41,7 @@ namespace LormeLor.Tests
         }
 
         [Fact]
-        public void L2_NothingListening_ShowsReconnecting_AndCancelAsksForTheLoginAgain()
+        public void NothingListening_ShowsReconnecting_AndCancelAsksForTheLoginAgain()
         {
             using (App app = new App())
             {
@@ -55,9 +55,9 @@ namespace LormeLor.Tests
             }
         }
 
-        /// <summary>L3 with L6, L7 and L8: the filter and wires come from the three dialogs.</summary>
+        /// <summary>The filter and wires come from the symbol, topic code and wire dialogs.</summary>
         [Fact]
-        public void L3_AProfileBuiltWithTheDialogs_ShowsBackFilledThenPublishedHeadlines_PauseAndResume()
+        public void AProfileBuiltWithTheDialogs_ShowsBackFilledThenPublishedHeadlines_PauseAndResume()
         {
             using (App app = new App())
             {
@@ -133,7 +133,7 @@ namespace LormeLor.Tests
         }
 
         [Fact]
-        public void L4_ASearch_FindsStoriesNewestFirst_NextPagePages_SelectShowsTheSynopsis()
+        public void ASearch_FindsStoriesNewestFirst_NextPagePages_SelectShowsTheSynopsis()
         {
             using (App app = new App())
             {
@@ -154,7 +154,7 @@ namespace LormeLor.Tests
         }
 
         [Fact]
-        public void L5_TheAdvancedSearch_ComposesFilterAndWires_AndCloseClosesBoth()
+        public void TheAdvancedSearch_ComposesFilterAndWires_AndCloseClosesBoth()
         {
             using (App app = new App())
             {
@@ -184,7 +184,7 @@ namespace LormeLor.Tests
         }
 
         [Fact]
-        public void L9_DoubleClickingAHeadline_ShowsItsStory()
+        public void DoubleClickingAHeadline_ShowsItsStory()
         {
             using (App app = new App())
             {
@@ -200,7 +200,7 @@ namespace LormeLor.Tests
         }
 
         [Fact]
-        public void L10_LearnMore_ShowsTheLinksToolTip()
+        public void LearnMore_ShowsTheLinksToolTip()
         {
             using (App app = new App())
             {
@@ -215,7 +215,7 @@ namespace LormeLor.Tests
         }
 
         [Fact]
-        public void L11_TheWindowGroup_HidesWhileDisconnected_ShowsWhenBack_AndClosesOnExit()
+        public void TheWindowGroup_HidesWhileDisconnected_ShowsWhenBack_AndClosesOnExit()
         {
             using (App app = new App())
             {
