@@ -42,14 +42,12 @@ public unsafe partial class CNewsStoryME : CObservableME
         /// </summary>
         public string ResourceID()
         {
-                string strTmp = CEncodingHelper.UTF8ToString( CNewsStory.native_ResourceID(m_pCNewsStory) );
-                return strTmp;
+                return CEncodingHelper.UTF8ToString( CNewsStory.native_ResourceID(m_pCNewsStory) );
         }
 
         public string StyleSheet()
         {
-                string strTmp = CEncodingHelper.UTF8ToString( CNewsStory.native_StyleSheet(m_pCNewsStory) );
-                return strTmp;
+                return CEncodingHelper.UTF8ToString( CNewsStory.native_StyleSheet(m_pCNewsStory) );
         }
 
         /// <summary>
@@ -98,8 +96,7 @@ public unsafe partial class CNewsStoryME : CObservableME
 
         public string StoryText()
         {
-                string strTmp = CEncodingHelper.UTF8ToString( CNewsStory.native_StoryText(m_pCNewsStory) );
-                return strTmp;
+                return CEncodingHelper.UTF8ToString( CNewsStory.native_StoryText(m_pCNewsStory) );
         }
 
         //--------------------

@@ -74,16 +74,14 @@ public unsafe partial class CProfileME : CObservableME
 
         public string Wires()
         {
-                string strTmp = CEncodingHelper.UTF8ToString( CProfile.native_Wires(m_pCProfile) );
-                return strTmp;
+                return CEncodingHelper.UTF8ToString( CProfile.native_Wires(m_pCProfile) );
         }
 
         public bool OldHistory
         {
                 [return : MarshalAsAttribute(UnmanagedType.U1)]
                 get {
-                        bool nativeRetVal_ = CProfile.native_OldHistory(m_pCProfile);
-                        return nativeRetVal_;
+                        return CProfile.native_OldHistory(m_pCProfile);
                 }
                 [param : MarshalAsAttribute(UnmanagedType.U1)]
                 set {
@@ -95,8 +93,7 @@ public unsafe partial class CProfileME : CObservableME
         {
                 [return : MarshalAsAttribute(UnmanagedType.U1)]
                 get {
-                        bool nativeRetVal_ = CProfile.native_ShowAll(m_pCProfile);
-                        return nativeRetVal_;
+                        return CProfile.native_ShowAll(m_pCProfile);
                 }
                 [param : MarshalAsAttribute(UnmanagedType.U1)]
                 set {
@@ -108,8 +105,7 @@ public unsafe partial class CProfileME : CObservableME
         {
                 [return : MarshalAsAttribute(UnmanagedType.U1)]
                 get {
-                        bool nativeRetVal_ = CProfile.native_HLineTagOnly(m_pCProfile);
-                        return nativeRetVal_;
+                        return CProfile.native_HLineTagOnly(m_pCProfile);
                 }
                 [param : MarshalAsAttribute(UnmanagedType.U1)]
                 set {
@@ -121,8 +117,7 @@ public unsafe partial class CProfileME : CObservableME
         {
                 [return : MarshalAsAttribute(UnmanagedType.U1)]
                 get {
-                        bool nativeRetVal_ = CProfile.native_SuppressHLineOnly(m_pCProfile);
-                        return nativeRetVal_;
+                        return CProfile.native_SuppressHLineOnly(m_pCProfile);
                 }
                 [param : MarshalAsAttribute(UnmanagedType.U1)]
                 set {
@@ -134,8 +129,7 @@ public unsafe partial class CProfileME : CObservableME
         {
                 [return : MarshalAsAttribute(UnmanagedType.U1)]
                 get {
-                        bool nativeRetVal_ = CProfile.native_SuppressTempStories(m_pCProfile);
-                        return nativeRetVal_;
+                        return CProfile.native_SuppressTempStories(m_pCProfile);
                 }
                 [param : MarshalAsAttribute(UnmanagedType.U1)]
                 set {
@@ -150,8 +144,7 @@ public unsafe partial class CProfileME : CObservableME
         public METADATA_TYPE_ME MetaDataType
         {
                 get {
-                        METADATA_TYPE_ME nativeRetVal_ = ( METADATA_TYPE_ME )CProfile.native_MetaDataType(m_pCProfile);
-                        return nativeRetVal_;
+                        return ( METADATA_TYPE_ME )CProfile.native_MetaDataType(m_pCProfile);
                 }
                 set {
                         CProfile.native_MetaDataType(m_pCProfile, (int)value);
@@ -161,8 +154,7 @@ public unsafe partial class CProfileME : CObservableME
         public uint IntersectLevel
         {
                 get {
-                        uint nativeRetVal_ = CProfile.native_IntersectLevel(m_pCProfile);
-                        return nativeRetVal_;
+                        return CProfile.native_IntersectLevel(m_pCProfile);
                 }
                 set {
                         CProfile.native_IntersectLevel(m_pCProfile, value);
@@ -172,8 +164,7 @@ public unsafe partial class CProfileME : CObservableME
         public string FilterString
         {
                 get {
-                        string nativeRetVal_ = CEncodingHelper.UTF8ToString( CProfile.native_FilterString(m_pCProfile) );
-                        return nativeRetVal_;
+                        return CEncodingHelper.UTF8ToString( CProfile.native_FilterString(m_pCProfile) );
                 }
                 set {
                         CProfile.native_FilterString(m_pCProfile, value);
@@ -182,8 +173,7 @@ public unsafe partial class CProfileME : CObservableME
 
         public string ProfileName()
         {
-                string strTmp = CEncodingHelper.UTF8ToString( CProfile.native_ProfileName(m_pCProfile) );
-                return strTmp;
+                return CEncodingHelper.UTF8ToString( CProfile.native_ProfileName(m_pCProfile) );
         }
 
         [return : MarshalAsAttribute(UnmanagedType.U1)]
@@ -256,15 +246,13 @@ public unsafe partial class CProfileME : CObservableME
         {
                 [return : MarshalAsAttribute(UnmanagedType.U1)]
                 get {
-                        bool nativeRetVal_ = CProfile.native_IsReadOnly(m_pCProfile);
-                        return nativeRetVal_;
+                        return CProfile.native_IsReadOnly(m_pCProfile);
                 }
         }
 
         public ProfileStatesME ProfileState()
         {
-                ProfileStatesME nativeRetVal_ = ( ProfileStatesME )CProfile.native_ProfileState(m_pCProfile);
-                return nativeRetVal_;
+                return ( ProfileStatesME )CProfile.native_ProfileState(m_pCProfile);
         }
 
         [return : MarshalAsAttribute(UnmanagedType.U1)]
@@ -290,8 +278,7 @@ public unsafe partial class CProfileME : CObservableME
 
         public ProfileSyncStatesME ProfileSyncState()
         {
-                ProfileSyncStatesME nativeRetVal_ = ( ProfileSyncStatesME )CProfile.native_ProfileSyncState(m_pCProfile);
-                return nativeRetVal_;
+                return ( ProfileSyncStatesME )CProfile.native_ProfileSyncState(m_pCProfile);
         }
 
         [return : MarshalAsAttribute(UnmanagedType.U1)]
@@ -356,8 +343,7 @@ public unsafe partial class CProfileME : CObservableME
         public int Relevance
         {
                 get {
-                        int nativeRetVal_ = CProfile.native_Relevance(m_pCProfile);
-                        return nativeRetVal_;
+                        return CProfile.native_Relevance(m_pCProfile);
                 }
                 set {
                         CProfile.native_Relevance(m_pCProfile, value);

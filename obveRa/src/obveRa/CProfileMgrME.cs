@@ -40,24 +40,21 @@ public unsafe partial class CProfileMgrME : CObservableME
         {
                 [return : MarshalAsAttribute(UnmanagedType.U1)]
                 get {
-                        bool nativeRetVal_ = CProfileMgr.native_IsAllProfileSlotsCleared(m_pCProfileMgr);
-                        return nativeRetVal_;
+                        return CProfileMgr.native_IsAllProfileSlotsCleared(m_pCProfileMgr);
                 }
         }
 
         public uint ProfileSlotsAllowed
         {
                 get {
-                        uint nativeRetVal_ = CProfileMgr.native_ProfileSlotsAllowed(m_pCProfileMgr);
-                        return nativeRetVal_;
+                        return CProfileMgr.native_ProfileSlotsAllowed(m_pCProfileMgr);
                 }
         }
 
         public uint ProfileSlotsInUse
         {
                 get {
-                        uint nativeRetVal_ = CProfileMgr.native_ProfileSlotsInUse(m_pCProfileMgr);
-                        return nativeRetVal_;
+                        return CProfileMgr.native_ProfileSlotsInUse(m_pCProfileMgr);
                 }
         }
 
@@ -67,16 +64,14 @@ public unsafe partial class CProfileMgrME : CObservableME
         public static uint StreamingDelayParameterMin
         {
                 get {
-                        uint nativeRetVal_ = CProfileMgr.native_StreamingDelayParameterMin();
-                        return nativeRetVal_;
+                        return CProfileMgr.native_StreamingDelayParameterMin();
                 }
         }
 
         public static uint StreamingDelayParameterMax
         {
                 get {
-                        uint nativeRetVal_ = CProfileMgr.native_StreamingDelayParameterMax();
-                        return nativeRetVal_;
+                        return CProfileMgr.native_StreamingDelayParameterMax();
                 }
         }
 
@@ -86,8 +81,7 @@ public unsafe partial class CProfileMgrME : CObservableME
         public uint StreamingDelayParameter
         {
                 get {
-                        uint nativeRetVal_ = CProfileMgr.native_StreamingDelayParameter(m_pCProfileMgr);
-                        return nativeRetVal_;
+                        return CProfileMgr.native_StreamingDelayParameter(m_pCProfileMgr);
                 }
                 set {
                         CProfileMgr.native_StreamingDelayParameter(m_pCProfileMgr, value);
